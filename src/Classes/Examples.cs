@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace DiadocSender.Classes
+{
+    internal class Examples
+    {
+        private object messageToPost;
+    }
+}

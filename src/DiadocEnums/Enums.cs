@@ -1,0 +1,10 @@
+namespace DiadocSender.DiadocEnums
+{
+    /// <summary>
+    /// Empty type with no members.
+    /// </summary>
+    class Enums
+    {
+
+    }
+}

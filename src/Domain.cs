@@ -1,0 +1,9 @@
+namespace DiadocSender
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class Domain
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using iTextSharp.text.pdf.security;
+using NLog;
+using System.Security.Cryptography.X509Certificates;
+using System.Windows.Forms;
+using Excel = Microsoft.Office.Interop.Excel;
+using Logger = NLog.Logger;
+
+namespace DiadocSender.FileProccecing.ConversionFormat
+{
+    public enum ConvertType
+    {
+        None,
+        UpdSchfDop,
+        UpdDop,
+        Mx1,
+        Mx3,
+        Schf
+    }
+}

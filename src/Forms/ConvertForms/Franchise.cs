@@ -1,0 +1,7 @@
+namespace DiadocSender.Forms.ConvertForms
+{
+    public enum Franchise
+    {
+        Franchise1, Franchise2
+    }
+}

@@ -1,0 +1,344 @@
+using DiadocSender.Forms.ConvertForms;
+using NLog;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace DiadocSender.Special
+{
+    /// <summary>
+    /// Wraps the partner's settings file (IxsabexCounteragents.xml under the ServicePath setting);
+    /// xDoc stays null when the file does not exist, so every method but the two list getters
+    /// expects the file to be present.
+    /// </summary>
+    public class IxsabexXml
+    {
+        private static readonly Logger _logger = LogManager.GetCurrentClassLogger();
+        private readonly bool backUp;
+        public XDocument xDoc;
+        private string filePath;
+
+        public IxsabexXml(bool backUp = false)
+        {
+            this.backUp = backUp;
+            InitXDoc();
+        }
+
+        private void InitXDoc()
+        {
+            try
+            {
+                // The folder comes from LocalSettings each time an instance is built, so a changed
+                // ServicePath takes effect on the next construction.
+                filePath = Path.Combine(LocalSettings.GetValue("ServicePath"), "IxsabexCounteragents.xml");
+                if(!File.Exists(filePath))
+                    return;
+                // The backup is taken before loading, so it copies the file as it was on disk
+                // before this session could save over it.
+                if (backUp)
+                    CreateBackup(filePath);
+                xDoc = XDocument.Load(filePath);
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+
+        public string[] GetNonPacketInn()
+        {
+            // Returns the Inn of clients whose PacketSend is true.
+            return GetIxsabexCounterList().Where(w => w.PacketSend).Select(s => s.Inn).ToArray();
+        }
+
+        public List<IxsabexCounterRow> GetIxsabexCounterList()
+        {
+            var alCtrs = new List<IxsabexCounterRow>();
+            // No file loaded gives an empty list rather than an exception.
+            if(xDoc == null)
+                return alCtrs;
+            try
+            {
+                // Any parse failure, such as a non-numeric FranchiseOne, is swallowed and leaves
+                // the list empty, not partly filled.
+                alCtrs = xDoc.Descendants("Client")
+                    .Select(client => new IxsabexCounterRow()
+                    {
+                        Name = client.Attribute("Name")?.Value,
+                        Inn = client.Attribute("Inn")?.Value,
+                        Kpp = client.Attribute("Kpp")?.Value,
+                        Address = client.Attribute("Address")?.Value,
+                        ContractNumber = client.Element("Contract")?.Attribute("Number")?.Value,
+                        ContractDate = client.Element("Contract")?.Attribute("Date")?.Value,
+                        ContractAdditional = client.Element("Contract")?.Attribute("ДопСвОсн")?.Value,
+                        Id = client?.Value,
+                        PacketSend = Convert.ToBoolean(client.Attribute("PacketSend")?.Value),
+                        Bank = new BankValues()
+                        {
+                            Account = client.Element("Bank")?.Attribute("Account")?.Value,
+                            BankName = client.Element("Bank")?.Attribute("BankName")?.Value,
+                            Bic = client.Element("Bank")?.Attribute("Bic")?.Value,
+                            CorAccount = client.Element("Bank")?.Attribute("CorAccount")?.Value
+                        },
+                        EdoSystem = client.Element("Extend")?.Attribute("EdoSystem")?.Value,
+                        ProfileName = client.Element("Extend")?.Attribute("ProfileName")?.Value,
+                        ProfileStamp = client.Element("Extend")?.Attribute("ProfileStamp")?.Value,
+                        SignerId = client.Element("Extend")?.Attribute("SignerId")?.Value,
+                        FranchiseOne = (Franchise)(client.Element("Extend")?.Attribute("FranchiseOne") != null ? 
+                                                   int.Parse(client.Element("Extend")?.Attribute("FranchiseOne").Value) : 0)
+                    })
+                    .ToList();
+            }
+            catch
+            {
+            }
+            // Id is the element's text content, which includes the text of all child elements;
+            // FranchiseOne is read from an attribute named FranchiseOne, while the saver writes
+            // Franchise.
+            return alCtrs;
+        }
+
+        public List<IxsabexSigner> GetIxsabexSignerList()
+        {
+            var alSigners = new List<IxsabexSigner>();
+            if (xDoc == null)
+                return alSigners;
+
+            try
+            {
+                // A missing signers section is created and saved at once, so reading the list can
+                // write to disk.
+                XElement signsNode = xDoc.Root.Element("Подписанты");
+                if (signsNode == null)
+                {
+                    xDoc.Root.Add(new XElement("Подписанты"));
+                    signsNode = xDoc.Root.Element("Подписанты");
+                    xDoc.Save(filePath);
+                }
+                alSigners = signsNode
+                    .Descendants("Подписант")
+                    .Select(signer => new IxsabexSigner
+                    {
+                        SignerStatus = (signer.Attribute("Статус")?.Value),
+                        SignerCredentArray = (signer.Attribute("ОблПолн")?.Value),
+                        SignerCredentBase = (signer.Attribute("ОснПолн")?.Value),
+                        Key = int.Parse((signer.Attribute("Ключ")?.Value)),
+                        OrgName = (signer.Element("ЮЛ")?.Attribute("НаимОрг")?.Value),
+                        OrgInn = (signer.Element("ЮЛ")?.Attribute("ИННЮЛ")?.Value),
+                        Position = (signer.Element("ЮЛ")?.Attribute("Должн")?.Value),
+                        SignerFirstName = (signer.Element("ЮЛ")?.Element("ФИО")?.Attribute("Имя")?.Value),
+                        SignerMidName = (signer.Element("ЮЛ")?.Element("ФИО")?.Attribute("Отчество")?.Value),
+                        SignerLastName = (signer.Element("ЮЛ")?.Element("ФИО")?.Attribute("Фамилия")?.Value),
+                        SignType970 = signer.Attribute("ТипПодпис")?.Value,
+                        WayConfirm970 = signer.Attribute("СпосПодтПолном")?.Value
+                    })
+                    .ToList();
+            }catch(Exception)
+            {
+            }
+            // A signer without a numeric Ключ makes int.Parse throw, and the catch then returns an
+            // empty list for all signers.
+            return alSigners;
+        }
+        
+        /// <summary>
+        /// Requires a loaded file with a root-level Подписант element; Name falls back to a fixed
+        /// placeholder when absent, while a missing Bank only leaves the bank fields null.
+        /// </summary>
+        public IxsabexMain GetIxsabex()
+        {
+            var rootNode = xDoc.Root;
+            var signerNode = xDoc.Root.Element("Подписант");
+            var bankNode = xDoc.Root.Element("Bank");
+            IxsabexMain ixsabex = new IxsabexMain()
+            {
+                Name = rootNode.Attribute("Name")?.Value ?? "Re=re",
+                Inn = rootNode.Attribute("Inn")?.Value,
+                Kpp = rootNode.Attribute("Kpp")?.Value,
+                Address = rootNode.Attribute("Address")?.Value,
+                SignerStatus = (signerNode.Attribute("Статус")?.Value),
+                SignerCredentArray = (signerNode.Attribute("ОблПолн")?.Value),
+                SignerCredentBase = (signerNode.Attribute("ОснПолн")?.Value)
+            };
+            ixsabex.OrgName = signerNode.Element("ЮЛ")?.Attribute("НаимОрг")?.Value;
+            ixsabex.OrgInn = signerNode.Element("ЮЛ")?.Attribute("ИННЮЛ")?.Value;
+            ixsabex.Position = signerNode.Element("ЮЛ")?.Attribute("Должн")?.Value;
+            ixsabex.SignerFirstName = signerNode.Element("ЮЛ")?.Element("ФИО")?.Attribute("Имя")?.Value;
+            ixsabex.SignerMidName = signerNode.Element("ЮЛ")?.Element("ФИО")?.Attribute("Отчество")?.Value;
+            ixsabex.SignerLastName = signerNode.Element("ЮЛ")?.Element("ФИО")?.Attribute("Фамилия")?.Value;
+            ixsabex.Bank = new BankValues()
+            {
+                Account = bankNode?.Attribute("Account")?.Value,
+                BankName = bankNode?.Attribute("BankName")?.Value,
+                Bic = bankNode?.Attribute("Bic")?.Value,
+                CorAccount = bankNode?.Attribute("CorAccount")?.Value
+            };
+            return ixsabex;
+        }
+
+        public void SetIxsabexData(IxsabexMain ixsabex)
+        {
+            // Each attribute and element written here must already exist, or setting Value throws;
+            // only Bank is created on demand.
+            xDoc.Root.Attribute("Name").Value = ixsabex.Name;
+            xDoc.Root.Attribute("Inn").Value = ixsabex.Inn;
+            xDoc.Root.Attribute("Kpp").Value = ixsabex.Kpp;
+            xDoc.Root.Attribute("Address").Value = ixsabex.Address;
+            xDoc.Root.Element("Подписант").Attribute("ОснПолн").Value = ixsabex.SignerCredentBase;
+            xDoc.Root.Element("Подписант").Attribute("ОблПолн").Value = ixsabex.SignerCredentArray;
+            xDoc.Root.Element("Подписант").Attribute("Статус").Value = ixsabex.SignerStatus;
+            xDoc.Root.Element("Подписант").Element("ЮЛ").Attribute("ИННЮЛ").Value = ixsabex.OrgInn;
+            xDoc.Root.Element("Подписант").Element("ЮЛ").Attribute("Должн").Value = ixsabex.Position;
+            xDoc.Root.Element("Подписант").Element("ЮЛ").Attribute("НаимОрг").Value = ixsabex.OrgName;
+            xDoc.Root.Element("Подписант").Element("ЮЛ").Element("ФИО").Attribute("Фамилия").Value = ixsabex.SignerLastName;
+            xDoc.Root.Element("Подписант").Element("ЮЛ").Element("ФИО").Attribute("Имя").Value = ixsabex.SignerFirstName;
+            xDoc.Root.Element("Подписант").Element("ЮЛ").Element("ФИО").Attribute("Отчество").Value = ixsabex.SignerMidName;
+            // Bank values are stored as empty strings rather than omitted, so the section is
+            // always written with all four attributes.
+            if (xDoc.Root.Descendants("Bank").Count() == 0) // Нет банковских данныз
+            {
+                xDoc.Root.Add(new XElement("Bank",
+                    new XAttribute("Account", ixsabex.Bank.Account ?? string.Empty),
+                    new XAttribute("BankName", ixsabex.Bank.BankName ?? string.Empty),
+                    new XAttribute("Bic", ixsabex.Bank.Bic ?? string.Empty),
+                    new XAttribute("CorAccount", ixsabex.Bank.CorAccount ?? string.Empty)));
+            }
+            else
+            {
+                xDoc.Root.Element("Bank").Attribute("Account").Value = ixsabex.Bank.Account ?? string.Empty;
+                xDoc.Root.Element("Bank").Attribute("BankName").Value = ixsabex.Bank.BankName ?? string.Empty;
+                xDoc.Root.Element("Bank").Attribute("Bic").Value = ixsabex.Bank.Bic ?? string.Empty;
+                xDoc.Root.Element("Bank").Attribute("CorAccount").Value = ixsabex.Bank.CorAccount ?? string.Empty;
+            }
+
+            // Saves the whole document, including any unsaved client or signer changes.
+            xDoc.Save(filePath);
+        }
+
+        public void SetIxsabexCounteragents(List<IxsabexCounterRow> alcons)
+        {
+            // Removes every Client anywhere under the root, then rewrites them all under
+            // Counteragents, so the passed list fully replaces the stored one.
+            xDoc.Root.Descendants("Client").Remove();
+            foreach (var ixsabex in alcons)
+            {
+                // Name, Inn, Kpp and Address must be non-null, because XAttribute rejects a null
+                // value; the Contract element and each of its attributes are left out when empty,
+                // since LINQ to XML skips null content.
+                xDoc.Root.Element("Counteragents").Add(
+                    new XElement("Client",
+                        new XAttribute("Name", ixsabex.Name),
+                        new XAttribute("Inn", ixsabex.Inn),
+                        new XAttribute("Kpp", ixsabex.Kpp),
+                        new XAttribute("Address", ixsabex.Address),
+                        new XAttribute("PacketSend", ixsabex.PacketSend),
+                        new XElement("Bank",
+                            new XAttribute("Account", ixsabex.Bank.Account ?? string.Empty),
+                            new XAttribute("BankName", ixsabex.Bank.BankName ?? string.Empty),
+                            new XAttribute("Bic", ixsabex.Bank.Bic ?? string.Empty),
+                            new XAttribute("CorAccount", ixsabex.Bank.CorAccount ?? string.Empty)),
+                        (string.IsNullOrEmpty(ixsabex.ContractNumber) && string.IsNullOrEmpty(ixsabex.ContractDate) && string.IsNullOrEmpty(ixsabex.ContractAdditional))
+                            ? null : new XElement("Contract",
+                                        (string.IsNullOrEmpty(ixsabex.ContractNumber)) ? null : new XAttribute("Number", ixsabex.ContractNumber),
+                                        (string.IsNullOrEmpty(ixsabex.ContractDate)) ? null : new XAttribute("Date", ixsabex.ContractDate),
+                                        (string.IsNullOrEmpty(ixsabex.ContractAdditional)) ? null : new XAttribute("ДопСвОсн", ixsabex.ContractAdditional)),
+                        new XElement("Extend",
+                            new XAttribute("EdoSystem", ixsabex.EdoSystem ?? string.Empty),
+                            new XAttribute("SignerId", ixsabex.SignerId ?? string.Empty),
+                            new XAttribute("ProfileName", ixsabex.ProfileName ?? string.Empty),
+                            new XAttribute("ProfileStamp", ixsabex.ProfileStamp ?? string.Empty),
+                            new XAttribute("Franchise", ((int)ixsabex.FranchiseOne).ToString()),
+                            ixsabex.Id)
+
+                    )
+                );
+            }
+            // The file is written only once, after all clients are added.
+            xDoc.Save(filePath);
+        }
+        public void SetIxsabexSigner(List<IxsabexSigner> signers)
+        {
+            // Replaces all signers with the passed list; the Подписанты element must already
+            // exist, which GetIxsabexSignerList ensures.
+            xDoc.Root.Element("Подписанты").Descendants("Подписант").Remove();
+            foreach (var signer in signers)
+            {
+                xDoc.Root.Element("Подписанты").Add(new XElement("Подписант",
+                        new XAttribute("Ключ", signer.Key.ToString()),
+                        new XAttribute("ОснПолн", signer.SignerCredentBase),
+                        new XAttribute("ОблПолн", signer.SignerCredentArray),
+                        new XAttribute("Статус", signer.SignerStatus),
+                        new XAttribute("ТипПодпис", signer.SignType970 ?? "1"),
+                        new XAttribute("СпосПодтПолном", signer.WayConfirm970 ?? "4"),
+                        new XElement("ЮЛ",
+                            new XAttribute("ИННЮЛ", signer.OrgInn),
+                            new XAttribute("Должн", signer.Position),
+                            new XAttribute("НаимОрг", signer.OrgName),
+                            new XElement("ФИО",
+                                new XAttribute("Фамилия", signer.SignerLastName),
+                                new XAttribute("Имя", signer.SignerFirstName),
+                                new XAttribute("Отчество", signer.SignerMidName)
+                         ))
+                ));
+            }
+            xDoc.Save(filePath);
+        }
+
+        /// <summary>
+        /// Keeps up to seven numbered copies (name + 0.bak to 6.bak) and adds at most one per day.
+        /// </summary>
+        private void CreateBackup(string filePath)
+        {
+            int backUpCount = 6;
+            try
+            {
+                FileInfo fileInfo = new FileInfo(filePath);
+                string[] backUpFiles = Directory.GetFiles(fileInfo.DirectoryName, fileInfo.Name + "*.bak");
+                if (backUpFiles.Length == 0)
+                {
+                    File.Copy(fileInfo.FullName, fileInfo.FullName + "0.bak");
+                }
+                else
+                {
+                    ReadOnlyCollection<FileInfo> fileInfoColl = backUpFiles
+                        .Aggregate(new List<FileInfo>(), (List<FileInfo> o, string a) => { o.Add(new FileInfo(a)); return o; }).AsReadOnly();
+                    // Any backup accessed today stops the rotation; access time, not write time,
+                    // is checked.
+                    if (fileInfoColl.Any(a => a.LastAccessTime.Date == DateTime.Today) == true)
+                    {
+                        return;
+                    }
+                    FileInfo prew = fileInfoColl.FirstOrDefault(f => f.CreationTime == fileInfoColl.Max(m => m.CreationTime));
+                    // The number is the last character of the newest backup's name, so this only
+                    // works for single-digit numbers 0 to 9.
+                    var Nr = int.Parse(prew.Name.Replace(prew.Extension, "").Last().ToString());
+                    if (Nr < backUpCount)
+                    {
+                        File.Copy(fileInfo.FullName, fileInfo.FullName + string.Format("{0}.bak", Nr + 1));
+                    }
+                    else
+                    {
+                        // Shifts from the highest number down so that no copy is overwritten
+                        // before it has been moved; the old 6.bak is replaced by 5.bak, then the
+                        // current file becomes 0.bak.
+                        for (int i = backUpCount - 1; i >= 0; i--)
+                        {
+                            var patt = string.Format("{0}.bak", i);
+                            FileInfo prew_i = fileInfoColl.FirstOrDefault(f => f.Name.EndsWith(patt));
+                            File.Copy(prew_i.FullName, prew_i.FullName.Replace(patt, string.Format("{0}.bak", i + 1)), true);
+                        }
+                        File.Copy(fileInfo.FullName, fileInfo.FullName + "0.bak", true);
+                    }
+                }
+            }
+            catch(Exception exc)
+            {
+                // Backup failures are logged and never stop the file from loading.
+                _logger.Error(exc.Message);
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DiadocSender.Special
+{
+    public enum UpdSendMode
+    {
+        Standard,
+        Mx1,
+        Mx3,
+        NonUpd
+    }
+}

@@ -1,0 +1,370 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DiadocSender.Special
+{
+    public class Utilities
+    {
+        /// <summary>
+        /// Returns true only for a 10 or 12 character input whose check digits match; any other
+        /// length gives false, null input throws, and a non-digit within the weighted positions
+        /// throws FormatException.
+        /// </summary>
+        public static bool CheckInn(string inn)
+        {
+            bool result = false;
+            // Weights for the 10 digit form; nine weights cover the digits before the check digit
+            // at index 9.
+            List<int> list = new List<int>() { 2, 4, 10, 3, 5, 9, 4, 6, 8 };
+            // The 12 digit form has two check digits: this set covers indexes 0-9 for the digit at
+            // index 10, and list3 covers indexes 0-10 for the digit at index 11.
+            List<int> list2 = new List<int>() { 7, 2, 4, 10, 3, 5, 9, 4, 6, 8 };
+            List<int> list3 = new List<int>() { 3, 7, 2, 4, 10, 3, 5, 9, 4, 6, 8 };
+            if (inn.Length == 10)
+            {
+                double num = 0;
+                for (int i = 0; i < list.Count; i++)
+                {
+                    num += list[i] * int.Parse(inn[i].ToString());
+                }
+                // Sum mod 11 then mod 10, so a remainder of 10 maps to check digit 0; for example
+                // a sum of 98 gives 98 % 11 = 10 and 10 % 10 = 0.
+                double num2 = (num % 11) % 10;
+                result = num2.ToString() == inn[9].ToString();
+            }
+            else if (inn.Length == 12)
+            {
+                double num = 0;
+                for (int i = 0; i < list2.Count; i++)
+                {
+                    num += list2[i] * int.Parse(inn[i].ToString());
+                }
+                double num3 = (num % 11) % 10;
+                // The sum is reset because the second check uses its own weights from index 0,
+                // this time including the first check digit.
+                num = 0;
+                for (int i = 0; i < list3.Count; i++)
+                {
+                    num += list3[i] * int.Parse(inn[i].ToString());
+                }
+                double num4 = (num % 11) % 10;
+                result = num3.ToString() == inn[10].ToString() && num4.ToString() == inn[11].ToString();
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Writes an amount as Russian words for the roubles, then the kopecks as two digits and
+        /// the kopeck noun; for example 21.05 gives "Двадцать один рубль 05 копеек".
+        /// </summary>
+        public static string ConvertToText(decimal input)
+        {
+            int[] digits = new int[4];
+            // One row per group, largest first, matching digits[0..3]; each row holds the forms
+            // used after 1, after 2-4, and after 0 or 5-9 or 11-19. The units row is empty because
+            // the currency word is added separately.
+            string[,] categories = new string[,] {
+                {
+                    " миллиард",
+                    " миллиарда",
+                    " миллиардов"
+                },
+                {
+                    " миллион",
+                    " миллиона",
+                    " миллионов"
+                },
+                {
+                    " тысяча",
+                    " тысячи",
+                    " тысяч"
+                },
+                {
+                    "",
+                    "",
+                    ""
+                }
+            };
+            string[] currency = new string[]
+            {
+                "рубль",
+                "рубля",
+                "рублей"
+            };
+            string[] currency2 = new string[]
+            {
+                "копейка",
+                "копейки",
+                "копеек"
+            };
+            string str = string.Empty;
+            string str2 = string.Empty;
+            // The cast to int throws OverflowException at about 2.1 billion, so the billions group
+            // stays in single digits.
+            int num = (int)Math.Truncate(input);
+            // Fraction digits beyond two are cut off, not rounded: 1.999 gives 99 kopecks.
+            int num2 = (int)Math.Truncate((input - num) * 100);
+            // Kopeck noun by the last digit, with the teens taking the genitive plural: 1 and 21
+            // take "копейка", 3 takes "копейки", 11 and 14 take "копеек".
+            if (num2 % 10 == 1 && num2 != 11)
+            {
+                str = currency2[0];
+            }
+            else if (num2 % 10 > 1 && num2 % 10 < 5 && (num2 < 10 || num2 > 20))
+            {
+                str = currency2[1];
+            }
+            else
+            {
+                str = currency2[2];
+            }
+            int num3 = num % 10;
+            int num4 = num % 100;
+            // The same rule for roubles, judged on the whole amount's last two digits: 101 takes
+            // "рубль", 111 and 5 take "рублей", 22 takes "рубля".
+            if (num4 == 11 || num3 != 1)
+            {
+                if (num3 > 1 && num3 < 5 && (num4 <= 10 || num4 >= 20))
+                {
+                    str2 = currency[1];
+                }
+                else
+                {
+                    str2 = currency[2];
+                }
+            }
+            else
+            {
+                str2 = currency[0];
+            }
+            // Splits into thousand-groups; 1234567 gives 0, 1, 234, 567.
+            digits[0] = (num - num % 1000000000) / 1000000000;
+            digits[1] = (num % 1000000000 - num % 1000000) / 1000000;
+            digits[2] = (num % 1000000 - num % 1000) / 1000;
+            digits[3] = num % 1000;
+            string empty = "";
+            if (num == 0)
+            {
+                empty = "ноль";
+            }
+            else
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    // Zero groups are skipped whole, so 1000000 gives "один миллион" with no empty
+                    // thousands word.
+                    if (digits[i] != 0)
+                    {
+                        int num5 = (digits[i] - digits[i] % 100) / 100;
+                        if (num5 != 0)
+                        {
+                            switch (num5)
+                            {
+                                case 1:
+                                    empty += " сто";
+                                    break;
+                                case 2:
+                                    empty += " двести";
+                                    break;
+                                case 3:
+                                    empty += " триста";
+                                    break;
+                                case 4:
+                                    empty += " четыреста";
+                                    break;
+                                case 5:
+                                    empty += " пятьсот";
+                                    break;
+                                case 6:
+                                    empty += " шестьсот";
+                                    break;
+                                case 7:
+                                    empty += " семьсот";
+                                    break;
+                                case 8:
+                                    empty += " восемьсот";
+                                    break;
+                                case 9:
+                                    empty += " девятьсот";
+                                    break;
+                            }
+                        }
+                        int num6 = (digits[i] % 100 - digits[i] % 100 % 10) / 10;
+                        // Tens equal to 1 are left to the teen switch below, which writes 10-19 as
+                        // one word and puts no separate unit after it.
+                        if (num6 != 1)
+                        {
+                            switch (num6)
+                            {
+                                case 2:
+                                    empty += " двадцать";
+                                    break;
+                                case 3:
+                                    empty += " тридцать";
+                                    break;
+                                case 4:
+                                    empty += " сорок";
+                                    break;
+                                case 5:
+                                    empty += " пятьдесят";
+                                    break;
+                                case 6:
+                                    empty += " шестьдесят";
+                                    break;
+                                case 7:
+                                    empty += " семьдесят";
+                                    break;
+                                case 8:
+                                    empty += " восемьдесят";
+                                    break;
+                                case 9:
+                                    empty += " девяносто";
+                                    break;
+                            }
+                            switch (digits[i] % 10)
+                            {
+                                case 1:
+                                    // Group index 2 is thousands, a feminine noun in Russian, so 1
+                                    // and 2 take "одна" and "две" there.
+                                    if (i == 2)
+                                    {
+                                        empty += " одна";
+                                    }
+                                    else
+                                    {
+                                        empty += " один";
+                                    }
+                                    break;
+                                case 2:
+                                    if (i == 2)
+                                    {
+                                        empty += " две";
+                                    }
+                                    else
+                                    {
+                                        empty += " два";
+                                    }
+                                    break;
+                                case 3:
+                                    empty += " три";
+                                    break;
+                                case 4:
+                                    empty += " четыре";
+                                    break;
+                                case 5:
+                                    empty += " пять";
+                                    break;
+                                case 6:
+                                    empty += " шесть";
+                                    break;
+                                case 7:
+                                    empty += " семь";
+                                    break;
+                                case 8:
+                                    empty += " восемь";
+                                    break;
+                                case 9:
+                                    empty += " девять";
+                                    break;
+                            }
+                        }
+                        switch (digits[i] % 100)
+                        {
+                            case 10:
+                                empty += " десять";
+                                break;
+                            case 11:
+                                empty += " одиннадцать";
+                                break;
+                            case 12:
+                                empty += " двенадцать";
+                                break;
+                            case 13:
+                                empty += " тринадцать";
+                                break;
+                            case 14:
+                                empty += " четырнадцать";
+                                break;
+                            case 15:
+                                empty += " пятнадцать";
+                                break;
+                            case 16:
+                                empty += " шестнадцать";
+                                break;
+                            case 17:
+                                empty += " семнадцать";
+                                break;
+                            case 18:
+                                empty += " восемнадцать";
+                                break;
+                            case 19:
+                                empty += " девятнадцать";
+                                break;
+                        }
+                        // Teens force the genitive plural group word, as in "одиннадцать тысяч";
+                        // otherwise the group word follows the last digit.
+                        if (digits[i] % 100 >= 10 && digits[i] % 100 <= 19)
+                        {
+                            empty += categories[i, 2];
+                        }
+                        else
+                        {
+                            switch (digits[i] % 10)
+                            {
+                                case 1:
+                                    empty += categories[i, 0];
+                                    break;
+                                case 2:
+                                case 3:
+                                case 4:
+                                    empty += categories[i, 1];
+                                    break;
+                                case 0:
+                                case 5:
+                                case 6:
+                                case 7:
+                                case 8:
+                                case 9:
+                                    empty += categories[i, 2];
+                                    break;
+                            }
+                        }
+                    }
+                }
+            }
+            // Zero kopecks still print as "00", and a zero amount reads "ноль рублей 00 копеек".
+            string text = empty.TrimStart(Array.Empty<char>()) + " " + str2 + " " + num2.ToString("D2") + " " + str;
+            // Capitalises only the first letter of the whole phrase.
+            text = char.ToUpper(text.First()).ToString() + text.Substring(1);
+            return text.TrimStart(Array.Empty<char>());
+        }
+
+        /// <summary>
+        /// Returns the first 36 character window, scanning from the left, that parses as a Guid in
+        /// its hyphenated form, or null when none does.
+        /// </summary>
+        public static string ParseGuidInString(string input)
+        {
+            try
+            {
+                // Substring throws once fewer than 36 characters remain, and the catch turns that
+                // into null; so null input, or input shorter than 36, returns null.
+                for (int i = 0; i < input.Length; i++)
+                {
+                    string s = input.Substring(i, 36);
+                    Guid result;
+                    if (Guid.TryParse(s, out result))
+                    {
+                        return s;
+                    }
+                }
+                return null;
+            }
+            catch
+            {
+                return null;
+            }
+        }
+    }
+}

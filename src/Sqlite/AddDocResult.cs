@@ -1,0 +1,4 @@
+namespace DiadocSender.Sqlite
+{
+    public enum AddDocResult : int { Success, Error, UniqueViolation }
+}
