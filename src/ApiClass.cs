@@ -4,7 +4,6 @@ using Diadoc.Api.Proto;
 using DiadocSender.Classes;
 using DiadocSender.Forms;
 using DiadocSender.Special;
-using GostCryptography.Base;
 using NLog;
 using System;
 using System.Collections.Generic;

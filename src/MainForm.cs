@@ -387,7 +387,7 @@ namespace DiadocSender
         {
             enabledSend = !enabledSend;
             (sender as ToolStripButton).ForeColor = enabledSend ? SystemColors.ControlText : SystemColors.ControlDark;
-            Properties.EnableSend = enabledSend;
+            Special.Properties.EnableSend = enabledSend;
         }
 
         private void toolStripButtonLog_Click(object sender, EventArgs e)

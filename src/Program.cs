@@ -6,8 +6,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using NLog;
-using DiadocSender.Source;
-using DiadocSender.Source.Managers;
 
 namespace DiadocSender
 {

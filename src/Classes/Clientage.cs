@@ -96,7 +96,7 @@ namespace DiadocSender.Classes
         public static bool VerifyLicenseXmlFile(string inn,DateTime now)
         {
             var num = 0;
-            var files = Directory.GetFiles(Special.Constants.LicenseFolder, "LicB2DConnector_*.*");
+            var files = Directory.GetFiles(Constants.LicenseFolder, "LicB2DConnector_*.*");
             XNamespace licDs = "http://www.w3.org/2000/09/xmldsig#";
             foreach (var lic_file in files)
             {

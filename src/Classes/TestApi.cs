@@ -61,7 +61,7 @@ namespace DiadocSender.Classes
                     // the first box of the first organization is queried, and an empty
                     // organization list still counts as success.
                     var orgList = api.GetMyOrganizations(token, true);
-                    if (orgList.OrganizationsList.Count > 0)
+                    if (orgList.Organizations.Count > 0)
                     {
                         var list = api.GetCounteragentsV3(token, orgList.Organizations[0].Boxes.First().BoxIdGuid, "IsMyCounteragent", string.Empty);
                     }

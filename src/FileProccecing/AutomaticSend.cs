@@ -1,5 +1,4 @@
 using DiadocSender.Classes;
-using DiadocSender.Infrastructures;
 using DiadocSender.Special;
 using Diadoc.Api.Cast;
 using Diadoc.Api.Proto;

@@ -1,4 +1,3 @@
-using DiadocSender.Infrastructures;
 using System.Collections.Generic;
 
 namespace DiadocSender.FileProccecing

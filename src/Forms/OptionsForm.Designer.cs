@@ -630,7 +630,7 @@ namespace DiadocSender.Forms
             // 
             // counteragentsBindingSource
             // 
-            this.counteragentsBindingSource.DataSource = typeof(Counteragents);
+            this.counteragentsBindingSource.DataSource = typeof(DiadocSender.Classes.Counteragents);
             // 
             // checkBoxUseM4D
             // 

@@ -20,7 +20,7 @@ namespace DiadocSender.Transfer
 		/// Builds and signs an attachment but never adds it to messageToPost; only what
 		/// GenerateMessageToPost already put there is sent.
 		/// </summary>
-		public override (Message message, string errorString) Post(MessageToPost messageToPost)
+		public override (Message message, string status) Post(MessageToPost messageToPost)
 		{
 			_logger.Info($"Отправляется файл {FileOper.Name}");
 			var message = new Message();

@@ -16,7 +16,7 @@ namespace DiadocSender.Transfer
 
 		public bool CheckXsd() => TestXsd("ON_KORSCHFDOPPR_1_996_01_05_01_03.xsd");
 
-		public override (Message message, string errorString) Post(MessageToPost messageToPost)
+		public override (Message message, string status) Post(MessageToPost messageToPost)
 		{
 			_logger.Info($"Отправляется файл {FileOper.Name}");
 			var message = new Message();

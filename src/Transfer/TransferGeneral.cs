@@ -44,7 +44,7 @@ namespace DiadocSender.Transfer
 			messageToPost.XmlAcceptanceCertificateSellerTitles.Add(attachment);
 		}
 
-		public override (Message message, string errorString) Post(MessageToPost messageToPost)
+		public override (Message message, string status) Post(MessageToPost messageToPost)
 		{
 			var message = new Message();
 			var errorString = string.Empty;

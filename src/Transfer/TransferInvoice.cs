@@ -6,6 +6,7 @@ using Diadoc.Api.Proto;
 using Diadoc.Api.Proto.Events;
 using Diadoc.Api.Proto.Invoicing;
 using DiadocSender.Special;
+using Message = Diadoc.Api.Proto.Events.Message;
 
 namespace DiadocSender.Transfer
 {

@@ -22,7 +22,7 @@ namespace DiadocSender.Transfer
 
 		public bool CheckXsd() => TestXsd("ON_NKORSCHFDOPPR_1_996_03_05_01_06.xsd");
 
-		public override (Message message, string errorString) Post(MessageToPost messageToPost)
+		public override (Message message, string status) Post(MessageToPost messageToPost)
 		{
 			_logger.Info($"Отправляется файл {FileOper.Name}");
 			var message = new Message();

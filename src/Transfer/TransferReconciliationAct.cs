@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Diadoc.Api.Proto;
 using Diadoc.Api.Proto.Events;
 using DiadocSender.Special;
+using Message = Diadoc.Api.Proto.Events.Message;
 
 namespace DiadocSender.Transfer
 {

@@ -6,6 +6,7 @@ using Diadoc.Api.Proto;
 using Diadoc.Api.Proto.Events;
 using Diadoc.Api.Proto.Invoicing;
 using DiadocSender.Special;
+using Message = Diadoc.Api.Proto.Events.Message;
 
 namespace DiadocSender.Transfer
 {
@@ -72,7 +73,7 @@ namespace DiadocSender.Transfer
 
                 // In Standart mode the type repeats the one used for generation; the two Mx modes
                 // override it.
-                if (UpdSendMode == UpdSendMode.Standart)
+                if (UpdSendMode == UpdSendMode.Standard)
                     attachment.TypeNamedId = isRevision ? "UniversalTransferDocumentRevision" : "UniversalTransferDocument";
                 if (UpdSendMode == UpdSendMode.Mx1)
                     attachment.TypeNamedId = "StorageInventoryAcceptanceCertificate";

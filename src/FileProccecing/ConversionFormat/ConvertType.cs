@@ -1,6 +1,4 @@
-using iTextSharp.text;
 using iTextSharp.text.pdf;
-using iTextSharp.text.pdf.security;
 using NLog;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;

@@ -187,12 +187,12 @@ namespace DiadocSender.Forms.ConvertForms
             Cursor.Current = Cursors.WaitCursor;
             if (tabControlThing.SelectedTab == tabPageUpd)
             {
-                // The first checked option wins. If none is checked, Unknown is passed on.
-                var convertType = radioButtontTypeOne.Checked ? ConvertType.UpdStatus1 :
-                                  radioButtonTypeTwo.Checked ? ConvertType.UpdStatus2 :
+                // The first checked option wins. If none is checked, None is passed on.
+                var convertType = radioButtontTypeOne.Checked ? ConvertType.UpdSchfDop :
+                                  radioButtonTypeTwo.Checked ? ConvertType.UpdDop :
                                   radioButtonMx1.Checked ? ConvertType.Mx1 :
                                   radioButtonMx3.Checked ? ConvertType.Mx3 :
-                                  ConvertType.Unknown;
+                                  ConvertType.None;
 
                 await ixsabex.BuildManyUpdAsync(progress, convertType);
             }

@@ -155,7 +155,7 @@ namespace DiadocSender.Forms.ConvertForms
                 }
                 if (field.Name == "textBoxInn" || field.Name == "textBoxOrgInn")
                 {
-                    if (!Utilities.CheckInn(field.Text))
+                    if (!Special.Utilities.CheckInn(field.Text))
                     {
                         check = false;
                     }
