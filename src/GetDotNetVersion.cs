@@ -2,8 +2,6 @@ using Microsoft.Win32;
 using System;
 using System.Data;
 using System.Windows.Forms;
-using PdfSharp.Pdf;
-using PdfSharp.Pdf.IO;
 
 namespace DiadocSender
 {

@@ -1,12 +1,12 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.Rendering;
 using System;
 using System.Diagnostics;
 using System.IO;
-using Document = MigraDoc.DocumentObjectModel.Document;
-using Font = MigraDoc.DocumentObjectModel.Font;
+using Document = MigraDocCore.DocumentObjectModel.Document;
+using Font = MigraDocCore.DocumentObjectModel.Font;
 
 namespace DiadocSender.FileProccecing.Pdf
 {
@@ -17,18 +17,18 @@ namespace DiadocSender.FileProccecing.Pdf
         /// exception it logs only the message and returns null, so callers must check for null. A
         /// null updStruct, Bank or Goodies ends up in that same null return.
         /// </summary>
-        public MigraDoc.DocumentObjectModel.Document CreateInvoice(UpdStruct updStruct)
+        public MigraDocCore.DocumentObjectModel.Document CreateInvoice(UpdStruct updStruct)
         {
             try
             {
                 // Create a new MigraDoc document
-                Document document = new MigraDoc.DocumentObjectModel.Document();
-                MigraDoc.DocumentObjectModel.Section section = document.AddSection();
+                Document document = new MigraDocCore.DocumentObjectModel.Document();
+                MigraDocCore.DocumentObjectModel.Section section = document.AddSection();
                 // A3 landscape gives the 10-column goods table room. Its column widths add up to
                 // 820, and the totals table (660+80+80) and contract table (400+420) are built to
                 // the same 820 width.
-                section.PageSetup.PageFormat = MigraDoc.DocumentObjectModel.PageFormat.A3;
-                section.PageSetup.Orientation = MigraDoc.DocumentObjectModel.Orientation.Landscape;
+                section.PageSetup.PageFormat = MigraDocCore.DocumentObjectModel.PageFormat.A3;
+                section.PageSetup.Orientation = MigraDocCore.DocumentObjectModel.Orientation.Landscape;
                 // Margins are in points, since a plain number converts to a MigraDoc Unit in
                 // points.
                 section.PageSetup.BottomMargin = 10;
@@ -45,7 +45,7 @@ namespace DiadocSender.FileProccecing.Pdf
                 paragraphHeader.Add(new Text("Счет № " + updStruct.Ndoc + " от " + updStruct.Datedoc));
                 section.Add(paragraphHeader);
 
-                MigraDoc.DocumentObjectModel.Tables.Table invoiceTable = document.LastSection.AddTable();
+                MigraDocCore.DocumentObjectModel.Tables.Table invoiceTable = document.LastSection.AddTable();
                 invoiceTable.TopPadding = 3;
                 invoiceTable.BottomPadding = 3;
 
@@ -96,7 +96,7 @@ namespace DiadocSender.FileProccecing.Pdf
                 // table below would touch.
                 section.AddTextFrame().Height = 1;
 
-                MigraDoc.DocumentObjectModel.Tables.Table tableInn = document.LastSection.AddTable();
+                MigraDocCore.DocumentObjectModel.Tables.Table tableInn = document.LastSection.AddTable();
                 tableInn.TopPadding = 3;
                 tableInn.BottomPadding = 3;
 
@@ -154,7 +154,7 @@ namespace DiadocSender.FileProccecing.Pdf
 
                 // This text frame is created but never added to the section, so nothing is
                 // rendered from it.
-                MigraDoc.DocumentObjectModel.Shapes.TextFrame table6 = new MigraDoc.DocumentObjectModel.Shapes.TextFrame();
+                MigraDocCore.DocumentObjectModel.Shapes.TextFrame table6 = new MigraDocCore.DocumentObjectModel.Shapes.TextFrame();
 
                 Paragraph paragraph4 = new Paragraph() { Format = new ParagraphFormat() { SpaceAfter = 5, LineSpacing = 3 } };
                 paragraph4.AddFormattedText("Продавец:   ", fontRegularBold);
@@ -184,7 +184,7 @@ namespace DiadocSender.FileProccecing.Pdf
 
                 section.AddTextFrame().Height = 20;
 
-                MigraDoc.DocumentObjectModel.Tables.Table table_grid8 = section.AddTable();
+                MigraDocCore.DocumentObjectModel.Tables.Table table_grid8 = section.AddTable();
 
                 table_grid8.AddColumn(400);
                 table_grid8.AddColumn(420);
@@ -195,13 +195,13 @@ namespace DiadocSender.FileProccecing.Pdf
                 // below also comes from a converter that is given only the number.
                 Paragraph row8_Cell2 = row8.Cells[1].AddParagraph("Наименование валюты: RUB - Рубль");
 
-                row8_Cell1.Format = new MigraDoc.DocumentObjectModel.ParagraphFormat() { Font = fontRegular };
+                row8_Cell1.Format = new MigraDocCore.DocumentObjectModel.ParagraphFormat() { Font = fontRegular };
                 // Clone() gives each paragraph its own copy of the shared font. Then a change to
                 // one format does not touch fontRegular or other paragraphs that use it.
-                row8_Cell2.Format = new MigraDoc.DocumentObjectModel.ParagraphFormat() { Font = fontRegular.Clone(), Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right };
+                row8_Cell2.Format = new MigraDocCore.DocumentObjectModel.ParagraphFormat() { Font = fontRegular.Clone(), Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right };
 
 
-                MigraDoc.DocumentObjectModel.Tables.Table table_grid9 = section.AddTable();
+                MigraDocCore.DocumentObjectModel.Tables.Table table_grid9 = section.AddTable();
 
                 table_grid9.AddColumn(30);
                 table_grid9.AddColumn(250);
@@ -215,7 +215,7 @@ namespace DiadocSender.FileProccecing.Pdf
                 table_grid9.AddColumn(80);
                 // Setting borders on the whole table outlines every cell in the header row and the
                 // goods rows.
-                table_grid9.Borders = new MigraDoc.DocumentObjectModel.Borders() { Visible = true };
+                table_grid9.Borders = new MigraDocCore.DocumentObjectModel.Borders() { Visible = true };
 
                 Row row9 = table_grid9.AddRow();
                 // Row format sets the defaults for the header cells. Each goods row below sets its
@@ -261,7 +261,7 @@ namespace DiadocSender.FileProccecing.Pdf
 
                 // The totals table starts with an empty 660-wide column so the label and amount
                 // line up under the last two goods columns, each 80 wide.
-                MigraDoc.DocumentObjectModel.Tables.Table table10 = section.AddTable();
+                MigraDocCore.DocumentObjectModel.Tables.Table table10 = section.AddTable();
 
                 table10.AddColumn(660);
                 table10.AddColumn(80);
@@ -289,7 +289,7 @@ namespace DiadocSender.FileProccecing.Pdf
                 paragraph11.AddFormattedText(Special.Utilities.ConvertToText(updStruct.SumGrossValue), fontRegularBold);
                 paragraph11.Format = new ParagraphFormat() { SpaceAfter = 25, SpaceBefore = 5 };
 
-                MigraDoc.DocumentObjectModel.Tables.Table table12 = section.AddTable();
+                MigraDocCore.DocumentObjectModel.Tables.Table table12 = section.AddTable();
                 // The signature block uses narrow 5-point columns as gaps. Cells 2, 4, 7 and 9
                 // carry a top border, which draws as the signature line above each caption.
                 table12.Format = new ParagraphFormat() { Font = fontSimple.Clone() };
@@ -319,7 +319,7 @@ namespace DiadocSender.FileProccecing.Pdf
 
                 // A 15-point spacer separates the two signature tables.
                 section.AddTextFrame().Height = 15;
-                MigraDoc.DocumentObjectModel.Tables.Table table14 = section.AddTable();
+                MigraDocCore.DocumentObjectModel.Tables.Table table14 = section.AddTable();
                 table14.Format = new ParagraphFormat() { Font = fontSimple.Clone() };
 
                 table14.AddColumn(120);
@@ -373,9 +373,9 @@ namespace DiadocSender.FileProccecing.Pdf
 
             // Create a new MigraDoc document
             Document document = new Document();
-            MigraDoc.DocumentObjectModel.Section section = document.AddSection();
-            section.PageSetup.PageFormat = MigraDoc.DocumentObjectModel.PageFormat.A3;
-            section.PageSetup.Orientation = MigraDoc.DocumentObjectModel.Orientation.Landscape;
+            MigraDocCore.DocumentObjectModel.Section section = document.AddSection();
+            section.PageSetup.PageFormat = MigraDocCore.DocumentObjectModel.PageFormat.A3;
+            section.PageSetup.Orientation = MigraDocCore.DocumentObjectModel.Orientation.Landscape;
             section.PageSetup.BottomMargin = 10;
             section.PageSetup.TopMargin = 20;
             section.PageSetup.LeftMargin = 10;
@@ -388,7 +388,7 @@ namespace DiadocSender.FileProccecing.Pdf
             paragraphHeader.Add(new Text($"Счет № 9098573373 от 24.07.2024"));
             section.Add(paragraphHeader);
 
-            MigraDoc.DocumentObjectModel.Tables.Table invoiceTable = document.LastSection.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table invoiceTable = document.LastSection.AddTable();
             invoiceTable.TopPadding = 3;
             invoiceTable.BottomPadding = 3;
 
@@ -427,7 +427,7 @@ namespace DiadocSender.FileProccecing.Pdf
 
             section.AddTextFrame().Height = 1;
 
-            MigraDoc.DocumentObjectModel.Tables.Table tableInn = document.LastSection.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table tableInn = document.LastSection.AddTable();
             tableInn.TopPadding = 3;
             tableInn.BottomPadding = 3;
 
@@ -471,7 +471,7 @@ namespace DiadocSender.FileProccecing.Pdf
             row3.Cells[3].MergeDown = 1;
             section.AddTextFrame().Height = 20;
 
-            MigraDoc.DocumentObjectModel.Shapes.TextFrame table6 = new MigraDoc.DocumentObjectModel.Shapes.TextFrame();
+            MigraDocCore.DocumentObjectModel.Shapes.TextFrame table6 = new MigraDocCore.DocumentObjectModel.Shapes.TextFrame();
 
             Paragraph paragraph4 = new Paragraph() { Format = new ParagraphFormat() { SpaceAfter = 5, LineSpacing = 3 } };
             paragraph4.AddFormattedText("Продавец:   ", fontSimpleBold);
@@ -496,7 +496,7 @@ namespace DiadocSender.FileProccecing.Pdf
 
             section.AddTextFrame().Height = 20;
 
-            MigraDoc.DocumentObjectModel.Tables.Table table_grid8 = section.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table table_grid8 = section.AddTable();
 
             table_grid8.AddColumn(400);
             table_grid8.AddColumn(420);
@@ -505,11 +505,11 @@ namespace DiadocSender.FileProccecing.Pdf
             Paragraph row8_Cell1 = row8.Cells[0].AddParagraph("Договор № 56721 от 17.07.2024");
             Paragraph row8_Cell2 = row8.Cells[1].AddParagraph("Наименование валюты: RUB - Рубль");
 
-            row8_Cell1.Format = new MigraDoc.DocumentObjectModel.ParagraphFormat() { Font = fontSimple };
-            row8_Cell2.Format = new MigraDoc.DocumentObjectModel.ParagraphFormat() { Font = fontSimple.Clone(), Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right };
+            row8_Cell1.Format = new MigraDocCore.DocumentObjectModel.ParagraphFormat() { Font = fontSimple };
+            row8_Cell2.Format = new MigraDocCore.DocumentObjectModel.ParagraphFormat() { Font = fontSimple.Clone(), Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right };
 
 
-            MigraDoc.DocumentObjectModel.Tables.Table table_grid9 = section.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table table_grid9 = section.AddTable();
 
             table_grid9.AddColumn(30);
             table_grid9.AddColumn(250);
@@ -521,7 +521,7 @@ namespace DiadocSender.FileProccecing.Pdf
             table_grid9.AddColumn(40);
             table_grid9.AddColumn(80);
             table_grid9.AddColumn(80);
-            table_grid9.Borders = new MigraDoc.DocumentObjectModel.Borders() { Visible = true };
+            table_grid9.Borders = new MigraDocCore.DocumentObjectModel.Borders() { Visible = true };
 
             Row row9 = table_grid9.AddRow();
             row9.Format = new ParagraphFormat() { Alignment = ParagraphAlignment.Center, Font = fontSimple.Clone() };
@@ -562,7 +562,7 @@ namespace DiadocSender.FileProccecing.Pdf
                 row.Cells[9].AddParagraph("125 100,00").Format = new ParagraphFormat() { Font = fontSimple.Clone(), Alignment = ParagraphAlignment.Right };
             }
 
-            MigraDoc.DocumentObjectModel.Tables.Table table10 = section.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table table10 = section.AddTable();
 
             table10.AddColumn(660);
             table10.AddColumn(80);
@@ -583,7 +583,7 @@ namespace DiadocSender.FileProccecing.Pdf
             paragraph11.AddFormattedText("Сто двадцать пять тысяч сто рублей 00 копеек", fontSimpleBold);
             paragraph11.Format = new ParagraphFormat() { SpaceAfter = 25, SpaceBefore = 5 };
 
-            MigraDoc.DocumentObjectModel.Tables.Table table12 = section.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table table12 = section.AddTable();
             table12.Format = new ParagraphFormat() { Font = fontRegular.Clone() };
 
             table12.AddColumn(120);
@@ -608,7 +608,7 @@ namespace DiadocSender.FileProccecing.Pdf
             row13.Cells[9].AddParagraph("(ф.и.о.)").Format = new ParagraphFormat() { Borders = new Borders() { Top = new Border() { Visible = true } }, Alignment = ParagraphAlignment.Center };
 
             section.AddTextFrame().Height = 15;
-            MigraDoc.DocumentObjectModel.Tables.Table table14 = section.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table table14 = section.AddTable();
             table14.Format = new ParagraphFormat() { Font = fontRegular.Clone() };
 
             table14.AddColumn(120);
@@ -655,23 +655,23 @@ namespace DiadocSender.FileProccecing.Pdf
         {
             // Create a new MigraDoc document
             Document document = new Document();
-            MigraDoc.DocumentObjectModel.Section section = document.AddSection();
-            section.PageSetup.PageFormat = MigraDoc.DocumentObjectModel.PageFormat.A4;
-            section.PageSetup.Orientation = MigraDoc.DocumentObjectModel.Orientation.Portrait;
+            MigraDocCore.DocumentObjectModel.Section section = document.AddSection();
+            section.PageSetup.PageFormat = MigraDocCore.DocumentObjectModel.PageFormat.A4;
+            section.PageSetup.Orientation = MigraDocCore.DocumentObjectModel.Orientation.Portrait;
             section.PageSetup.BottomMargin = 10;
             section.PageSetup.TopMargin = 10;
 
             // This table is never added to the section, so its row is not rendered.
-            MigraDoc.DocumentObjectModel.Tables.Table tableHeader = new MigraDoc.DocumentObjectModel.Tables.Table();
+            MigraDocCore.DocumentObjectModel.Tables.Table tableHeader = new MigraDocCore.DocumentObjectModel.Tables.Table();
             var headerRow = tableHeader.Rows.AddRow();
 
-            Paragraph paragraphTest = new MigraDoc.DocumentObjectModel.Paragraph();
+            Paragraph paragraphTest = new MigraDocCore.DocumentObjectModel.Paragraph();
             section.Add(paragraphTest);
 
             section.AddParagraph();
 
             paragraphTest.Format.Font.Color = Color.FromCmyk(100, 30, 20, 50);
-            MigraDoc.DocumentObjectModel.Text text = new MigraDoc.DocumentObjectModel.Text("text");
+            MigraDocCore.DocumentObjectModel.Text text = new MigraDocCore.DocumentObjectModel.Text("text");
             paragraphTest.AddText("text");
             // The text ends up twice, once from AddText and once from the Text object added here.
             paragraphTest.Add(text);
@@ -694,8 +694,8 @@ namespace DiadocSender.FileProccecing.Pdf
 
             // Requests embedding of the whole font file, not a subset. The font object is not used
             // afterwards.
-            PdfSharp.Drawing.XPdfFontOptions fontOptions = new PdfSharp.Drawing.XPdfFontOptions(PdfSharp.Pdf.PdfFontEmbedding.EmbedCompleteFontFile);
-            PdfSharp.Drawing.XFont fonttest = new PdfSharp.Drawing.XFont("Times New Roman", 12, PdfSharp.Drawing.XFontStyleEx.Regular, fontOptions);
+            PdfSharpCore.Drawing.XPdfFontOptions fontOptions = new PdfSharpCore.Drawing.XPdfFontOptions(PdfSharpCore.Pdf.PdfFontEmbedding.EmbedCompleteFontFile);
+            PdfSharpCore.Drawing.XFont fonttest = new PdfSharpCore.Drawing.XFont("Times New Roman", 12, PdfSharpCore.Drawing.XFontStyleEx.Regular, fontOptions);
 
 
             Document doc = new Document();
