@@ -219,8 +219,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
             E.Workbook wb = null;
             try
             {
-                // Excel is created from its COM class id instead of through a typed constructor.
-                xls = (E.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                xls = new E.Application();
                 // The workbook is opened read-only, and the source file is left unchanged.
                 wb = xls.Workbooks.Open(file, null, true, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                 E.Worksheet sheet = (E.Worksheet)wb.Worksheets[1];
@@ -277,9 +276,6 @@ namespace DiadocSender.FileProccecing.ConversionFormat
 
             wb.Close(0, Type.Missing, Type.Missing);
             xls.Quit();
-            // Releasing the COM references after Quit lets the Excel process end.
-            Marshal.FinalReleaseComObject(wb);
-            Marshal.FinalReleaseComObject(xls);
             return listFumigators;
         }
     }
