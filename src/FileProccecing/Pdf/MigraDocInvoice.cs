@@ -675,7 +675,7 @@ namespace DiadocSender.FileProccecing.Pdf
             paragraphTest.AddText("text");
             // The text ends up twice, once from AddText and once from the Text object added here.
             paragraphTest.Add(text);
-            paragraphTest.AddBookmark("Bookmark", true);
+            paragraphTest.AddBookmark("Bookmark");
             paragraphTest.AddChar('c');
             paragraphTest.AddDateField("10.10.2010");
             paragraphTest.AddFootnote("Footnote");
@@ -692,10 +692,10 @@ namespace DiadocSender.FileProccecing.Pdf
 
 
 
-            // Requests embedding of the whole font file, not a subset. The font object is not used
-            // afterwards.
-            PdfSharpCore.Drawing.XPdfFontOptions fontOptions = new PdfSharpCore.Drawing.XPdfFontOptions(PdfSharpCore.Pdf.PdfFontEmbedding.EmbedCompleteFontFile);
-            PdfSharpCore.Drawing.XFont fonttest = new PdfSharpCore.Drawing.XFont("Times New Roman", 12, PdfSharpCore.Drawing.XFontStyleEx.Regular, fontOptions);
+            // Requests Unicode encoding (the port has no option to embed the whole font file). The
+            // font object is not used afterwards.
+            PdfSharpCore.Drawing.XPdfFontOptions fontOptions = new PdfSharpCore.Drawing.XPdfFontOptions(PdfSharpCore.Pdf.PdfFontEncoding.Unicode);
+            PdfSharpCore.Drawing.XFont fonttest = new PdfSharpCore.Drawing.XFont("Times New Roman", 12, PdfSharpCore.Drawing.XFontStyle.Regular, fontOptions);
 
 
             Document doc = new Document();
