@@ -61,21 +61,50 @@ namespace Tesseract
     public class Pix : IDisposable
     {
         internal string FileName { get; }
+        private readonly bool temporary;
 
-        private Pix(string fileName)
+        private Pix(string fileName, bool temporary)
         {
             FileName = fileName;
+            this.temporary = temporary;
         }
 
+        /// <summary>
+        /// Ghostscript writes every page of a multi-page BMP run into one file, one BMP after
+        /// another; the tesseract command refuses such a file, so only its first image is given
+        /// to it (copied to a temporary file).
+        /// </summary>
         public static Pix LoadFromFile(string filename)
         {
             if (!File.Exists(filename))
                 throw new IOException("Failed to load image from file " + filename);
-            return new Pix(Path.GetFullPath(filename));
+            string path = Path.GetFullPath(filename);
+            using (var input = File.OpenRead(path))
+            {
+                var header = new byte[6];
+                if (input.Read(header, 0, 6) == 6 && header[0] == 'B' && header[1] == 'M')
+                {
+                    long size = BitConverter.ToUInt32(header, 2);
+                    if (size > 6 && size < input.Length)
+                    {
+                        string first = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".bmp");
+                        var bytes = new byte[size];
+                        input.Position = 0;
+                        int read = 0, n;
+                        while (read < size && (n = input.Read(bytes, read, (int)size - read)) > 0)
+                            read += n;
+                        File.WriteAllBytes(first, bytes);
+                        return new Pix(first, true);
+                    }
+                }
+            }
+            return new Pix(path, false);
         }
 
         public void Dispose()
         {
+            if (temporary)
+                File.Delete(FileName);
         }
     }
 
