@@ -633,7 +633,7 @@ namespace DiadocSender.FileProccecing.Pdf
             // if it is missing.
             string filePath = Path.Combine(@"C:\Users\user\Desktop\Новая папка (2)\Алкон Доработки 2024 Ноябрь\Счет", DateTime.Now.ToString("HHmmss") + ".pdf");
 
-            var pdfRenderer = new PdfDocumentRenderer();
+            var pdfRenderer = new PdfDocumentRenderer(true);
             pdfRenderer.Document = document;
             // RenderDocument must run before PdfDocument is read, because it performs the layout
             // and fills the PDF.
@@ -681,7 +681,7 @@ namespace DiadocSender.FileProccecing.Pdf
             paragraphTest.AddFootnote("Footnote");
 
             // Create a renderer and prepare (=layout) the document
-            PdfDocumentRenderer renderer = new PdfDocumentRenderer();
+            PdfDocumentRenderer renderer = new PdfDocumentRenderer(true);
             renderer.Document = document;
 
             renderer.RenderDocument();
