@@ -44,9 +44,9 @@ namespace DiadocSender
                 list.Location = new Point(8, 32);
                 list.Size = new Size(624, 240);
                 list.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-                list.Columns.Add("Субъект", 250);
-                list.Columns.Add("Издатель", 250);
-                list.Columns.Add("Действителен до", 110);
+                list.Columns.Add("Субъект", 240);
+                list.Columns.Add("Издатель", 240);
+                list.Columns.Add("Действителен до", 130);
                 if (certificates != null)
                 {
                     foreach (X509Certificate2 certificate in certificates)
