@@ -248,9 +248,9 @@ namespace Diadoc.Api
             Titles.CheckKnd(doc, DocumentKinds.KndOf(documentTypeNamedId, documentVersion));
             var recipient = Titles.FindRecipient(doc, db.Organizations, sender);
             if (recipient == null || string.IsNullOrEmpty(sender.FnsParticipantId))
-                return new GeneratedFile(Titles.FileName(doc), (byte[])userContractData.Clone());
+                return new GeneratedFile { FileName = Titles.FileName(doc), Content = (byte[])userContractData.Clone() };
             Titles.SetParticipants(doc, sender.FnsParticipantId, recipient.FnsParticipantId);
-            return new GeneratedFile(Titles.FileName(doc), Titles.Save(doc));
+            return new GeneratedFile { FileName = Titles.FileName(doc), Content = Titles.Save(doc) };
         }
 
         /// <summary>Stands in for the renderer: the print form is the attachment itself, ready at once.</summary>
@@ -304,7 +304,7 @@ namespace Diadoc.Api
             if (info == null)
                 throw new ServiceException(400, "No title information");
             var content = info.Xml != null ? (byte[])info.Xml.Clone() : Titles.Minimal(knd, info, senderId);
-            return new GeneratedFile(Titles.FileName(Titles.Load(content)), content);
+            return new GeneratedFile { FileName = Titles.FileName(Titles.Load(content)), Content = content };
         }
     }
 }

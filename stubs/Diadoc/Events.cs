@@ -118,13 +118,7 @@ namespace Diadoc.Api.Proto.Events
 
     public class GeneratedFile
     {
-        public GeneratedFile(string fileName, byte[] content)
-        {
-            FileName = fileName;
-            Content = content;
-        }
-
-        public string FileName { get; }
-        public byte[] Content { get; }
+        public string FileName { get; set; }
+        public byte[] Content { get; set; }
     }
 }
