@@ -157,7 +157,7 @@ namespace DiadocSender
                             if (innInFileMatch.Count == 1 && fileToSend.Status != SendStatus.OldFormat)
                             {
                                 fileToSend.Warnings = $"В имени файла найден ИНН {innInFileMatch.First().Organization.Inn}; ";
-                                this.AssignToSend(fileToSend, innInFileMatch.First());
+                                AssignToSend(fileToSend, innInFileMatch.First());
                             }
                         }
                         catch (Exception e)

@@ -23,6 +23,7 @@ using LocalSettings = DiadocSender.Special.LocalSettings;
 using Properties = DiadocSender.Special.Properties;
 using Utilities = DiadocSender.Classes.Utilities;
 using Timer = System.Threading.Timer;
+using Diadoc.Api.Proto;
 using Diadoc.Api.Proto.Events;
 using Diadoc.Api.Proto.Invoicing;
 

@@ -42,7 +42,7 @@ namespace DiadocSender.FileProccecing
             {
                 if (item.IsChecked)
                 {
-                    if (item.Status == SendStatus.Nonclassified || item.Status == SendStatus.Nobody)
+                    if (item.Status == SendStatus.Ready || item.Status == SendStatus.Nobody)
                     {
                         var toSend = true;
                         var messageToPost = new MessageToPost();

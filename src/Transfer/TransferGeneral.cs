@@ -118,5 +118,19 @@ namespace DiadocSender.Transfer
 			}
 			return result;
 		}
+		public override void GenerateTemplateToPost(ref TemplateToPost templateToPost)
+		{
+			throw new NotImplementedException();
+		}
+
+		public override (Template template, string status) TemplatePost(TemplateToPost templateToPost)
+		{
+			throw new NotImplementedException();
+		}
+
+		public override System.Threading.Tasks.Task<Message> PostAsync(string fromBoxId, string toBoxId)
+		{
+			return null;
+		}
 	}
 }

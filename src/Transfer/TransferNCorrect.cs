@@ -137,5 +137,14 @@ namespace DiadocSender.Transfer
 		{
 			return null;
 		}
+		public override void GenerateTemplateToPost(ref TemplateToPost templateToPost)
+		{
+			throw new NotImplementedException();
+		}
+
+		public override (Template template, string status) TemplatePost(TemplateToPost templateToPost)
+		{
+			throw new NotImplementedException();
+		}
 	}
 }
