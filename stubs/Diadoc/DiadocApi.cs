@@ -149,7 +149,7 @@ namespace Diadoc.Api
             foreach (var a in message.UniversalTransferDocumentSellerTitles)
                 AddSigned(a?.SignedContent, AttachmentType.UniversalTransferDocument);
             foreach (var a in message.DocumentAttachments)
-                AddSigned(a?.SignedContent, DocumentKinds.AttachmentTypeOf(a?.TypeNamedId), document: a);
+                AddSigned(a?.SignedContent, DocumentKinds.AttachmentTypeOf(a?.TypeNamedId), document: a, needRecipientSignature: a?.NeedRecipientSignature ?? false);
 
             var stored = StandInService.Store(MessageType.Letter, from, message.FromBoxId, to, message.ToBoxId, operationId, attachments);
             return new Message

@@ -58,6 +58,7 @@ namespace Diadoc.Api.Proto.Events
         public string TypeNamedId { get; set; }
         public string Function { get; set; }
         public string Version { get; set; }
+        public bool NeedRecipientSignature { get; set; }
         public SignedContent SignedContent { get; set; }
         public List<MetadataItem> Metadata { get; set; } = new List<MetadataItem>();
     }
