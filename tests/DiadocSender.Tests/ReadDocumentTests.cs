@@ -1,0 +1,45 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using DiadocSender.ReadDocument;
+using Document = MigraDocCore.DocumentObjectModel.Document;
+using MigraDocCore.Rendering;
+using Xunit;
+
+namespace DiadocSender.Tests
+{
+    /// <summary>Finding an INN inside documents through the program's readers.</summary>
+    public class ReadDocumentTests
+    {
+        private const string Inn = "7701123451";
+
+        [Fact]
+        public void PdfTextLayerNamesTheInn()
+        {
+            var document = new Document();
+            document.AddSection().AddParagraph($"Покупатель: ООО \"Альфа\", ИНН {Inn}");
+            var renderer = new PdfDocumentRenderer(true) { Document = document };
+            renderer.RenderDocument();
+            var pdf = Path.Combine(TestEnvironment.NewFolder("pdf").FullName, "Счет.pdf");
+            renderer.PdfDocument.Save(pdf);
+
+            Assert.Equal(1, new ReadPdfDocument(new FileInfo(pdf)).GetInnEntries(Inn));
+        }
+
+        [Fact]
+        public void OcrReadsTheInnFromAnImage()
+        {
+            var image = Path.Combine(TestEnvironment.NewFolder("ocr").FullName, "Скан.png");
+            using (var bitmap = new Bitmap(900, 120))
+            using (var graphics = Graphics.FromImage(bitmap))
+            using (var font = new Font(FontFamily.GenericSansSerif, 36))
+            {
+                graphics.Clear(Color.White);
+                graphics.DrawString("ИНН " + Inn, font, Brushes.Black, 20, 30);
+                bitmap.Save(image, ImageFormat.Png);
+            }
+
+            Assert.Equal(1, new ReadOcr(new FileInfo(image)).GetInnEntries(Inn));
+        }
+    }
+}
