@@ -10,7 +10,8 @@ using System.Xml.Linq;
 namespace DiadocSender.Special
 {
     /// <summary>
-    /// Wraps the partner's settings file (IxsabexCounteragents.xml under the ServicePath setting);
+    /// Wraps the partner's settings file (IxsabexCounteragents.xml under the ServicePath setting,
+    /// or Constants.DefaultFolderPath when it is empty);
     /// xDoc stays null when the file does not exist, so every method but the two list getters
     /// expects the file to be present.
     /// </summary>
@@ -33,7 +34,7 @@ namespace DiadocSender.Special
             {
                 // The folder comes from LocalSettings each time an instance is built, so a changed
                 // ServicePath takes effect on the next construction.
-                filePath = Path.Combine(LocalSettings.GetValue("ServicePath"), "IxsabexCounteragents.xml");
+                filePath = Path.Combine(string.IsNullOrEmpty(LocalSettings.GetValue("ServicePath")) ? Constants.DefaultFolderPath : LocalSettings.GetValue("ServicePath"), "IxsabexCounteragents.xml");
                 if(!File.Exists(filePath))
                     return;
                 // The backup is taken before loading, so it copies the file as it was on disk
@@ -95,9 +96,7 @@ namespace DiadocSender.Special
             catch
             {
             }
-            // Id is the element's text content, which includes the text of all child elements;
-            // FranchiseOne is read from an attribute named FranchiseOne, while the saver writes
-            // Franchise.
+            // Id is the element's text content, which includes the text of all child elements.
             return alCtrs;
         }
 
@@ -198,7 +197,7 @@ namespace DiadocSender.Special
             xDoc.Root.Element("Подписант").Element("ЮЛ").Element("ФИО").Attribute("Отчество").Value = ixsabex.SignerMidName;
             // Bank values are stored as empty strings rather than omitted, so the section is
             // always written with all four attributes.
-            if (xDoc.Root.Descendants("Bank").Count() == 0) // Нет банковских данныз
+            if (xDoc.Root.Element("Bank") == null) // Нет банковских данныз
             {
                 xDoc.Root.Add(new XElement("Bank",
                     new XAttribute("Account", ixsabex.Bank.Account ?? string.Empty),
@@ -250,7 +249,7 @@ namespace DiadocSender.Special
                             new XAttribute("SignerId", ixsabex.SignerId ?? string.Empty),
                             new XAttribute("ProfileName", ixsabex.ProfileName ?? string.Empty),
                             new XAttribute("ProfileStamp", ixsabex.ProfileStamp ?? string.Empty),
-                            new XAttribute("Franchise", ((int)ixsabex.FranchiseOne).ToString()),
+                            new XAttribute("FranchiseOne", ((int)ixsabex.FranchiseOne).ToString()),
                             ixsabex.Id)
 
                     )
