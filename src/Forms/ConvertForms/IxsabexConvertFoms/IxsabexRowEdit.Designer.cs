@@ -352,6 +352,9 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             // comboBoxFranchise
             // 
             this.comboBoxFranchise.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.comboBoxFranchise.Items.AddRange(new object[] {
+            "Франшиза 1",
+            "Франшиза 2"});
             this.comboBoxFranchise.Location = new Point(440, 326);
             this.comboBoxFranchise.Name = "comboBoxFranchise";
             this.comboBoxFranchise.Size = new Size(150, 20);

@@ -28,8 +28,7 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             comboBoxSigner.DisplayMember = "DisplaySigner";
             comboBoxSigner.Items.AddRange(signers.ToArray<object>());
             comboBoxSigner.SelectedItem = signers.FirstOrDefault(f => f.Key.ToString() == row.SignerId);
-            comboBoxFranchise.Items.AddRange(Enum.GetValues(typeof(Franchise)).Cast<object>().ToArray());
-            comboBoxFranchise.SelectedItem = row.FranchiseOne;
+            comboBoxFranchise.SelectedIndex = (int)row.FranchiseOne;
 
             textBoxId.Text = row.Id;
             textBoxName.Text = row.Name;
@@ -89,7 +88,7 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             row.ProfileName = textBoxProfileName.Text;
             row.ProfileStamp = textBoxProfileStamp.Text;
             row.EdoSystem = textBoxEdoSystem.Text;
-            row.FranchiseOne = (Franchise)comboBoxFranchise.SelectedItem;
+            row.FranchiseOne = (Franchise)comboBoxFranchise.SelectedIndex;
             _logger.Info($"Изменены сведения о клиенте {row.Id}");
             DialogResult = DialogResult.OK;
         }

@@ -57,9 +57,9 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             // 
             // textBoxLastName
             // 
-            this.textBoxLastName.Location = new Point(170, 12);
+            this.textBoxLastName.Location = new Point(190, 12);
             this.textBoxLastName.Name = "textBoxLastName";
-            this.textBoxLastName.Size = new Size(370, 20);
+            this.textBoxLastName.Size = new Size(350, 20);
             this.textBoxLastName.TabIndex = 1;
             // 
             // labelFirstName
@@ -73,9 +73,9 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             // 
             // textBoxFirstName
             // 
-            this.textBoxFirstName.Location = new Point(170, 38);
+            this.textBoxFirstName.Location = new Point(190, 38);
             this.textBoxFirstName.Name = "textBoxFirstName";
-            this.textBoxFirstName.Size = new Size(370, 20);
+            this.textBoxFirstName.Size = new Size(350, 20);
             this.textBoxFirstName.TabIndex = 3;
             // 
             // labelMidName
@@ -89,9 +89,9 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             // 
             // textBoxMidName
             // 
-            this.textBoxMidName.Location = new Point(170, 64);
+            this.textBoxMidName.Location = new Point(190, 64);
             this.textBoxMidName.Name = "textBoxMidName";
-            this.textBoxMidName.Size = new Size(370, 20);
+            this.textBoxMidName.Size = new Size(350, 20);
             this.textBoxMidName.TabIndex = 5;
             // 
             // labelPosition
@@ -105,9 +105,9 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             // 
             // textBoxPosition
             // 
-            this.textBoxPosition.Location = new Point(170, 90);
+            this.textBoxPosition.Location = new Point(190, 90);
             this.textBoxPosition.Name = "textBoxPosition";
-            this.textBoxPosition.Size = new Size(370, 20);
+            this.textBoxPosition.Size = new Size(350, 20);
             this.textBoxPosition.TabIndex = 7;
             // 
             // labelOrgName
@@ -121,9 +121,9 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             // 
             // textBoxOrgName
             // 
-            this.textBoxOrgName.Location = new Point(170, 116);
+            this.textBoxOrgName.Location = new Point(190, 116);
             this.textBoxOrgName.Name = "textBoxOrgName";
-            this.textBoxOrgName.Size = new Size(370, 20);
+            this.textBoxOrgName.Size = new Size(350, 20);
             this.textBoxOrgName.TabIndex = 9;
             // 
             // labelOrgInn
@@ -137,7 +137,7 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             // 
             // textBoxOrgInn
             // 
-            this.textBoxOrgInn.Location = new Point(170, 142);
+            this.textBoxOrgInn.Location = new Point(190, 142);
             this.textBoxOrgInn.MaxLength = 12;
             this.textBoxOrgInn.Name = "textBoxOrgInn";
             this.textBoxOrgInn.Size = new Size(150, 20);
@@ -154,7 +154,7 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             // 
             // textBoxStatus
             // 
-            this.textBoxStatus.Location = new Point(170, 168);
+            this.textBoxStatus.Location = new Point(190, 168);
             this.textBoxStatus.MaxLength = 1;
             this.textBoxStatus.Name = "textBoxStatus";
             this.textBoxStatus.Size = new Size(40, 20);
@@ -171,7 +171,7 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             // 
             // textBoxArray
             // 
-            this.textBoxArray.Location = new Point(170, 194);
+            this.textBoxArray.Location = new Point(190, 194);
             this.textBoxArray.MaxLength = 1;
             this.textBoxArray.Name = "textBoxArray";
             this.textBoxArray.Size = new Size(40, 20);
@@ -188,9 +188,9 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             // 
             // textBoxBase
             // 
-            this.textBoxBase.Location = new Point(170, 220);
+            this.textBoxBase.Location = new Point(190, 220);
             this.textBoxBase.Name = "textBoxBase";
-            this.textBoxBase.Size = new Size(370, 20);
+            this.textBoxBase.Size = new Size(350, 20);
             this.textBoxBase.TabIndex = 17;
             // 
             // labelSignType
@@ -209,7 +209,7 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             "1",
             "2",
             "3"});
-            this.comboBoxSignType970.Location = new Point(170, 246);
+            this.comboBoxSignType970.Location = new Point(190, 246);
             this.comboBoxSignType970.Name = "comboBoxSignType970";
             this.comboBoxSignType970.Size = new Size(80, 20);
             this.comboBoxSignType970.TabIndex = 19;
@@ -233,7 +233,7 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             "4",
             "5",
             "6"});
-            this.comboBoxWayConfirm970.Location = new Point(170, 272);
+            this.comboBoxWayConfirm970.Location = new Point(190, 272);
             this.comboBoxWayConfirm970.Name = "comboBoxWayConfirm970";
             this.comboBoxWayConfirm970.Size = new Size(80, 20);
             this.comboBoxWayConfirm970.TabIndex = 21;
