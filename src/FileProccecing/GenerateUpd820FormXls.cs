@@ -230,10 +230,11 @@ namespace DiadocSender.FileProccecing
                 {
                     string numcountry820 = string.Empty;
                     // The country name from the sheet is matched case-insensitively against the
-                    // ОКСМ list in the template. When nothing matches, КодПроисх is left empty.
+                    // ОКСМ list in the template. When nothing matches or the cell is empty,
+                    // КодПроисх is left empty.
                     foreach (XElement okcm in templateXml.Descendants("ОКСМ").Elements())
                     {
-                        if (okcm.Attribute("Наименование")?.Value.ToUpper() != good.CodeCntr.ToUpper()) continue;
+                        if (okcm.Attribute("Наименование")?.Value.ToUpper() != good.CodeCntr?.ToUpper()) continue;
                         numcountry820 = okcm.Attribute("Код")?.Value;
                         break;
                     }

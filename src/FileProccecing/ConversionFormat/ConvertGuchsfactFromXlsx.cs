@@ -125,12 +125,12 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                 {
                     var culture = System.Globalization.CultureInfo.InvariantCulture;
                     // Number and date cells are split on single spaces, with index 0 as number and
-                    // 1 as date. A value with no space leaves index 1 missing and throws, so the
-                    // whole file fails.
+                    // 1 as date. The invoice's own value with no space leaves index 1 missing and
+                    // throws, so the whole file fails; an empty correction cell gives no attributes.
                     string[] schfNum = i.SchfNumDate.Split(' ');
-                    string[] schfRevNum = i.SchfRevNumDate.Split(' ');
-                    string[] schfCorrNum = i.SchfCorrNumDate.Split(' ');
-                    string[] schfCorrRevNum = i.SchfCorrRevNumDate.Split(' ');
+                    string[] schfRevNum = (i.SchfRevNumDate + " ").Split(' ');
+                    string[] schfCorrNum = (i.SchfCorrNumDate + " ").Split(' ');
+                    string[] schfCorrRevNum = (i.SchfCorrRevNumDate + " ").Split(' ');
                     // Buyer INN and KPP are split on a slash. A 10-digit INN means a legal entity
                     // and also needs a KPP after the slash; a 12-digit INN means an individual;
                     // any other length drops the INN.
@@ -223,11 +223,11 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                 xEle.Add(docNode);
                 xDoc.Add(xEle);
 
-                // The schema is loaded from the Xml\Xsd folder under the application start path,
+                // The schema is loaded from the Xml\Xsd folder beside the program's assembly,
                 // so that file must ship with the program.
                 var sc = new XmlSchemaSet();
                 sc.Add("",
-                    Path.Combine(Application.StartupPath, @"Xml\Xsd\", "ON_GUCHSFAKT_1_910_01_05_03_01.xsd"));
+                    Path.Combine(new FileInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).DirectoryName, @"Xml\Xsd\", "ON_GUCHSFAKT_1_910_01_05_03_01.xsd"));
 
                 string errorMessage = string.Empty;
                 // Only the last validation message survives, but any message at all makes the file
