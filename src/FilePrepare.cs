@@ -306,7 +306,7 @@ namespace DiadocSender
                                                 AgentBoxId = cnt.Count == 1 ? cnt.First().Organization.Boxes.First().BoxId : string.Empty,
                                                 AgentId = cnt.Count == 1 ? cnt.First().Organization.OrgId : string.Empty,
                                                 AgentShortName = cnt.Count == 1 ? cnt.First().Organization.ShortName : string.Empty,
-                                                AgentInn = cnt.Count == 1 ? cnt.First().Organization.ShortName : string.Empty,
+                                                AgentInn = cnt.Count == 1 ? cnt.First().Organization.Inn : string.Empty,
                                                 Directory = rootName ? item.DirectoryName : "\\" + Regex.Match(item.DirectoryName, rootDirectory.Name + ".*$"),
                                                 FileFullName = item.FullName,
                                                 FileName = item.Name,
@@ -613,7 +613,7 @@ namespace DiadocSender
                 return (innCustomer, KindXmlDoc.Formalize);
             }
             var idn = GetCustomDocInn(doc);
-            if (string.IsNullOrEmpty(idn))
+            if (!string.IsNullOrEmpty(idn))
             {
                 return (idn, KindXmlDoc.Custom);
             }

@@ -74,8 +74,8 @@ namespace DiadocSender
             toolTip1.SetToolTip(buttonCounterSpread, @"Показывает/скрывает панель контрагентов");
             Version version = Assembly.GetExecutingAssembly().GetName().Version;
             Text += $@", версия {version.Major}.{version.Minor}.{version.Build}";
-            // Default settings and the version suffix in the title are applied only by this
-            // constructor, not by the automatic-mode one.
+            // The version suffix in the title is applied only by this constructor, not by the
+            // automatic-mode one.
             InitBooleanLocalSettings();
         }
 
@@ -89,6 +89,7 @@ namespace DiadocSender
             this.innValue = innValue;
             _logger.Info("Cтарт программы в режиме автоматической передачи файлов с сертификатом ИНН: " + innValue);
             this.AutomaticSend = true;
+            InitBooleanLocalSettings();
             // The window starts hidden because FillAsync runs the automatic send and then closes
             // the form.
             Visible = false;

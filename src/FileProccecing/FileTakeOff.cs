@@ -96,7 +96,7 @@ namespace DiadocSender.FileProccecing
                             }
                             // The Knd and format version together choose the UPD 970 transfer.
                             // Other versions of Knd 1115131 fall through to the 820 branch below.
-                            if (item.Knd == "1115131" && item.FormatVersion == "5.03")
+                            else if (item.Knd == "1115131" && item.FormatVersion == "5.03")
                             {
                                 var transfer = new TransferUpd970(file, item.UpdSendMode);
                                 if (transfer.CheckXsd())
@@ -168,6 +168,24 @@ namespace DiadocSender.FileProccecing
                                     item.StatusName = "Ошибка формата формализованного документа (см. лог выполнения программы)";
                                 }
                             }
+                            else if (Regex.IsMatch(file.Name, "^ON_NKORSCHFDOPPR"))
+                            {
+                                var transfer = new TransferNCorrect(file);
+                                if (transfer.CheckXsd())
+                                {
+                                    transfer.GenerateMessageToPost(ref messageToPost);
+                                    if (toSend)
+                                    {
+                                        (message, errorMessage) = transfer.Post(messageToPost);
+                                    }
+                                }
+                                else
+                                {
+                                    _logger.Error(errorMessage);
+                                    item.Status = SendStatus.Failed;
+                                    item.StatusName = "Ошибка формата формализованного документа (см. лог выполнения программы)";
+                                }
+                            }
                             else if (Regex.IsMatch(file.Name, "^ON_KORSCHFDOPPR"))
                             {
                                 var transfer = new TransferCorrect(file);
@@ -205,18 +223,19 @@ namespace DiadocSender.FileProccecing
                                     $"Файл xml {file.Name} не содержит в обязательного маркера актуального формализованного документа \r\n" +
                                     "                                                            и будет отправлен как неформализованный документ";
                                     _logger.Error(errorMessage);
-                                    OrdinarySend(ref messageToPost, file, ref message, ref errorMessage, toSend);
+                                    OrdinarySend(ref messageToPost, file, ref message, ref errorMessage, toSend, item.NeedRecipientSignature);
                                 }
                             }
                         }
                         else
                         {
-                            OrdinarySend(ref messageToPost, file, ref message, ref errorMessage, toSend);
+                            OrdinarySend(ref messageToPost, file, ref message, ref errorMessage, toSend, item.NeedRecipientSignature);
                         }
-                        // For a file sent on its own, an empty error message counts as success.
+                        // For a file sent on its own, an empty error message counts as success,
+                        // unless its schema check already failed it.
                         if (toSend)
                         {
-                            item.Status = string.IsNullOrEmpty(errorMessage) ? SendStatus.Sended : SendStatus.Failed;
+                            item.Status = string.IsNullOrEmpty(errorMessage) && item.Status != SendStatus.Failed ? SendStatus.Sended : SendStatus.Failed;
                         }
                         else
                         {
@@ -235,8 +254,9 @@ namespace DiadocSender.FileProccecing
                 {
                     _logger.Info("Отправка пакета файлов " + messagesInPacket.Key);
                     ApiClass.CurrentApi.Api.PostMessage(ApiClass.CurrentApi.AuthTokenCert, messagesInPacket.Value, null);
-                    // After a successful post, every checked file of the packet is marked Sended.
-                    foreach (var toChange in SendList.Where(w => w.Packet == messagesInPacket.Key && w.IsChecked))
+                    // After a successful post, every checked file of the packet that passed its
+                    // schema check is marked Sended.
+                    foreach (var toChange in SendList.Where(w => w.Packet == messagesInPacket.Key && w.IsChecked && w.Status != SendStatus.Failed))
                     {
                         toChange.Status = SendStatus.Sended;
                     }
@@ -319,10 +339,10 @@ namespace DiadocSender.FileProccecing
         /// When lonely is true, the document is posted at once. Otherwise it is only added to the
         /// packet message, and message and errorMessage stay unchanged.
         /// </summary>
-        private void OrdinarySend(ref MessageToPost messageToPost, FileInfo file, ref Message message, ref string errorMessage, bool lonely)
+        private void OrdinarySend(ref MessageToPost messageToPost, FileInfo file, ref Message message, ref string errorMessage, bool lonely, bool needRecipientSignature)
         {
             var transfer = new TransferOrdinary(file);
-            transfer.GenerateMessageToPost(ref messageToPost);
+            transfer.GenerateMessageToPost(ref messageToPost, needRecipientSignature);
             if (lonely)
             {
                 (message, errorMessage) = transfer.Post(messageToPost);

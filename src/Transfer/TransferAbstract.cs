@@ -46,9 +46,9 @@ namespace DiadocSender.Transfer
 		internal bool TestXsd(string schema)
 		{
 			var schemas = new XmlSchemaSet();
-			// The schema path is relative to the executable folder, so the Xml\Xsd directory has
+			// The schema path is relative to the program's own folder, so the Xml\Xsd directory has
 			// to ship beside it.
-			schemas.Add("", Path.Combine(Application.StartupPath, @"Xml\Xsd\", schema));
+			schemas.Add("", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Xml\Xsd\", schema));
 			var message = string.Empty;
 			// Only the last validation message survives, but any message at all makes the check
 			// fail.
