@@ -57,12 +57,28 @@ namespace DiadocSender.Tests
                 ? Directory.GetFiles(Path.Combine(root.FullName, outcome, Today)).Select(Path.GetFileName).OrderBy(n => n).ToArray()
                 : new string[0];
 
+        /// <summary>What AutomaticSend does for one watched folder: the send list of FilePrepare, ready for FileTakeOff.</summary>
+        private static async Task<(FileSendList list, Diadoc.Api.Proto.Organization org)> Prepare(DirectoryInfo root, UpdSendMode mode = UpdSendMode.Standard)
+        {
+            LocalSettings.SetValue("ReadInnInText", "True");
+            var org = Boxes.MyOrganizations.Organizations[0];
+            var list = await new FilePrepare(org, new Counteragents(org, false).Counters.Counteragents)
+                .GetParcingInfoAsync(new Progress<int>(), Directory.GetFiles(root.FullName, "*", SearchOption.AllDirectories).ToList(), root.FullName, mode);
+            return (list, org);
+        }
+
+        private static DirectoryInfo SignIn(params string[] counteragents)
+        {
+            var service = NewService(counteragents);
+            StandIn.SignIn(Alfa);
+            new Boxes().GetOrganization();
+            return service;
+        }
+
         [Fact]
         public async Task UnattendedSendPostsEachFileToItsRecipientAndFilesThemAway()
         {
-            var service = NewService(Beta, Gamma);
-            StandIn.SignIn(Alfa);
-            new Boxes().GetOrganization();
+            var service = SignIn(Beta, Gamma);
             // As MainForm(string) leaves them on a fresh settings file, with reading the contents on.
             foreach (var key in new[] { "SubdirLook", "SendZip", "Transform820", "UpdFromXls" })
                 LocalSettings.SetValue(key, "False");
@@ -86,6 +102,72 @@ namespace DiadocSender.Tests
             Assert.Equal(new[] { "Заметка.txt" }, Files(root, "Не отправлено"));
             var log = File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "WELLAREN INFORM", "DiadocSender", "logs", "AutomaticSend.log"));
             Assert.Contains("Отправитель ООО Альфа. Документов в списке отправки 5, отправлено 5, не отправлено 0", log);
+        }
+        [Fact]
+        public async Task RecipientIsFoundByTheCustomDocumentsReceiverAndRefusedWhenTwoCounteragentsMatch()
+        {
+            SignIn(Beta, Gamma);
+            var root = TestEnvironment.NewFolder("prepare");
+            Write(root, "Заказ.xml", $"<Файл><СвУчДокОбор ИдПол=\"{Beta}_001\" ИдОтпр=\"{Alfa}_001\"/><Строка>Грузополучатель ИНН {Gamma}</Строка></Файл>");
+            Write(root.CreateSubdirectory($"Бета {Beta} 771801001, Гамма {Gamma} 502701001"), "Счет.txt", "Счет");
+            WriteDocx(root, "Письмо.docx", $"ИНН {Beta} и ИНН {Gamma}");
+
+            var (list, _) = await Prepare(root);
+
+            Assert.Equal(new[] { $"Заказ.xml Ready True {Beta}", "Письмо.docx Nobody False ", "Счет.txt SomeRecievers False " },
+                list.Select(f => $"{f.FileName} {f.Status} {f.IsChecked} {f.AgentInn}").OrderBy(s => s));
+        }
+
+        [Fact]
+        public async Task EachDocumentKindGoesThroughItsTransferOnce()
+        {
+            var service = SignIn(Beta);
+            var root = TestEnvironment.NewFolder("kinds");
+            Write(root, $"ON_NSCHFDOPPR_{Beta}_820.xml", Title("1115131", "5.02"));
+            Write(root, $"ON_NSCHFDOPPR_{Beta}_970.xml", Title("1115131", "5.03"));
+            Write(root, $"ON_NKORSCHFDOPPR_{Beta}.xml", Title("1115133", "5.01"));
+            Write(root, $"Реестр_{Beta}.xml", "<Реестр><Строка/></Реестр>");
+            var mx = TestEnvironment.NewFolder("mx1");
+            Write(mx, $"ON_NSCHFDOPPR_{Beta}_mx1.xml", Title("1115131", "5.03"));
+            var (list, org) = await Prepare(root);
+            list.Add((await Prepare(mx, UpdSendMode.Mx1)).list.Single());
+            list.Single(f => f.FileName.StartsWith("Реестр")).NeedRecipientSignature = true;
+            // A счет-фактура of order 155 that the user has given a recipient.
+            Write(root, $"ON_SCHFDOPPR_{Beta}.xml", Title("1115125", "5.01", "СЧФ"));
+            list.Add(new FileToSend { IsChecked = true, Status = SendStatus.Ready, Packet = -1, FileName = $"ON_SCHFDOPPR_{Beta}.xml",
+                FileFullName = Path.Combine(root.FullName, $"ON_SCHFDOPPR_{Beta}.xml"), AgentId = StandIn.OrgId(Beta), AgentBoxId = StandIn.BoxId(Beta) });
+
+            new FileTakeOff(list, org, root.FullName).MinimumIntervalTakeOff();
+
+            var messages = Messages(service);
+            Assert.All(messages, m => Assert.Equal(Beta, (string)m.Element("Recipient").Attribute("Inn")));
+            Assert.Equal(new[] { "Invoice ", "Nonformalized  подпись", "StorageInventoryAcceptanceCertificate ", "UniversalCorrectionDocument ",
+                "UniversalTransferDocument ", "UniversalTransferDocument utd820_05_02_01" },
+                messages.SelectMany(m => m.Elements("Entity")).Select(e => $"{(string)e.Attribute("AttachmentType")} {(string)e.Attribute("Version")}" +
+                    ((bool?)e.Attribute("NeedRecipientSignature") == true ? " подпись" : "")).OrderBy(s => s, StringComparer.Ordinal));
+            Assert.Equal(6, messages.Count);
+        }
+
+        [Fact]
+        public async Task DocumentFailingItsSchemaIsFiledAsAnErrorAndItsPacketPostedAsOneMessage()
+        {
+            var service = SignIn(Beta);
+            var root = TestEnvironment.NewFolder("packet");
+            var packet = root.CreateSubdirectory(BetaFolder);
+            Write(packet, "a.txt", "Первый");
+            Write(packet, "b.txt", "Второй");
+            // A УКД under the name of a УПД: the УПД schema fixes another КНД.
+            Write(packet, "ON_NSCHFDOPPR_bad.xml", Title("1115133", "5.01"));
+            Write(root, $"ON_NSCHFDOPPR_{Beta}_bad.xml", Title("1115133", "5.01"));
+            var (list, org) = await Prepare(root);
+
+            var result = new FileTakeOff(list, org, root.FullName).MinimumIntervalTakeOff();
+
+            Assert.Equal((4, 2, 2), result);
+            Assert.Equal(new[] { "a.txt, b.txt" }, Messages(service).Select(m =>
+                string.Join(", ", m.Elements("Entity").Select(e => (string)e.Attribute("FileName")).OrderBy(n => n))));
+            Assert.Equal(new[] { "a.txt", "b.txt" }, Files(root, "Отправлено"));
+            Assert.Equal(new[] { "ON_NSCHFDOPPR_7718987650_bad.xml", "ON_NSCHFDOPPR_bad.xml" }, Files(root, "Ошибка отправки"));
         }
     }
 }
