@@ -32,14 +32,13 @@ namespace DiadocSender.Tests
         }
 
         /// <summary>A title of the form as the program reads it: Файл with ИдФайл, ВерсФорм, СвУчДокОбор and Документ.</summary>
-        private static string Title(string knd, string version, string function = "СЧФДОП", string buyerInn = null, string body = null) =>
+        private static string Title(string knd, string version, string function = "СЧФДОП", string buyerInn = null) =>
             new XDocument(new XElement("Файл", new XAttribute("ИдФайл", "ON_X_2ZZ-1_2ZZ-2_20240115_1"), new XAttribute("ВерсФорм", version),
                 new XElement("СвУчДокОбор", new XAttribute("ИдОтпр", ""), new XAttribute("ИдПол", "")),
                 new XElement("Документ", new XAttribute("КНД", knd), new XAttribute("Функция", function),
                     new XElement("СвСчФакт", new XAttribute("НомерСчФ", "12"), new XAttribute("ДатаСчФ", "15.01.2024"),
                         new XAttribute("НомерДок", "12"), new XAttribute("ДатаДок", "15.01.2024"),
-                        buyerInn == null ? null : new XElement("СвПокуп", new XElement("ИдСв", new XElement("СвЮЛУч", new XAttribute("ИННЮЛ", buyerInn))))),
-                    body == null ? null : XElement.Parse(body)))).ToString();
+                        buyerInn == null ? null : new XElement("СвПокуп", new XElement("ИдСв", new XElement("СвЮЛУч", new XAttribute("ИННЮЛ", buyerInn)))))))).ToString();
 
         private static void WriteDocx(DirectoryInfo folder, string name, string text)
         {
@@ -79,9 +78,9 @@ namespace DiadocSender.Tests
         public async Task UnattendedSendPostsEachFileToItsRecipientAndFilesThemAway()
         {
             var service = SignIn(Beta, Gamma);
-            // As MainForm(string) leaves them on a fresh settings file, with reading the contents on.
-            foreach (var key in new[] { "SubdirLook", "SendZip", "Transform820", "UpdFromXls" })
-                LocalSettings.SetValue(key, "False");
+            // UpdFromXls as MainForm(string) leaves it on a fresh settings file, reading the contents on.
+            // AutomaticSendLog closes its file after one pass: one DoSendAsync per test run.
+            LocalSettings.SetValue("UpdFromXls", "False");
             LocalSettings.SetValue("ReadInnInText", "True");
             var root = TestEnvironment.NewFolder("watched");
             Write(root.CreateSubdirectory(BetaFolder), "Счет.txt", "Счет на оплату");
@@ -103,6 +102,7 @@ namespace DiadocSender.Tests
             var log = File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "WELLAREN INFORM", "DiadocSender", "logs", "AutomaticSend.log"));
             Assert.Contains("Отправитель ООО Альфа. Документов в списке отправки 5, отправлено 5, не отправлено 0", log);
         }
+
         [Fact]
         public async Task RecipientIsFoundByTheCustomDocumentsReceiverAndRefusedWhenTwoCounteragentsMatch()
         {
