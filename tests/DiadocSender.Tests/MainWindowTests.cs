@@ -95,7 +95,7 @@ namespace DiadocSender.Tests
                 .Select(r => new[] { "columnFileName", "columnRecipient", "columnStatus", "columnIsChecked" }
                     .Select(c => Convert.ToString(r.Cells[c].FormattedValue)).ToArray()).ToList();
 
-        [Fact(Skip = "Until issue 4 is merged: FileTakeOff.OrdinarySend calls TransferOrdinary.GenerateMessageToPost(ref), which throws NotImplementedException")]
+        [Fact]
         public void ManualSendingSendsEachFileToTheCheckedCounteragentInItsName()
         {
             var service = SignInAlfa();
