@@ -39,7 +39,7 @@ namespace DiadocSender.FileProccecing.Pdf
 
                 // This paragraph is never added to the section, so it has no effect on the output.
                 Paragraph paragraph = new Paragraph();
-                paragraph.Format = new ParagraphFormat() { Font = fontSimple, Alignment = ParagraphAlignment.Right };
+                paragraph.Format = new ParagraphFormat() { Font = fontSimple.Clone(), Alignment = ParagraphAlignment.Right };
 
                 Paragraph paragraphHeader = new Paragraph() { Format = new ParagraphFormat() { Font = new Font() { Bold = true, Size = 12 }, Alignment = ParagraphAlignment.Right, SpaceAfter = 20 } };
                 paragraphHeader.Add(new Text("Счет № " + updStruct.Ndoc + " от " + updStruct.Datedoc));
@@ -195,7 +195,7 @@ namespace DiadocSender.FileProccecing.Pdf
                 // below also comes from a converter that is given only the number.
                 Paragraph row8_Cell2 = row8.Cells[1].AddParagraph("Наименование валюты: RUB - Рубль");
 
-                row8_Cell1.Format = new MigraDocCore.DocumentObjectModel.ParagraphFormat() { Font = fontRegular };
+                row8_Cell1.Format = new MigraDocCore.DocumentObjectModel.ParagraphFormat() { Font = fontRegular.Clone() };
                 // Clone() gives each paragraph its own copy of the shared font. Then a change to
                 // one format does not touch fontRegular or other paragraphs that use it.
                 row8_Cell2.Format = new MigraDocCore.DocumentObjectModel.ParagraphFormat() { Font = fontRegular.Clone(), Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right };
