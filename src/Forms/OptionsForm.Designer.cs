@@ -139,6 +139,7 @@ namespace DiadocSender.Forms
             this.checkBoxViewInfo.TabIndex = 6;
             this.checkBoxViewInfo.Text = "Показывать информационные сообщения";
             this.checkBoxViewInfo.UseVisualStyleBackColor = true;
+            this.checkBoxViewInfo.CheckedChanged += new System.EventHandler(this.checkBoxCheckedChanged);
             // 
             // checkBoxNeedRecipientSignature
             // 
@@ -149,7 +150,7 @@ namespace DiadocSender.Forms
             this.checkBoxNeedRecipientSignature.TabIndex = 5;
             this.checkBoxNeedRecipientSignature.Text = "Запрос подписи получателя для неформализованных документов";
             this.checkBoxNeedRecipientSignature.UseVisualStyleBackColor = true;
-            this.checkBoxNeedRecipientSignature.CheckedChanged += new System.EventHandler(this.checkBoxNeedRecipientSignature_CheckedChanged);
+            this.checkBoxNeedRecipientSignature.CheckedChanged += new System.EventHandler(this.checkBoxCheckedChanged);
             // 
             // checkBoxUpdFromXls
             // 
@@ -641,6 +642,7 @@ namespace DiadocSender.Forms
             this.checkBoxUseM4D.TabIndex = 7;
             this.checkBoxUseM4D.Text = "Использовать при отправке умолчательную МЧД";
             this.checkBoxUseM4D.UseVisualStyleBackColor = true;
+            this.checkBoxUseM4D.CheckedChanged += new System.EventHandler(this.checkBoxCheckedChanged);
             // 
             // OptionsForm
             // 

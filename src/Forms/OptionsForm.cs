@@ -102,11 +102,11 @@ namespace DiadocSender.Forms
                 //для текущего профиля
                 if (Profiles.CurrentProfile != null)
                 {
-                    // The current profile is matched by Key and takes that entry's FolderPath, so
-                    // a changed source folder applies without reloading. If no entry has that Key,
-                    // FolderPath becomes null.
+                    // The current profile is matched by CertificateInn and takes that entry's
+                    // FolderPath, so a changed source folder applies without reloading. If no entry
+                    // has that INN, FolderPath becomes null.
                     Profiles.CurrentProfile.FolderPath = profileList
-                        .FirstOrDefault(f => f.Key == Profiles.CurrentProfile.Key)?.FolderPath;
+                        .FirstOrDefault(f => f.CertificateInn == Profiles.CurrentProfile.CertificateInn)?.FolderPath;
                 }
                 
             }
@@ -208,6 +208,7 @@ namespace DiadocSender.Forms
 
             profileList.RemoveAt(ind);
             profileListBindingSource.ResetBindings(true);
+            IsDirty = true;
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)

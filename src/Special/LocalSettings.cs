@@ -297,9 +297,7 @@ namespace DiadocSender.Special
                     section.WatchManItems.Add(m_value);
                 }
 
-                // The default save mode writes only modified settings, unlike the Full mode
-                // SetValue uses.
-                Configuration.Save();
+                Configuration.Save(ConfigurationSaveMode.Full);
             }
             catch (Exception)
             {
@@ -394,7 +392,7 @@ namespace DiadocSender.Special
                     section.WatchManItems.Add(configItem);
                 }
 
-                Configuration.Save();
+                Configuration.Save(ConfigurationSaveMode.Full);
             }
             catch (Exception)
             {
@@ -466,7 +464,7 @@ namespace DiadocSender.Special
                     section.ProfileValueItems.Add(m_value);
                 }
 
-                Configuration.Save();
+                Configuration.Save(ConfigurationSaveMode.Full);
             }
             catch (Exception)
             {
@@ -564,7 +562,7 @@ namespace DiadocSender.Special
                     section.ProfileValueItems.Add(configItem);
                 }
 
-                Configuration.Save();
+                Configuration.Save(ConfigurationSaveMode.Full);
             }
             catch (Exception)
             {
