@@ -416,6 +416,8 @@ namespace DiadocSender
 
         private async void MainForm_ShownAsync(object sender, EventArgs e)
         {
+            // Shown is meant to run once; Mono raises it again on the Show() below.
+            Shown -= MainForm_ShownAsync;
             // The form stays hidden while FillAsync rebuilds the panels.
             Hide();
             await FillAsync();
