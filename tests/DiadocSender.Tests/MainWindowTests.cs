@@ -262,5 +262,40 @@ namespace DiadocSender.Tests
                 Assert.Equal("Не найдено описание xml структуры для документа с КНД 1115131", Find<TextBox>(form, "textBoxResult").Text);
             }
         }
+        [Fact]
+        public void LogButtonShowsTodaysLogFileThroughExplorer()
+        {
+            // The explorer stand-in from stubs/, reached through PATH as the program reaches it;
+            // a wrapper beside it keeps what it printed.
+            var stubs = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(stubs.FullName, "stubs", "explorer.exe")))
+                stubs = stubs.Parent;
+            var bin = TestEnvironment.NewFolder("bin").FullName;
+            var output = Path.Combine(bin, "explorer.out");
+            File.WriteAllText(Path.Combine(bin, "explorer.exe"),
+                $"#!/bin/sh\n\"{Path.Combine(stubs.FullName, "stubs", "explorer.exe")}\" \"$@\" > \"{output}\"\n");
+            System.Diagnostics.Process.Start("chmod", $"+x \"{Path.Combine(bin, "explorer.exe")}\"").WaitForExit();
+            var path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                using (var form = new MainForm())
+                {
+                    typeof(MainForm).GetMethod("toolStripButtonLog_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                }
+                for (var i = 0; i < 50 && !File.Exists(output); i++)
+                    System.Threading.Thread.Sleep(100);
+                System.Threading.Thread.Sleep(300);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+
+            var log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "WELLAREN INFORM", "DiadocSender", "logs", DateTime.Now.ToString("yyyy-MM-dd") + ".log");
+            var shown = File.ReadAllLines(output);
+            Assert.Equal("explorer.exe: " + log, shown[0]);
+            Assert.Contains(log, shown[1]);
+        }
     }
 }
