@@ -206,7 +206,7 @@ namespace DiadocSender.Forms
                 return;
             }
 
-            profileList.RemoveAt(ind);
+            profileListBindingSource.RemoveAt(ind);
             profileListBindingSource.ResetBindings(true);
             IsDirty = true;
         }
