@@ -180,6 +180,7 @@ namespace DiadocSender.Tests
             StandIn.NewService(100, StandIn.Org(Alfa, "770101001", "ООО Альфа"));
             StandIn.SignIn(Alfa);
             var current = Profiles.CurrentProfile;
+            var currentFolder = current.FolderPath;
             var beta = NewProfile(Beta, "ООО Бета", null);
             LocalSettings.SetProfileList(new ProfileList { current, beta, NewProfile(Gamma, "ООО Гамма", "key-gamma") });
             var newFolder = TestEnvironment.NewFolder("new").FullName;
@@ -222,7 +223,7 @@ namespace DiadocSender.Tests
             var added = profiles[2];
             Assert.Equal(new[] { "ООО Новая", Alfa, "key-new", newFolder }, new[] { added.SubjectName, added.ParentCertificateInn, added.ClientId, added.FolderPath });
             Assert.True(added.AutomaticSend);
-            Assert.Equal(current.FolderPath, Profiles.CurrentProfile.FolderPath);
+            Assert.Equal(currentFolder, Profiles.CurrentProfile.FolderPath);
         }
 
         [Fact]
