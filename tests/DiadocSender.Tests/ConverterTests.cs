@@ -148,6 +148,7 @@ namespace DiadocSender.Tests
         private static T Convert<T>(T form, params string[] files) where T : Form
         {
             var context = SynchronizationContext.Current;
+            TestEnvironment.MarshalToThisThread();
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             try
             {

@@ -43,6 +43,7 @@ namespace DiadocSender.Tests
         /// </summary>
         private static void RunOnForm(Control control, Func<Task> job, Func<Form, bool> answer)
         {
+            TestEnvironment.MarshalToThisThread();
             var form = new Form { Size = new Size(1100, 600) };
             form.Controls.Add(control);
             Exception error = null;

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -37,5 +39,23 @@ namespace DiadocSender.Tests
         /// <summary>A new empty folder under the run's root.</summary>
         public static DirectoryInfo NewFolder(string name) =>
             Directory.CreateDirectory(Path.Combine(Root, name + "-" + Guid.NewGuid().ToString("N").Substring(0, 8)));
+
+        private static readonly FieldInfo InvokeControl =
+            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext posts every continuation to one control made
+        /// on the thread that first created a control, and xunit runs tests on varying threads:
+        /// a test that pumps messages while awaiting makes that control anew on its own thread.
+        /// </summary>
+        public static void MarshalToThisThread()
+        {
+            var control = (Control)InvokeControl?.GetValue(null);
+            if (control == null || !control.InvokeRequired)
+                return;
+            var own = new Control();
+            own.CreateControl();
+            InvokeControl.SetValue(null, own);
+        }
     }
 }
