@@ -209,6 +209,9 @@ namespace DiadocSender.Tests
             var folder = TestEnvironment.NewFolder("acts").FullName;
             var ours = WriteAct(folder, "VC Distr_Акт сверки 1.xlsx", $"Акт сверки взаимных расчетов между ООО Альфа, ИНН {Alfa}, и ООО Бета, ИНН {Beta}");
             var foreign = WriteAct(folder, "VC Distr_Акт сверки 2.xlsx", $"Акт сверки взаимных расчетов между ООО Гамма, ИНН {Gamma}, и ООО Бета, ИНН {Beta}");
+            // The file dialog opens in the folder of the last acts (by default the desktop, which
+            // Mono's dialog refuses when it does not exist).
+            LocalSettings.Instance.PathReconciliationAct = folder;
             var control = new SenderFilesControl(Boxes.MyOrganizations.Organizations[0]);
             string errors = null;
 
