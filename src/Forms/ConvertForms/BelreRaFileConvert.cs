@@ -13,13 +13,9 @@ namespace DiadocSender.Forms.ConvertForms
     /// sources, which the converter then moves to Converted\&lt;month&gt;, and hands the produced
     /// files to the sending form.
     /// </summary>
-    public partial class BelreRaFileConvert : Form
+    public partial class BelreRaFileConvert : ConvertForms
     {
         private readonly Logger _logger = LogManager.GetCurrentClassLogger();
-
-        private string[] SelectedFiles;
-
-        public List<FileInfo> PreparedFiles { get; private set; } = new List<FileInfo>();
 
         public BelreRaFileConvert()
         {
@@ -65,12 +61,6 @@ namespace DiadocSender.Forms.ConvertForms
             {
                 labelInfo.Text += $"\nНе удалось прочитать или сконвертировать файлов: {SelectedFiles.Length - converter.Metter}, подробности в журнале программы.";
             }
-        }
-
-        private void buttonExit_Click(object sender, EventArgs e)
-        {
-            // Setting DialogResult closes the modal form, and the caller then reads PreparedFiles.
-            DialogResult = DialogResult.OK;
         }
     }
 }

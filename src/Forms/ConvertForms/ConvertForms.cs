@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -12,10 +15,14 @@ namespace DiadocSender.Forms.ConvertForms
     public class ConvertForms : Form 
     {
         private IContainer components;
-        private Button buttonExit;
-        private Button buttonConvert;
-        private Button buttonFolder;
-        private Label labelInfo;
+        protected Button buttonExit;
+        protected Button buttonConvert;
+        protected Button buttonFolder;
+        protected Label labelInfo;
+
+        protected string[] SelectedFiles;
+
+        public List<FileInfo> PreparedFiles { get; protected set; } = new List<FileInfo>();
 
         public ConvertForms()
         {
@@ -50,6 +57,7 @@ namespace DiadocSender.Forms.ConvertForms
             buttonExit.TabIndex = 7;
             buttonExit.Text = "Перейти к отправке";
             buttonExit.UseVisualStyleBackColor = true;
+            buttonExit.Click += buttonExit_Click;
             // 
             // buttonConvert
             // 
@@ -96,6 +104,12 @@ namespace DiadocSender.Forms.ConvertForms
             ShowInTaskbar = false;
             Text = "ConvertForms";
             ResumeLayout(false);
+        }
+
+        private void buttonExit_Click(object sender, EventArgs e)
+        {
+            // Setting DialogResult closes the modal form, and the caller then reads PreparedFiles.
+            DialogResult = DialogResult.OK;
         }
     }    
 }

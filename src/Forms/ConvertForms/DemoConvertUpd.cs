@@ -13,13 +13,9 @@ namespace DiadocSender.Forms.ConvertForms
     /// Converts xls files of the first UPD layout, one UPD of order 820 (format 5.01) per file,
     /// written beside the source, and hands the produced files to the sending form.
     /// </summary>
-    public partial class DemoConvertUpd : Form
+    public partial class DemoConvertUpd : ConvertForms
     {
         private readonly Logger _logger = LogManager.GetCurrentClassLogger();
-
-        private string[] SelectedFiles;
-
-        public List<FileInfo> PreparedFiles { get; private set; } = new List<FileInfo>();
 
         public DemoConvertUpd()
         {
@@ -61,12 +57,6 @@ namespace DiadocSender.Forms.ConvertForms
             {
                 labelInfo.Text += $"\nНе удалось прочитать или сконвертировать файлов: {SelectedFiles.Length - converted}, подробности в журнале программы.";
             }
-        }
-
-        private void buttonExit_Click(object sender, EventArgs e)
-        {
-            // Setting DialogResult closes the modal form, and the caller then reads PreparedFiles.
-            DialogResult = DialogResult.OK;
         }
     }
 }

@@ -12,14 +12,9 @@ namespace DiadocSender.Forms.ConvertForms
     /// Turns each row of a fumigation register into a filled act (xlsx) beside the register, and
     /// hands the acts to the sending form.
     /// </summary>
-    public partial class FumigatorConvert : Form
+    public partial class FumigatorConvert : ConvertForms
     {
         private readonly Logger _logger = LogManager.GetCurrentClassLogger();
-
-        // One register at a time; kept as an array like the other converters.
-        private string[] SelectedFiles;
-
-        public List<FileInfo> PreparedFiles { get; private set; } = new List<FileInfo>();
 
         public FumigatorConvert()
         {
@@ -61,12 +56,6 @@ namespace DiadocSender.Forms.ConvertForms
             {
                 labelInfo.Text += "\n" + err;
             }
-        }
-
-        private void buttonExit_Click(object sender, EventArgs e)
-        {
-            // Setting DialogResult closes the modal form, and the caller then reads PreparedFiles.
-            DialogResult = DialogResult.OK;
         }
     }
 }
