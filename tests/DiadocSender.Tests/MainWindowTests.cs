@@ -39,7 +39,9 @@ namespace DiadocSender.Tests
         /// <summary>
         /// Shows the control on a form and runs the job in its message loop; every other window
         /// that opens meanwhile (dialogs, message boxes) is handed to answer, and one it does not
-        /// answer fails the test. Gives up after a minute instead of hanging.
+        /// answer fails the test. Gives up after a minute instead of hanging. The form closes only
+        /// once no window seen is in its modal loop: Mono's Application.Run does not return when its
+        /// form is closed from a nested loop (a message box closed but not yet returned).
         /// </summary>
         private static void RunOnForm(Control control, Func<Task> job, Func<Form, bool> answer)
         {
@@ -47,12 +49,15 @@ namespace DiadocSender.Tests
             var form = new Form { Size = new Size(1100, 600) };
             form.Controls.Add(control);
             Exception error = null;
+            var done = false;
+            var seen = new List<Form>();
             var started = DateTime.Now;
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
                 foreach (var window in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Visible).ToList())
                 {
+                    seen.Add(window);
                     if (!answer(window))
                         error = error ?? new InvalidOperationException($"Окно {window.Text}: {MessageText(window)} " +
                             string.Join(" ", window.GetAllControls<TextBox>().Select(t => t.Text)));
@@ -60,15 +65,17 @@ namespace DiadocSender.Tests
                 if (error == null && DateTime.Now - started > TimeSpan.FromMinutes(1))
                     error = new TimeoutException("Окно не закрылось");
                 if (error != null)
-                    foreach (var window in Application.OpenForms.Cast<Form>().ToList())
+                    foreach (var window in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
                         window.Close();
+                if ((done || error != null) && seen.All(w => !w.Modal))
+                    form.Close();
             };
             form.Shown += async (s, e) =>
             {
                 timer.Start();
                 try { await job(); }
                 catch (Exception ex) { error = error ?? ex; }
-                form.Close();
+                done = true;
             };
             Application.Run(form);
             timer.Dispose();
