@@ -204,6 +204,24 @@ namespace DiadocSender.FileProccecing
                                     item.StatusName = "Ошибка формата формализованного документа (см. лог выполнения программы)";
                                 }
                             }
+                            else if (Regex.IsMatch(file.Name, "^ON_AKTSVEROTP"))
+                            {
+                                var transfer = new TransferReconciliationAct(file);
+                                if (transfer.CheckXsd())
+                                {
+                                    transfer.GenerateMessageToPost(ref messageToPost);
+                                    if (toSend)
+                                    {
+                                        (message, errorMessage) = transfer.Post(messageToPost);
+                                    }
+                                }
+                                else
+                                {
+                                    _logger.Error(errorMessage);
+                                    item.Status = SendStatus.Failed;
+                                    item.StatusName = "Ошибка формата формализованного документа (см. лог выполнения программы)";
+                                }
+                            }
                             else
                             {
                                 var transfer = new TransferGeneral(file);
@@ -225,6 +243,15 @@ namespace DiadocSender.FileProccecing
                                     _logger.Error(errorMessage);
                                     OrdinarySend(ref messageToPost, file, ref message, ref errorMessage, toSend, item.NeedRecipientSignature);
                                 }
+                            }
+                        }
+                        else if (!string.IsNullOrEmpty(item.TypeNamedId))
+                        {
+                            var transfer = new TransferSpecial(file);
+                            transfer.GenerateMessageToPost(ref messageToPost, item.TypeNamedId);
+                            if (toSend)
+                            {
+                                (message, errorMessage) = transfer.Post(messageToPost);
                             }
                         }
                         else

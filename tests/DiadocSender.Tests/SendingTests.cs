@@ -127,6 +127,7 @@ namespace DiadocSender.Tests
             Write(root, $"ON_NSCHFDOPPR_{Beta}_970.xml", Title("1115131", "5.03"));
             Write(root, $"ON_NKORSCHFDOPPR_{Beta}.xml", Title("1115133", "5.01"));
             Write(root, $"Реестр_{Beta}.xml", "<Реестр><Строка/></Реестр>");
+            Write(root, $"ON_AKTSVEROTP_{Beta}.xml", Title("1175013", "5.01", "АктСв"));
             var mx = TestEnvironment.NewFolder("mx1");
             Write(mx, $"ON_NSCHFDOPPR_{Beta}_mx1.xml", Title("1115131", "5.03"));
             var (list, org) = await Prepare(root);
@@ -136,16 +137,20 @@ namespace DiadocSender.Tests
             Write(root, $"ON_SCHFDOPPR_{Beta}.xml", Title("1115125", "5.01", "СЧФ"));
             list.Add(new FileToSend { IsChecked = true, Status = SendStatus.Ready, Packet = -1, FileName = $"ON_SCHFDOPPR_{Beta}.xml",
                 FileFullName = Path.Combine(root.FullName, $"ON_SCHFDOPPR_{Beta}.xml"), AgentId = StandIn.OrgId(Beta), AgentBoxId = StandIn.BoxId(Beta) });
+            // An act from the «Акты сверки» dialog carries its document type.
+            Write(root, "Акт сверки.xlsx", "Акт");
+            list.Add(new FileToSend { IsChecked = true, Status = SendStatus.Ready, Packet = -1, FileName = "Акт сверки.xlsx", TypeNamedId = "ReconciliationAct",
+                FileFullName = Path.Combine(root.FullName, "Акт сверки.xlsx"), AgentId = StandIn.OrgId(Beta), AgentBoxId = StandIn.BoxId(Beta) });
 
             new FileTakeOff(list, org, root.FullName).MinimumIntervalTakeOff();
 
             var messages = Messages(service);
             Assert.All(messages, m => Assert.Equal(Beta, (string)m.Element("Recipient").Attribute("Inn")));
-            Assert.Equal(new[] { "Invoice ", "Nonformalized  подпись", "StorageInventoryAcceptanceCertificate ", "UniversalCorrectionDocument ",
-                "UniversalTransferDocument ", "UniversalTransferDocument utd820_05_02_01" },
+            Assert.Equal(new[] { "Invoice ", "Nonformalized  подпись", "ReconciliationAct ", "ReconciliationAct reconciliationact405_05_01_01",
+                "StorageInventoryAcceptanceCertificate ", "UniversalCorrectionDocument ", "UniversalTransferDocument ", "UniversalTransferDocument utd820_05_02_01" },
                 messages.SelectMany(m => m.Elements("Entity")).Select(e => $"{(string)e.Attribute("AttachmentType")} {(string)e.Attribute("Version")}" +
                     ((bool?)e.Attribute("NeedRecipientSignature") == true ? " подпись" : "")).OrderBy(s => s, StringComparer.Ordinal));
-            Assert.Equal(6, messages.Count);
+            Assert.Equal(8, messages.Count);
         }
 
         [Fact]
