@@ -112,7 +112,13 @@ namespace DiadocSender.Forms
         private async void buttonSend_Click(object sender, EventArgs e)
         {
             buttonSend.Enabled = false;
-            FileTakeOff fileTakeOff = new FileTakeOff(fileSendList, organization, filesFolder);
+            // Entries sent or moved away by an earlier send on this screen are left out.
+            var sendList = new FileSendList();
+            foreach (var item in fileSendList.Where(f => f.Status != SendStatus.Sended && File.Exists(f.FileFullName)))
+            {
+                sendList.Add(item);
+            }
+            FileTakeOff fileTakeOff = new FileTakeOff(sendList, organization, filesFolder);
             var (checkedCount, sendedCount, failedCount) = await Task.Run(() => fileTakeOff.MinimumIntervalTakeOff());
             fileSendList.ResetBindings();
             buttonSend.Enabled = true;

@@ -109,6 +109,7 @@ namespace DiadocSender.Tests
             var service = SignInAlfa();
             var folder = TestEnvironment.NewFolder("send").FullName;
             var names = new[] { $"Письмо {Beta}.txt", $"Письмо {Gamma}.txt", "Прочее.txt" };
+            var later = $"Счет {Beta}.txt";
             foreach (var name in names)
                 File.WriteAllText(Path.Combine(folder, name), "Текст " + name);
             var control = new SenderFilesControl(Boxes.MyOrganizations.Organizations[0]);
@@ -134,6 +135,15 @@ namespace DiadocSender.Tests
                 while (message == null)
                     await Task.Delay(100);
                 Assert.Equal("Отправлен", Rows(control)[0][2]);
+                Assert.Equal("Отмечено к отправке: 1\nОтправлено: 1\nНе удалось отправить: 0", message);
+
+                // A second send on the same screen covers only the file added since.
+                File.WriteAllText(Path.Combine(folder, later), "Текст");
+                await control.RemoteAppendFiles(new List<FileInfo> { new FileInfo(Path.Combine(folder, later)) }, UpdSendMode.Standard);
+                message = null;
+                Find<Button>(control, "buttonSend").PerformClick();
+                while (message == null)
+                    await Task.Delay(100);
             }, window =>
             {
                 message = MessageText(window);
@@ -142,11 +152,10 @@ namespace DiadocSender.Tests
             });
 
             Assert.Equal("Отмечено к отправке: 1\nОтправлено: 1\nНе удалось отправить: 0", message);
-            var stored = Directory.GetDirectories(Path.Combine(service.FullName, "Messages")).Single();
-            var xml = XDocument.Load(Path.Combine(stored, "message.xml")).Root;
-            Assert.Equal(StandIn.BoxId(Alfa), (string)xml.Element("Sender").Attribute("BoxId"));
-            Assert.Equal(StandIn.BoxId(Beta), (string)xml.Element("Recipient").Attribute("BoxId"));
-            Assert.Equal(names[0], (string)xml.Element("Entity").Attribute("FileName"));
+            var stored = Directory.GetDirectories(Path.Combine(service.FullName, "Messages")).Select(d => XDocument.Load(Path.Combine(d, "message.xml")).Root).ToList();
+            Assert.Equal(new[] { names[0], later }, stored.Select(xml => (string)xml.Element("Entity").Attribute("FileName")).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.All(stored, xml => Assert.Equal(StandIn.BoxId(Alfa) + " " + StandIn.BoxId(Beta),
+                (string)xml.Element("Sender").Attribute("BoxId") + " " + (string)xml.Element("Recipient").Attribute("BoxId")));
             var day = DateTime.Now.ToString("ddMMyyyy");
             Assert.True(File.Exists(Path.Combine(folder, "Отправлено", day, names[0])));
             Assert.True(File.Exists(Path.Combine(folder, "Не отправлено", day, names[1])));
@@ -212,7 +221,7 @@ namespace DiadocSender.Tests
         [Fact]
         public void ReconciliationActJoinsTheListWithTheCounteragentOfItsA3()
         {
-            SignInAlfa();
+            var service = SignInAlfa();
             var folder = TestEnvironment.NewFolder("acts").FullName;
             var ours = WriteAct(folder, "VC Distr_Акт сверки 1.xlsx", $"Акт сверки взаимных расчетов между ООО Альфа, ИНН {Alfa}, и ООО Бета, ИНН {Beta}");
             var foreign = WriteAct(folder, "VC Distr_Акт сверки 2.xlsx", $"Акт сверки взаимных расчетов между ООО Гамма, ИНН {Gamma}, и ООО Бета, ИНН {Beta}");
@@ -220,7 +229,7 @@ namespace DiadocSender.Tests
             // Mono's dialog refuses when it does not exist).
             LocalSettings.Instance.PathReconciliationAct = folder;
             var control = new SenderFilesControl(Boxes.MyOrganizations.Organizations[0]);
-            string errors = null;
+            string errors = null, message = null;
 
             RunOnForm(control, async () =>
             {
@@ -228,8 +237,17 @@ namespace DiadocSender.Tests
                 while (Rows(control).Count == 0)
                     await Task.Delay(100);
                 Assert.Equal(new[] { new[] { Path.GetFileName(ours), "ООО Бета", "Готов к отправке", "True" } }, Rows(control));
+                Find<Button>(control, "buttonSend").PerformClick();
+                while (message == null)
+                    await Task.Delay(100);
             }, window =>
             {
+                if (MessageText(window) != null)
+                {
+                    message = MessageText(window);
+                    window.Close();
+                    return true;
+                }
                 if (window is IxsabexReconciliationActs acts)
                 {
                     if (Find<Button>(acts, "buttonGoAndExit").Enabled)
@@ -252,6 +270,10 @@ namespace DiadocSender.Tests
 
             // The act whose A3 names another sender is refused by the dialog.
             Assert.Contains($"ИНН организации в документе {Gamma} не соответсвует ИНН отправителя {Alfa}", errors);
+            // The act goes out as a reconciliation act, not as a plain file.
+            Assert.Equal("Отмечено к отправке: 1\nОтправлено: 1\nНе удалось отправить: 0", message);
+            var entity = XDocument.Load(Path.Combine(Directory.GetDirectories(Path.Combine(service.FullName, "Messages")).Single(), "message.xml")).Root.Element("Entity");
+            Assert.Equal("ReconciliationAct", (string)entity.Attribute("AttachmentType"));
         }
 
         [Fact]
