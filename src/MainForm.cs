@@ -597,6 +597,11 @@ namespace DiadocSender
             }
         }
 
-        private void toolStripMenuItemIxsabexClient_Click(object sender, EventArgs e) => new IxsabexXmlEditor().ShowDialog();
+        private void toolStripMenuItemIxsabexClient_Click(object sender, EventArgs e)
+        {
+            // The editor saves only into an existing file, so it is created first, as the converter does.
+            FileProccecing.ConversionFormat.ConvertIxsabex.CreateIxsabexClientXml(string.IsNullOrEmpty(LocalSettings.GetValue("ServicePath")) ? Constants.DefaultFolderPath : LocalSettings.GetValue("ServicePath"));
+            new IxsabexXmlEditor().ShowDialog();
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -33,11 +34,12 @@ namespace DiadocSender.Tests
             return path;
         }
 
-        /// <summary>Runs open, which shows a modal window, and answers that window from a timer; an unanswered window is cancelled.</summary>
+        /// <summary>Runs open, which shows a modal window, and answers that window from a timer; an unanswered window it opened is cancelled.</summary>
         private static void Answer<T>(Action open, Action<T> answer) where T : Form
         {
             Exception failure = null;
             var ticks = 0;
+            var before = Application.OpenForms.Cast<Form>().ToList();
             using (var timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
@@ -51,7 +53,7 @@ namespace DiadocSender.Tests
                         answer(form);
                     }
                     catch (Exception ex) { failure = ex; }
-                    foreach (var open1 in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.DialogResult == DialogResult.None).ToList())
+                    foreach (var open1 in Application.OpenForms.Cast<Form>().Except(before).Where(f => f.Modal && f.DialogResult == DialogResult.None).ToList())
                         open1.DialogResult = DialogResult.Cancel;
                 };
                 timer.Start();
@@ -101,47 +103,63 @@ namespace DiadocSender.Tests
             dialog.DialogResult == DialogResult.None && Find<Label>(dialog, "labelError").Text.Length > 0 &&
             Find<TextBox>(dialog, field).BackColor == System.Drawing.SystemColors.Info;
 
+        /// <summary>A right click on the grid's empty space; gives the menu it opens (Mono keeps every tool strip in ToolStripManager.toolstrips).</summary>
+        private static ContextMenuStrip RightClick(DataGridView grid)
+        {
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, grid.Height - 5, 0) });
+            return ((List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+                .Select(w => w.Target).OfType<ContextMenuStrip>().Last(m => m.Visible);
+        }
+
         [Fact]
         public void EditorSavesSenderSignersAndClientsThatTheConverterReads()
         {
             LocalSettings.SetValue("ServicePath", ""); // the folder the converter falls back to
-            var path = WriteStore(Constants.DefaultFolderPath);
-            using (var editor = new IxsabexXmlEditor())
-            {
-                editor.Show();
-                FillSender(editor, "044525225");
-                foreach (var name in new[] { "Иванов", "Петров" })
-                    Answer<IxsabexSignerEditor>(() => Handler(editor, "MenuItemSignAdd_Click"), f => { FillSigner(f, name, Alfa, "1", "2"); Ok(f); });
-                SelectRow(editor, "tabPageSigner", "dataGridViewSigner", 1);
-                Handler(editor, "MenuItemSignDefault_Click");
-
-                Answer<IxsabexRowEdit>(() => Handler(editor, "MenuItemAdd_Click"), f =>
+            var path = Path.Combine(Constants.DefaultFolderPath, "IxsabexCounteragents.xml");
+            foreach (var old in Directory.GetFiles(Constants.DefaultFolderPath, "IxsabexCounteragents.xml*")) File.Delete(old);
+            using (var main = new MainForm())
+                Answer<IxsabexXmlEditor>(() => Handler(main, "toolStripMenuItemIxsabexClient_Click"), editor =>
                 {
-                    FillClient(f, "100", "7701123450");
-                    Ok(f);
-                    Assert.True(Refused(f, "textBoxInn"));
-                    Fill(f, "textBoxInn", Beta);
-                    Find<ComboBox>(f, "comboBoxSigner").SelectedIndex = 1;
-                    Find<ComboBox>(f, "comboBoxFranchise").SelectedIndex = 1;
-                    Find<CheckBox>(f, "checkBoxPacketSend").Checked = true;
-                    Ok(f);
-                });
-                Answer<IxsabexRowEdit>(() => Handler(editor, "MenuItemAdd_Click"), f =>
-                {
-                    FillClient(f, "100", Gamma);
-                    Ok(f);
-                    Assert.True(Refused(f, "textBoxId"));
-                    Fill(f, "textBoxId", "200");
-                    Ok(f);
-                });
-                SelectRow(editor, "tabPageClient", "dataGridViewCounter", 0);
-                Answer<IxsabexRowEdit>(() => Handler(editor, "MenuItemClone_Click"), f => { Fill(f, "textBoxId", "300", "textBoxBic", "044525999"); Ok(f); });
-                SelectRow(editor, "tabPageClient", "dataGridViewCounter", 1);
-                Answer<Form>(() => Handler(editor, "MenuItemRemove_Click"), f => f.DialogResult = DialogResult.Yes);
+                    FillSender(editor, "044525225");
+                    foreach (var name in new[] { "Иванов", "Петров" })
+                        Answer<IxsabexSignerEditor>(() => Handler(editor, "MenuItemSignAdd_Click"), f => { FillSigner(f, name, Alfa, "1", "2"); Ok(f); });
+                    SelectRow(editor, "tabPageSigner", "dataGridViewSigner", 1);
+                    Handler(editor, "MenuItemSignDefault_Click");
 
-                editor.ValidateChildren(); // leaving the edited fields hands them to the bindings
-                Ok(editor);
-            }
+                    // The first client comes from the menu of the empty client grid.
+                    Find<TabControl>(editor, "tabControlThings").SelectedTab = Find<TabPage>(editor, "tabPageClient");
+                    Answer<IxsabexRowEdit>(() =>
+                    {
+                        var menu = RightClick(Find<DataGridView>(editor, "dataGridViewCounter"));
+                        Assert.Equal(new[] { "Создать нового клиента" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                        menu.Items[0].PerformClick();
+                    }, f =>
+                    {
+                        FillClient(f, "100", "7701123450");
+                        Ok(f);
+                        Assert.True(Refused(f, "textBoxInn"));
+                        Fill(f, "textBoxInn", Beta);
+                        Find<ComboBox>(f, "comboBoxSigner").SelectedIndex = 1;
+                        Find<ComboBox>(f, "comboBoxFranchise").SelectedIndex = 1;
+                        Find<CheckBox>(f, "checkBoxPacketSend").Checked = true;
+                        Ok(f);
+                    });
+                    Answer<IxsabexRowEdit>(() => Handler(editor, "MenuItemAdd_Click"), f =>
+                    {
+                        FillClient(f, "100", Gamma);
+                        Ok(f);
+                        Assert.True(Refused(f, "textBoxId"));
+                        Fill(f, "textBoxId", "200");
+                        Ok(f);
+                    });
+                    SelectRow(editor, "tabPageClient", "dataGridViewCounter", 0);
+                    Answer<IxsabexRowEdit>(() => Handler(editor, "MenuItemClone_Click"), f => { Fill(f, "textBoxId", "300", "textBoxBic", "044525999"); Ok(f); });
+                    SelectRow(editor, "tabPageClient", "dataGridViewCounter", 1);
+                    Answer<Form>(() => Handler(editor, "MenuItemRemove_Click"), f => f.DialogResult = DialogResult.Yes);
+
+                    editor.ValidateChildren(); // leaving the edited fields hands them to the bindings
+                    Ok(editor);
+                });
 
             var store = new IxsabexXml();
             var clients = store.GetIxsabexCounterList();

@@ -211,22 +211,16 @@ namespace DiadocSender.Forms.ConvertForms
 
             if (e.Button == MouseButtons.Right)
             {
-                // No menu appears for an empty list or for a click outside the rows.
-                if (bindingSourceCounter.Count == 0)
-                {
-                    return;
-                }
-
                 DataGridView.HitTestInfo hit = dgw.HitTest(e.X, e.Y);
-                if (hit.RowIndex < 0)
-                {
-                    return;
-                }
 
                 // Moves Current to the clicked row before the menu opens, because every menu
-                // handler acts on bindingSourceCounter.Current.
-                bindingSourceCounter.Position = hit.RowIndex;
-                dgw.Rows[hit.RowIndex].Selected = true;
+                // handler acts on bindingSourceCounter.Current. On an empty list or outside the
+                // rows the menu offers only Add.
+                if (hit.RowIndex >= 0)
+                {
+                    bindingSourceCounter.Position = hit.RowIndex;
+                    dgw.Rows[hit.RowIndex].Selected = true;
+                }
                 
                 var item1 = new ToolStripMenuItem {Text = "Создать нового клиента"};
                 item1.Click += MenuItemAdd_Click;
@@ -238,7 +232,14 @@ namespace DiadocSender.Forms.ConvertForms
                 item4.Click += MenuItemEdit_Click;
                 
                 var cms = new ContextMenuStrip();
-                cms.Items.AddRange(new ToolStripItem[] {item1, item2, item3, new ToolStripSeparator(), item4});
+                if (hit.RowIndex < 0)
+                {
+                    cms.Items.AddRange(new ToolStripItem[] {item1});
+                }
+                else
+                {
+                    cms.Items.AddRange(new ToolStripItem[] {item1, item2, item3, new ToolStripSeparator(), item4});
+                }
 
                 if (dgw != null)
                 {
