@@ -277,6 +277,56 @@ namespace DiadocSender.Tests
         }
 
         [Fact]
+        public void InstalledLicenceIsListedWhileItsCheckStaysInForce()
+        {
+            // A licence file as the vendor's are laid out; its GOST signature cannot be checked here.
+            XNamespace ds = "http://www.w3.org/2000/09/xmldsig#";
+            var to = DateTime.Today.AddYears(1);
+            var file = Path.Combine(TestEnvironment.NewFolder("lic").FullName, "LicB2DConnector_Alfa.xml");
+            new XDocument(new XElement("License", new XElement("RegCard",
+                    new XElement("Company", new XElement("Name", "ООО Альфа"), new XElement("RegData", new XElement("INN", Alfa), new XElement("KPP", "770101001"))),
+                    new XElement("Product", new XElement("ProductCode", "B2DiadocSender2Maori"), new XElement("To", to.ToString("yyyy-MM-dd")))),
+                new XElement(ds + "Signature", new XElement(ds + "SignedInfo", new XElement(ds + "Reference", new XAttribute("URI", ""))),
+                    new XElement(ds + "SignatureValue", "AAAA")))).Save(file);
+            var listed = new List<string>();
+
+            using (var main = new MainForm())
+                RunOnForm(new Panel(), async () =>
+                {
+                    await Task.Yield();
+                    typeof(MainForm).GetMethod("toolStripMenuItemLicense_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+                }, window =>
+                {
+                    if (window is License license)
+                    {
+                        var items = Find<ListBox>(license, "listBoxLic").Items;
+                        if (license.Tag == null)
+                        {
+                            license.Tag = "opened";
+                            license.BeginInvoke(new Action(() => Find<Button>(license, "buttonSetLicense").PerformClick()));
+                        }
+                        else if (items.Count > 0)
+                        {
+                            listed.AddRange(items.Cast<string>());
+                            license.Close();
+                        }
+                        return true;
+                    }
+                    if (window.Text != "Open")
+                        return false;
+                    OpenInFileDialog(window, file);
+                    return true;
+                });
+
+            Assert.True(File.Exists(Path.Combine(Constants.LicenseFolder, "LicB2DConnector_Alfa.xml")));
+            Assert.Equal(new[] { $"Общая лицензия для ООО Альфа {Alfa}/770101001. Срок действия до {to.ToLongDateString()}" }, listed);
+            Assert.False(Clientage.IsActive(Alfa, DateTime.Now));
+            using (var about = new AboutForm())
+                Assert.Equal((Constants.ProgramName, "Версия " + typeof(MainForm).Assembly.GetName().Version.ToString(3)),
+                    (Find<Label>(about, "labelProgram").Text, Find<Label>(about, "labelVersion").Text));
+        }
+
+        [Fact]
         public void SchemaCheckPassesAValidDocumentAndNamesAWrongVersion()
         {
             var folder = TestEnvironment.NewFolder("xsd").FullName;
