@@ -152,7 +152,7 @@ namespace DiadocSender.Tests
             });
 
             Assert.Equal("Отмечено к отправке: 1\nОтправлено: 1\nНе удалось отправить: 0", message);
-            var stored = Directory.GetDirectories(Path.Combine(service.FullName, "Messages")).Select(d => XDocument.Load(Path.Combine(d, "message.xml")).Root).ToList();
+            var stored = StandIn.Messages(service);
             Assert.Equal(new[] { names[0], later }, stored.Select(xml => (string)xml.Element("Entity").Attribute("FileName")).OrderBy(n => n, StringComparer.Ordinal));
             Assert.All(stored, xml => Assert.Equal(StandIn.BoxId(Alfa) + " " + StandIn.BoxId(Beta),
                 (string)xml.Element("Sender").Attribute("BoxId") + " " + (string)xml.Element("Recipient").Attribute("BoxId")));
@@ -242,9 +242,10 @@ namespace DiadocSender.Tests
                     await Task.Delay(100);
             }, window =>
             {
-                if (MessageText(window) != null)
+                var text = MessageText(window);
+                if (text != null)
                 {
-                    message = MessageText(window);
+                    message = text;
                     window.Close();
                     return true;
                 }
@@ -272,7 +273,7 @@ namespace DiadocSender.Tests
             Assert.Contains($"ИНН организации в документе {Gamma} не соответсвует ИНН отправителя {Alfa}", errors);
             // The act goes out as a reconciliation act, not as a plain file.
             Assert.Equal("Отмечено к отправке: 1\nОтправлено: 1\nНе удалось отправить: 0", message);
-            var entity = XDocument.Load(Path.Combine(Directory.GetDirectories(Path.Combine(service.FullName, "Messages")).Single(), "message.xml")).Root.Element("Entity");
+            var entity = StandIn.Messages(service).Single().Element("Entity");
             Assert.Equal("ReconciliationAct", (string)entity.Attribute("AttachmentType"));
         }
 

@@ -18,7 +18,7 @@ namespace DiadocSender.Tests
     {
         private const string Alfa = "7701123451", Beta = "7718987650", Gamma = "5027001120", Person = "500123456750";
 
-        /// <summary>The empty store that IxsabexXml and IxsabexDictionary read (issue 9's CreateIxsabexClientXml is to make it): the sender's attributes, its Bank, its signer, Подписанты, no clients.</summary>
+        /// <summary>The empty store that IxsabexXml and IxsabexDictionary read (as CreateIxsabexClientXml makes it): the sender's attributes, its Bank, its signer, Подписанты, no clients.</summary>
         private static string WriteStore(string folder, bool senderBank = true, params XElement[] clients)
         {
             var path = Path.Combine(folder, "IxsabexCounteragents.xml");

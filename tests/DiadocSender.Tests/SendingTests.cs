@@ -46,11 +46,6 @@ namespace DiadocSender.Tests
                 doc.AddMainDocumentPart().Document = new Document(new Body(new Paragraph(new Run(new Text(text)))));
         }
 
-        private static List<XElement> Messages(DirectoryInfo service) =>
-            Directory.Exists(Path.Combine(service.FullName, "Messages"))
-                ? Directory.GetDirectories(Path.Combine(service.FullName, "Messages")).Select(d => XDocument.Load(Path.Combine(d, "message.xml")).Root).ToList()
-                : new List<XElement>();
-
         private static string[] Files(DirectoryInfo root, string outcome) =>
             Directory.Exists(Path.Combine(root.FullName, outcome, Today))
                 ? Directory.GetFiles(Path.Combine(root.FullName, outcome, Today)).Select(Path.GetFileName).OrderBy(n => n).ToArray()
@@ -94,7 +89,7 @@ namespace DiadocSender.Tests
 
             await new AutomaticSend().DoSendAsync();
 
-            var sent = Messages(service).Select(m => (string)m.Element("Recipient").Attribute("Inn") + ": " +
+            var sent = StandIn.Messages(service).Select(m => (string)m.Element("Recipient").Attribute("Inn") + ": " +
                 string.Join(", ", m.Elements("Entity").Select(e => (string)e.Attribute("FileName")).OrderBy(n => n))).OrderBy(s => s);
             Assert.Equal(new[] { $"{Gamma}: ON_X_2ZZ-1_2ZZ-2_20240115_1.xml", $"{Gamma}: Акт_{Gamma}.txt", $"{Beta}: Договор.txt, Счет.txt", $"{Beta}: Письмо.docx" }.OrderBy(s => s), sent);
             Assert.Equal(new[] { "ON_NSCHFDOPPR_upd12.xml", "Договор.txt", "Письмо.docx", "Счет.txt", $"Акт_{Gamma}.txt" }.OrderBy(n => n), Files(root, "Отправлено"));
@@ -144,7 +139,7 @@ namespace DiadocSender.Tests
 
             new FileTakeOff(list, org, root.FullName).MinimumIntervalTakeOff();
 
-            var messages = Messages(service);
+            var messages = StandIn.Messages(service);
             Assert.All(messages, m => Assert.Equal(Beta, (string)m.Element("Recipient").Attribute("Inn")));
             Assert.Equal(new[] { "Invoice ", "Nonformalized  подпись", "ReconciliationAct ", "ReconciliationAct reconciliationact405_05_01_01",
                 "StorageInventoryAcceptanceCertificate ", "UniversalCorrectionDocument ", "UniversalTransferDocument ", "UniversalTransferDocument utd820_05_02_01" },
@@ -169,7 +164,7 @@ namespace DiadocSender.Tests
             var result = new FileTakeOff(list, org, root.FullName).MinimumIntervalTakeOff();
 
             Assert.Equal((4, 2, 2), result);
-            Assert.Equal(new[] { "a.txt, b.txt" }, Messages(service).Select(m =>
+            Assert.Equal(new[] { "a.txt, b.txt" }, StandIn.Messages(service).Select(m =>
                 string.Join(", ", m.Elements("Entity").Select(e => (string)e.Attribute("FileName")).OrderBy(n => n))));
             Assert.Equal(new[] { "a.txt", "b.txt" }, Files(root, "Отправлено"));
             Assert.Equal(new[] { "ON_NSCHFDOPPR_7718987650_bad.xml", "ON_NSCHFDOPPR_bad.xml" }, Files(root, "Ошибка отправки"));

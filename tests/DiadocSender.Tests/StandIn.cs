@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -36,6 +37,12 @@ namespace DiadocSender.Tests
                 new XElement("Box", new XAttribute("BoxId", BoxId(inn)), new XAttribute("BoxIdGuid", OrgId(inn))),
                 new XElement("Certificate", new XAttribute("Inn", inn)),
                 counteragentInns.Select(c => new XElement("Counteragent", new XAttribute("OrgId", OrgId(c)))));
+
+        /// <summary>The messages the service stored, as their message.xml roots.</summary>
+        public static List<XElement> Messages(DirectoryInfo service) =>
+            Directory.Exists(Path.Combine(service.FullName, "Messages"))
+                ? Directory.GetDirectories(Path.Combine(service.FullName, "Messages")).Select(d => XDocument.Load(Path.Combine(d, "message.xml")).Root).ToList()
+                : new List<XElement>();
 
         /// <summary>A new service folder holding these organisations; returns it.</summary>
         public static DirectoryInfo NewService(int pageSize, params XElement[] organizations)
