@@ -30,7 +30,7 @@ namespace DiadocSender.Classes
             var inn = CertificateHelper.GetSertificateSubjectInn(cert);
             if (!string.IsNullOrEmpty(inn))
             {
-                var profileList = LocalSettings.GetProfileList();
+                var profileList = LocalSettings.GetProfileList() ?? new ProfileList();
                 var profile = profileList?.FirstOrDefault(f => 
                 f.CertificateInn	== inn);
 
