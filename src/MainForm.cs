@@ -418,10 +418,11 @@ namespace DiadocSender
         {
             // Shown is meant to run once; Mono raises it again on the Show() below.
             Shown -= MainForm_ShownAsync;
-            // The form stays hidden while FillAsync rebuilds the panels.
+            // The form stays hidden while FillAsync rebuilds the panels. In automatic mode FillAsync
+            // may already have closed it.
             Hide();
             await FillAsync();
-            Show();
+            if (!IsDisposed) Show();
         }
 
         private async void toolStripMenuItemInitApi_ClickAsync(object sender, EventArgs e)
