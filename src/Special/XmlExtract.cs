@@ -260,10 +260,9 @@ namespace DiadocSender.Special
     public class XmlSetting
     {
         /// <summary>
-        /// StartupPath has no trailing separator, so this joins the file name directly onto the
-        /// folder name.
+        /// The settings file inside the program folder.
         /// </summary>
-        public static string XMLFileName = Application.StartupPath + "settings.xml";
+        public static string XMLFileName = Path.Combine(Application.StartupPath, "settings.xml");
         public List<PairClass> Pairs;
         private static void WriteXml() { }
         private static void ReadXml() { }

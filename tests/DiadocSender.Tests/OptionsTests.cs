@@ -275,5 +275,11 @@ namespace DiadocSender.Tests
                 new[] { Profiles.CurrentProfile.Key, Profiles.CurrentProfile.CertificateInn, Profiles.CurrentProfile.SerialNumber });
             Assert.Single(LocalSettings.GetProfileList());
         }
+
+        [Fact]
+        public void BackgroundSendingSettingsFileLiesInTheProgramFolder()
+        {
+            Assert.Equal(Application.StartupPath, System.IO.Path.GetDirectoryName(XmlSetting.XMLFileName));
+        }
     }
 }
