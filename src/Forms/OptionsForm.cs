@@ -113,10 +113,12 @@ namespace DiadocSender.Forms
             catch (Exception exception)
             {
                 _logger.Error(exception);
+                MessageBox.Show("Ошибка при сохранении настроек.\n" + exception.Message, Constants.ProgramName,
+                                MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
-            // The flag is cleared and the dialog returns OK even when saving threw. The exception
-            // is only logged.
+            // The flag is cleared and the dialog returns OK only when saving did not throw.
             IsDirty = false;
             DialogResult = DialogResult.OK;
         }
