@@ -289,10 +289,15 @@ namespace DiadocSender.Forms
             if (cert != null)
             {
                 Profiles.SetProfile(cert);
-                // The list is re-read from LocalSettings after the certificate profile is stored,
-                // so the grid is rebound to a new list object.
-                profileList = LocalSettings.GetProfileList();
-                profileListBindingSource.DataSource = profileList;
+                // SetProfile stores the certificate profile; its stored entry joins the dialog's
+                // list, so profiles changed here and not yet applied are kept.
+                var inn = CertificateHelper.GetSertificateSubjectInn(cert);
+                var stored = LocalSettings.GetProfileList()?.FirstOrDefault(f => f.CertificateInn == inn);
+                if (stored != null && profileList.All(f => f.CertificateInn != inn))
+                {
+                    profileList.Add(stored);
+                    profileListBindingSource.ResetBindings(true);
+                }
             }
         }
     }
