@@ -29,8 +29,11 @@ namespace DiadocSender.FileProccecing
                 if (getFile.HasContent)
                 {
                     result = getFile.HasContent;
-                    // Every "tmp" in the whole path is replaced, not just the extension.
-                    res = Path.GetTempFileName().Replace("tmp", "pdf");
+                    // The empty file made for the temp name is removed; the PDF takes its name
+                    // with the extension changed.
+                    var temp = Path.GetTempFileName();
+                    res = Path.ChangeExtension(temp, "pdf");
+                    File.Delete(temp);
                     getFile.Content.SaveToFile(res);
                 }
                 else
