@@ -107,7 +107,6 @@ namespace DiadocSender.Forms
             this.Tabs.SelectedIndex = 0;
             this.Tabs.Size = new System.Drawing.Size(941, 405);
             this.Tabs.TabIndex = 6;
-            this.toolTip1.SetToolTip(this.Tabs, "Создать новую настройку фоновой отправки");
             // 
             // FirstPage
             // 
@@ -542,6 +541,7 @@ namespace DiadocSender.Forms
             this.buttonAdd.Name = "buttonAdd";
             this.buttonAdd.Size = new System.Drawing.Size(25, 23);
             this.buttonAdd.TabIndex = 0;
+            this.toolTip1.SetToolTip(this.buttonAdd, "Создать новую настройку фоновой отправки");
             this.buttonAdd.UseVisualStyleBackColor = true;
             this.buttonAdd.Click += new System.EventHandler(this.buttonAdd_Click);
             // 
