@@ -192,7 +192,7 @@ namespace DiadocSender
             MenuItemsVisibility(Profiles.CurrentProfile.CertificateInn);
             // Включить лампочку
             toolStripStatusLabelApiKey.Visible = (ApiClass.CurrentClientId == "CLIENT_ID_PLACEHOLDER");
-            toolStripStatusLabelApiKey.Visible = Utilities.UpdateCheck();
+            toolStripStatusLabelNewVersion.Visible = Utilities.UpdateCheck();
 
             if (Boxes.MyOrganizations != null)
             {
