@@ -58,6 +58,7 @@ namespace DiadocSender.Classes
             }
             catch (Exception ex)
             {
+                Cursor.Current = System.Windows.Forms.Cursors.Default;
                 // A PaymentRequired answer from the service gets a separate message about paying
                 // for the API.
                 var info2 = (!ex.Message.Contains(@"DiadocApi.PaymentRequired")) ?
