@@ -69,7 +69,8 @@ namespace DiadocSender.Sqlite
                     "SELECT id, PersonId, datetime(LineTime, 'unixepoch'), Happening, File, IsSuccess, Message FROM LogLine WHERE PersonId = @PersonId";
 
 
-                var reader = cmd.ExecuteReader();
+                using (cmd)
+                using (var reader = cmd.ExecuteReader())
                 // When there are no rows, or an exception is swallowed, the returned list is
                 // empty, never null.
                 if (reader.HasRows)

@@ -58,7 +58,8 @@ namespace DiadocSender.Sqlite
                 };
 
 
-                var reader = cmd.ExecuteReader();
+                using (cmd)
+                using (var reader = cmd.ExecuteReader())
                 if (reader.HasRows)
                     while (reader.Read())
                     {
