@@ -296,5 +296,25 @@ namespace DiadocSender.Tests
             Assert.Empty(convert.PreparedFiles);
             Assert.Contains("нет данных для конвертации", progress.Last);
         }
+
+        [Fact]
+        public void ConvertButtonStopsWhenTheClientListCannotBeMade()
+        {
+            LocalSettings.SetValue("ServicePath", Path.Combine(TestEnvironment.NewFolder("reference").FullName, "Нет такой папки"));
+            try
+            {
+                using (var form = new IxsabexConvert())
+                {
+                    var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                    typeof(IxsabexConvert).GetField("SelectedFiles", flags).SetValue(form, new[] { Export<IxsabexBilling>() });
+                    typeof(IxsabexConvert).GetMethod("ButtonConvert_ClickAsync", flags).Invoke(form, new object[] { null, EventArgs.Empty });
+                    Assert.StartsWith("Не найден файл со  списком клиентов", form.Controls.Find("labelInfo", true).Single().Text);
+                }
+            }
+            finally
+            {
+                LocalSettings.SetValue("ServicePath", "");
+            }
+        }
     }
 }

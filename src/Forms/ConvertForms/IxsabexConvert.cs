@@ -154,6 +154,7 @@ namespace DiadocSender.Forms.ConvertForms
             if (!ConvertIxsabex.CreateIxsabexClientXml(string.IsNullOrEmpty(LocalSettings.GetValue("ServicePath")) ? Constants.DefaultFolderPath : LocalSettings.GetValue("ServicePath")))
             {
                 labelInfo.Text = "Не найден файл со  списком клиентов. Процесс конвертации не может быть произведен.";
+                return;
             }
 
             labelInfo.Text = "Подождите, идет конвертация..";
