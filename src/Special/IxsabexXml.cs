@@ -63,8 +63,8 @@ namespace DiadocSender.Special
                 return alCtrs;
             try
             {
-                // Any parse failure, such as a non-numeric FranchiseOne, is swallowed and leaves
-                // the list empty, not partly filled.
+                // A non-numeric FranchiseOne reads as 0 and a PacketSend that is not true or
+                // false as false, so one odd value does not empty the list that a save writes back.
                 alCtrs = xDoc.Descendants("Client")
                     .Select(client => new IxsabexCounterRow()
                     {
@@ -76,7 +76,7 @@ namespace DiadocSender.Special
                         ContractDate = client.Element("Contract")?.Attribute("Date")?.Value,
                         ContractAdditional = client.Element("Contract")?.Attribute("ДопСвОсн")?.Value,
                         Id = client?.Value,
-                        PacketSend = Convert.ToBoolean(client.Attribute("PacketSend")?.Value),
+                        PacketSend = bool.TryParse(client.Attribute("PacketSend")?.Value, out var packetSend) && packetSend,
                         Bank = new BankValues()
                         {
                             Account = client.Element("Bank")?.Attribute("Account")?.Value,
@@ -88,8 +88,7 @@ namespace DiadocSender.Special
                         ProfileName = client.Element("Extend")?.Attribute("ProfileName")?.Value,
                         ProfileStamp = client.Element("Extend")?.Attribute("ProfileStamp")?.Value,
                         SignerId = client.Element("Extend")?.Attribute("SignerId")?.Value,
-                        FranchiseOne = (Franchise)(client.Element("Extend")?.Attribute("FranchiseOne") != null ? 
-                                                   int.Parse(client.Element("Extend")?.Attribute("FranchiseOne").Value) : 0)
+                        FranchiseOne = (Franchise)(int.TryParse(client.Element("Extend")?.Attribute("FranchiseOne")?.Value, out var franchise) ? franchise : 0)
                     })
                     .ToList();
             }
@@ -124,7 +123,7 @@ namespace DiadocSender.Special
                         SignerStatus = (signer.Attribute("Статус")?.Value),
                         SignerCredentArray = (signer.Attribute("ОблПолн")?.Value),
                         SignerCredentBase = (signer.Attribute("ОснПолн")?.Value),
-                        Key = int.Parse((signer.Attribute("Ключ")?.Value)),
+                        Key = int.TryParse(signer.Attribute("Ключ")?.Value, out var key) ? key : -1,
                         OrgName = (signer.Element("ЮЛ")?.Attribute("НаимОрг")?.Value),
                         OrgInn = (signer.Element("ЮЛ")?.Attribute("ИННЮЛ")?.Value),
                         Position = (signer.Element("ЮЛ")?.Attribute("Должн")?.Value),
@@ -138,8 +137,8 @@ namespace DiadocSender.Special
             }catch(Exception)
             {
             }
-            // A signer without a numeric Ключ makes int.Parse throw, and the catch then returns an
-            // empty list for all signers.
+            // A signer without a numeric Ключ gets Key -1, which neither Add nor the stored
+            // default key gives, so all signers are still listed and kept by a save.
             return alSigners;
         }
         

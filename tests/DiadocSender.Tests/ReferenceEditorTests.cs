@@ -275,5 +275,38 @@ namespace DiadocSender.Tests
             Assert.Equal("044525111", root.Element("Counteragents").Element("Client").Element("Bank").Attribute("Bic").Value);
             Assert.Equal("1", root.Element("Counteragents").Element("Client").Element("Extend").Attribute("FranchiseOne").Value);
         }
+
+        [Fact]
+        public void EditorKeepsEveryClientAndSignerWhenOneValueIsOdd()
+        {
+            var folder = TestEnvironment.NewFolder("store").FullName;
+            XElement Client(string id, string packet, string franchise) => new XElement("Client", new XAttribute("Name", "Клиент " + id), new XAttribute("Inn", Beta),
+                new XAttribute("Kpp", "771801001"), new XAttribute("Address", "Тверь"), new XAttribute("PacketSend", packet), new XElement("Extend", new XAttribute("FranchiseOne", franchise), id));
+            XElement Signer(string lastName, params XAttribute[] key) => new XElement("Подписант", key, new XAttribute("ОснПолн", "Устав"), new XAttribute("ОблПолн", "2"), new XAttribute("Статус", "1"),
+                new XElement("ЮЛ", new XAttribute("ИННЮЛ", Alfa), new XAttribute("Должн", "Директор"), new XAttribute("НаимОрг", "ООО Дельта"),
+                    new XElement("ФИО", new XAttribute("Фамилия", lastName), new XAttribute("Имя", "Иван"), new XAttribute("Отчество", ""))));
+            var path = WriteStore(folder, true, Client("100", "1", "1"), Client("200", "true", ""));
+            var store = XDocument.Load(path);
+            store.Root.Element("Подписанты").Add(Signer("Иванов", new XAttribute("Ключ", "1")), Signer("Петров"));
+            store.Save(path);
+            LocalSettings.SetValue("ServicePath", folder);
+            try
+            {
+                using (var editor = new IxsabexXmlEditor())
+                {
+                    editor.Show();
+                    FillSender(editor, "044525225");
+                    editor.ValidateChildren();
+                    Ok(editor);
+                }
+                var saved = new IxsabexXml();
+                Assert.Equal(new[] { "100", "200" }, saved.GetIxsabexCounterList().Select(c => c.Id));
+                Assert.Equal(new[] { "Иванов", "Петров" }, saved.GetIxsabexSignerList().Select(s => s.SignerLastName));
+            }
+            finally
+            {
+                LocalSettings.SetValue("ServicePath", "");
+            }
+        }
     }
 }
