@@ -70,10 +70,11 @@ namespace DiadocSender.Forms.ConvertForms
         private TabPage tabPageSender;
         private TabPage tabPageSigner;
         private TabPage tabPageClient;
+        private ContextMenuStrip contextMenuGrid;
 
-        private List<IxsabexCounterRow> AlcList { get; set; }
+        private List<IxsabexCounterRow> AlcList { get; set; } = new List<IxsabexCounterRow>();
         private IxsabexMain Ixsabex { get; set; }
-        public List<IxsabexSigner> SignerList { get; set; }
+        public List<IxsabexSigner> SignerList { get; set; } = new List<IxsabexSigner>();
 
         public IxsabexXmlEditor()
         {
@@ -84,8 +85,8 @@ namespace DiadocSender.Forms.ConvertForms
         }
 
         /// <summary>
-        /// If no document loads, the binding sources keep their design-time types and the three
-        /// lists stay null.
+        /// If no document loads, the binding sources keep their design-time types, the client and
+        /// signer lists stay empty and Ixsabex stays null.
         /// </summary>
         private void GetData()
         {
@@ -115,6 +116,7 @@ namespace DiadocSender.Forms.ConvertForms
 
             if (ax.xDoc == null)
             {
+                MessageBox.Show("Не найден файл со списком клиентов. Сведения не сохранены.", Constants.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
@@ -231,7 +233,9 @@ namespace DiadocSender.Forms.ConvertForms
                 var item4 = new ToolStripMenuItem {Text = "Редактировать выделенного клиента"};
                 item4.Click += MenuItemEdit_Click;
                 
-                var cms = new ContextMenuStrip();
+                // The menu of the last right click is released with the next one or with the form.
+                contextMenuGrid?.Dispose();
+                var cms = contextMenuGrid = new ContextMenuStrip(components);
                 if (hit.RowIndex < 0)
                 {
                     cms.Items.AddRange(new ToolStripItem[] {item1});
@@ -379,7 +383,9 @@ namespace DiadocSender.Forms.ConvertForms
                 item5.Click += MenuItemSignEdit_Click;
 
 
-                var cms = new ContextMenuStrip();
+                // The menu of the last right click is released with the next one or with the form.
+                contextMenuGrid?.Dispose();
+                var cms = contextMenuGrid = new ContextMenuStrip(components);
                 if (hit.RowIndex < 0)
                 {
                     cms.Items.AddRange(new ToolStripItem[] { item2 });
