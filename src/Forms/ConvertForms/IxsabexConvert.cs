@@ -242,8 +242,10 @@ namespace DiadocSender.Forms.ConvertForms
 
         private void buttonCounteragent_Click(object sender, EventArgs e)
         {
-            var editForm = new IxsabexXmlEditor();
-            editForm.ShowDialog();
+            using (var editForm = new IxsabexXmlEditor())
+            {
+                editForm.ShowDialog();
+            }
         }
 
         /// <summary>
