@@ -14,10 +14,7 @@ namespace DiadocSender.FileProccecing.Pdf
         protected static Font fontSimple = new Font("Verdana", 7);
         protected static Font fontSimpleBold = new Font("Verdana", 7) { Bold = true };
         protected static Font fontSmallBold = new Font("Verdana", 6) { Bold = true };
-        /// <summary>
-        /// This is bold as well, so it looks the same as fontSmallBold.
-        /// </summary>
-        protected static Font fontSmall = new Font("Verdana", 6) { Bold = true };
+        protected static Font fontSmall = new Font("Verdana", 6);
         internal readonly Logger _logger = LogManager.GetCurrentClassLogger();
     }
 }
