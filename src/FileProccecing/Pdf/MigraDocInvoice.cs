@@ -14,7 +14,7 @@ namespace DiadocSender.FileProccecing.Pdf
     {
         /// <summary>
         /// Builds the invoice layout from updStruct and returns it without rendering. On any
-        /// exception it logs only the message and returns null, so callers must check for null. A
+        /// exception it logs the exception and returns null, so callers must check for null. A
         /// null updStruct, Bank or Goodies ends up in that same null return.
         /// </summary>
         public MigraDocCore.DocumentObjectModel.Document CreateInvoice(UpdStruct updStruct)
@@ -346,7 +346,7 @@ namespace DiadocSender.FileProccecing.Pdf
 
             catch (Exception ex)
             {
-                _logger.Error(ex.Message);
+                _logger.Error(ex, ex.Message);
                 return null;
             }
 
