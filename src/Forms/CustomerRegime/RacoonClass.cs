@@ -2,6 +2,7 @@ using DiadocSender.FileProccecing.ConversionFormat;
 using DiadocSender.Special;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
+using NLog;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -31,6 +32,7 @@ namespace DiadocSender.Forms.CustomerRegime
 
     public class RacoonClass : ReadXlsx
     {
+        private static readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
         public (string, string) ParceXslx(string file)
         {
@@ -77,11 +79,12 @@ namespace DiadocSender.Forms.CustomerRegime
                     return result;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
 
-                // Any failure, including a missing sheet or cell, yields whatever was filled so
-                // far, usually two empty strings, instead of throwing.
+                // Any failure, including a missing sheet or cell, is logged and yields whatever
+                // was filled so far, usually two empty strings, instead of throwing.
+                _logger.Error(ex, file);
                 return result;
             }
 
