@@ -12,10 +12,11 @@ namespace DiadocSender.FileProccecing
     public class XsdValidate
     {
         /// <summary>
-        /// Built only by the knd constructor; the parameterless constructor leaves it null, so the
-        /// one-argument CheckScheme needs that constructor.
+        /// Built only by the knd constructor, one set per schema: versions of one form declare the
+        /// same global elements and cannot be compiled together. The parameterless constructor
+        /// leaves it null, so the one-argument CheckScheme needs that constructor.
         /// </summary>
-        private XmlSchemaSet GeneralSchemas;
+        private List<XmlSchemaSet> GeneralSchemas;
         /// <summary>
         /// One KND can map to several schema versions; list order decides which version wins when
         /// no version is given.
@@ -45,12 +46,19 @@ namespace DiadocSender.FileProccecing
         public string CheckScheme(XDocument xDoc)
         {
             var errMsg = string.Empty;
-            // Only the last validation message is kept, so earlier errors in the same document are
-            // lost.
-            xDoc.Validate(GeneralSchemas, delegate(object o, ValidationEventArgs d)
+            // The document passes when one schema reports nothing; otherwise the message of the
+            // last schema is kept. Only the last validation message is kept, so earlier errors in
+            // the same document are lost.
+            foreach (var schemas in GeneralSchemas.DefaultIfEmpty(new XmlSchemaSet()))
             {
-                errMsg = d.Message;
-            });
+                errMsg = string.Empty;
+                xDoc.Validate(schemas, delegate(object o, ValidationEventArgs d)
+                {
+                    errMsg = d.Message;
+                });
+                if (string.IsNullOrEmpty(errMsg))
+                    break;
+            }
 
             // Returns null when the document is valid, otherwise one error text.
             return !string.IsNullOrEmpty(errMsg)? errMsg : null;
@@ -61,13 +69,17 @@ namespace DiadocSender.FileProccecing
             // A null knd loads every schema in the list; schemas whose file is not found are
             // skipped without notice.
             var schems = SchemasList.Where(w => knd == null || w.Knd == knd).ToList();
-            GeneralSchemas = new XmlSchemaSet();
+            GeneralSchemas = new List<XmlSchemaSet>();
             foreach (var schem in schems)
             {
                 var schemeFile = GetXsdFile(schem.File);
 
                 if (!string.IsNullOrEmpty(schemeFile))
-                    GeneralSchemas.Add("", schemeFile);
+                {
+                    var schemaSet = new XmlSchemaSet();
+                    schemaSet.Add("", schemeFile);
+                    GeneralSchemas.Add(schemaSet);
+                }
             }
         }
 

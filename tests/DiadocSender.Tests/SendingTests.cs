@@ -149,6 +149,14 @@ namespace DiadocSender.Tests
         }
 
         [Fact]
+        public void SchemaCheckOfAFormWithSeveralVersionsReportsInsteadOfThrowing()
+        {
+            var check = new XsdValidate("1115131");
+            Assert.Null(check.CheckScheme(XDocument.Parse(Title("1115131", "5.02"))));
+            Assert.NotNull(check.CheckScheme(XDocument.Parse(Title("1115133", "5.01"))));
+        }
+
+        [Fact]
         public async Task DocumentFailingItsSchemaIsFiledAsAnErrorAndItsPacketPostedAsOneMessage()
         {
             var service = SignIn(Beta);
