@@ -12,6 +12,7 @@ namespace DiadocSender.Special
         public static AutomaticSendLog Instance => _instance ?? (_instance = new AutomaticSendLog());
 
         private StreamWriter LogFile;
+        private static string filepath;
 
         /// <summary>
         /// Runs once, before the first use of Instance. Reading Instance below creates the single
@@ -20,7 +21,7 @@ namespace DiadocSender.Special
         static AutomaticSendLog()
         {
 
-            string filepath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+            filepath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
                 "WELLAREN INFORM\\DiadocSender\\logs\\AutomaticSend.log");
             if (!File.Exists(filepath))
             {
@@ -38,15 +39,20 @@ namespace DiadocSender.Special
 
         public void WriteLine(string line)
         {
-            // Not flushed here, so lines stay buffered until the StringBuilder overload flushes.
+            // A writer closed by the StringBuilder overload is opened again for appending.
+            if (Instance.LogFile.BaseStream == null)
+                Instance.LogFile = new StreamWriter(filepath, true);
             Instance.LogFile.WriteLine(line);
+            Instance.LogFile.Flush();
         }
 
         public void WriteLine(StringBuilder builder)
         {
+            if (Instance.LogFile.BaseStream == null)
+                Instance.LogFile = new StreamWriter(filepath, true);
             Instance.LogFile.Write(builder.ToString());
             Instance.LogFile.Flush();
-            // This class never reopens the shared writer once it is closed.
+            // The shared writer is closed after each pass; the next write opens it again.
             Instance.LogFile.Close();
         }
     }

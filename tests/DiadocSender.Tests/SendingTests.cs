@@ -74,7 +74,6 @@ namespace DiadocSender.Tests
         {
             var service = SignIn(Beta, Gamma);
             // UpdFromXls as MainForm(string) leaves it on a fresh settings file, reading the contents on.
-            // AutomaticSendLog closes its file after one pass: one DoSendAsync per test run.
             LocalSettings.SetValue("UpdFromXls", "False");
             LocalSettings.SetValue("ReadInnInText", "True");
             var root = TestEnvironment.NewFolder("watched");
@@ -94,8 +93,12 @@ namespace DiadocSender.Tests
             Assert.Equal(new[] { $"{Gamma}: ON_X_2ZZ-1_2ZZ-2_20240115_1.xml", $"{Gamma}: Акт_{Gamma}.txt", $"{Beta}: Договор.txt, Счет.txt", $"{Beta}: Письмо.docx" }.OrderBy(s => s), sent);
             Assert.Equal(new[] { "ON_NSCHFDOPPR_upd12.xml", "Договор.txt", "Письмо.docx", "Счет.txt", $"Акт_{Gamma}.txt" }.OrderBy(n => n), Files(root, "Отправлено"));
             Assert.Equal(new[] { "Заметка.txt" }, Files(root, "Не отправлено"));
-            var log = File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "WELLAREN INFORM", "DiadocSender", "logs", "AutomaticSend.log"));
-            Assert.Contains("Отправитель ООО Альфа. Документов в списке отправки 5, отправлено 5, не отправлено 0", log);
+            var log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "WELLAREN INFORM", "DiadocSender", "logs", "AutomaticSend.log");
+            Assert.Contains("Отправитель ООО Альфа. Документов в списке отправки 5, отправлено 5, не отправлено 0", File.ReadAllText(log));
+
+            // A second pass finds everything filed away and is logged as well.
+            await new AutomaticSend().DoSendAsync();
+            Assert.Contains("Всего документов в списке отправки 0, отправлено 0, не отправлено 0", File.ReadAllText(log));
         }
 
         [Fact]
