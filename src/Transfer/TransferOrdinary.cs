@@ -97,7 +97,7 @@ namespace DiadocSender.Transfer
 
             TemplateDocumentAttachment templateDocumentAttachment = new TemplateDocumentAttachment();
 
-            templateDocumentAttachment.UnsignedContent.Content = content;
+            templateDocumentAttachment.UnsignedContent = new UnsignedContent { Content = content };
             // Template attachments carry the type as the enum name text.
             templateDocumentAttachment.TypeNamedId = DocumentType.Nonformalized.ToString();
             

@@ -28,7 +28,7 @@ namespace DiadocSender.Transfer
 
             TemplateDocumentAttachment templateDocumentAttachment = new TemplateDocumentAttachment();
 
-            templateDocumentAttachment.UnsignedContent.Content = content;
+            templateDocumentAttachment.UnsignedContent = new UnsignedContent { Content = content };
 
             
             templateToPost.DocumentAttachments.Add(templateDocumentAttachment);

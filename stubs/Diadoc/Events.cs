@@ -66,7 +66,7 @@ namespace Diadoc.Api.Proto.Events
     public class TemplateDocumentAttachment
     {
         public string TypeNamedId { get; set; }
-        public UnsignedContent UnsignedContent { get; set; } = new UnsignedContent();
+        public UnsignedContent UnsignedContent { get; set; }
     }
 
     public class MessageToPost

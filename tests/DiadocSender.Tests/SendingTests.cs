@@ -160,6 +160,16 @@ namespace DiadocSender.Tests
         }
 
         [Fact]
+        public void TemplateAttachmentIsBuiltFromTheFile()
+        {
+            var file = Path.Combine(TestEnvironment.NewFolder("template").FullName, "Шаблон.txt");
+            File.WriteAllText(file, "Шаблон договора");
+            var template = new Diadoc.Api.Proto.Events.TemplateToPost();
+            new DiadocSender.Transfer.TransferTemplate(new FileInfo(file)).GenerateTemplateToPost(ref template);
+            Assert.Equal(File.ReadAllBytes(file), template.DocumentAttachments.Single().UnsignedContent.Content);
+        }
+
+        [Fact]
         public async Task DocumentFailingItsSchemaIsFiledAsAnErrorAndItsPacketPostedAsOneMessage()
         {
             var service = SignIn(Beta);
