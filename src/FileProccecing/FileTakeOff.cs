@@ -291,7 +291,7 @@ namespace DiadocSender.FileProccecing
                 catch (Exception ex)
                 {
                     _logger.Error(ex, messagesInPacket.Value.ToBoxId);
-                    foreach (var toChange in SendList.Where(w => w.Packet == messagesInPacket.Key))
+                    foreach (var toChange in SendList.Where(w => w.Packet == messagesInPacket.Key && w.IsChecked))
                     {
                         toChange.Status = SendStatus.Failed;
                     }

@@ -170,6 +170,24 @@ namespace DiadocSender.Tests
         }
 
         [Fact]
+        public async Task UncheckedFileOfAPacketThatFailsToPostStaysInPlace()
+        {
+            SignIn(Beta);
+            var root = TestEnvironment.NewFolder("unchecked");
+            var packet = root.CreateSubdirectory(BetaFolder);
+            Write(packet, "a.txt", "Первый");
+            Write(packet, "b.txt", "Второй");
+            var (list, org) = await Prepare(root);
+            list.Single(f => f.FileName == "b.txt").IsChecked = false;
+            // The session has run out since the list was made: the service refuses the post.
+            ApiClass.CurrentApi.AuthTokenCert = "expired";
+
+            Assert.Equal((1, 0, 1), new FileTakeOff(list, org, root.FullName).MinimumIntervalTakeOff());
+            Assert.Equal(new[] { "a.txt" }, Files(root, "Ошибка отправки"));
+            Assert.True(File.Exists(Path.Combine(packet.FullName, "b.txt")));
+        }
+
+        [Fact]
         public async Task DocumentFailingItsSchemaIsFiledAsAnErrorAndItsPacketPostedAsOneMessage()
         {
             var service = SignIn(Beta);
