@@ -145,7 +145,7 @@ namespace DiadocSender.FileProccecing
             LogBuilder.AppendFormat(@"Фоновая отправка завершена в {0}. Всего документов в списке отправки {1}, отправлено {2}, не отправлено {3}" + "\n", DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss"), ResultInfo.Item1, ResultInfo.Item2, ResultInfo.Item3);
             LogBuilder.AppendLine();
             // The accumulated text goes both to NLog and to the separate automatic-send log.
-            _logger.Info("Доп. сведения об автоотправке", LogBuilder.ToString());
+            _logger.Info("Доп. сведения об автоотправке {0}", LogBuilder.ToString());
             AutomaticSendLog.Instance.WriteLine(LogBuilder);
         }
 
