@@ -89,7 +89,7 @@ namespace DiadocSender.FileProccecing
                                 }
                                 else
                                 {
-                                    _logger.Error(errorMessage);
+                                    _logger.Error($"Файл {file.Name} не соответствует схеме формализованного документа");
                                     item.Status = SendStatus.Failed;
                                     item.StatusName = "Ошибка формата формализованного документа (см. лог выполнения программы)";
                                 }
@@ -109,7 +109,7 @@ namespace DiadocSender.FileProccecing
                                 }
                                 else
                                 {
-                                    _logger.Error(errorMessage);
+                                    _logger.Error($"Файл {file.Name} не соответствует схеме формализованного документа");
                                     item.Status = SendStatus.Failed;
                                     item.StatusName = "Ошибка формата формализованного документа (см. лог выполнения программы)";
                                 }
@@ -127,7 +127,7 @@ namespace DiadocSender.FileProccecing
                                 }
                                 else
                                 {
-                                    _logger.Error(errorMessage);
+                                    _logger.Error($"Файл {file.Name} не соответствует схеме формализованного документа");
                                     item.Status = SendStatus.Failed;
                                     item.StatusName = "Ошибка формата формализованного документа (см. лог выполнения программы)";
                                 }
@@ -145,7 +145,7 @@ namespace DiadocSender.FileProccecing
                                 }
                                 else
                                 {
-                                    _logger.Error(errorMessage);
+                                    _logger.Error($"Файл {file.Name} не соответствует схеме формализованного документа");
                                     item.Status = SendStatus.Failed;
                                     item.StatusName = "Ошибка формата формализованного документа (см. лог выполнения программы)";
                                 }
@@ -163,7 +163,7 @@ namespace DiadocSender.FileProccecing
                                 }
                                 else
                                 {
-                                    _logger.Error(errorMessage);
+                                    _logger.Error($"Файл {file.Name} не соответствует схеме формализованного документа");
                                     item.Status = SendStatus.Failed;
                                     item.StatusName = "Ошибка формата формализованного документа (см. лог выполнения программы)";
                                 }
@@ -181,7 +181,7 @@ namespace DiadocSender.FileProccecing
                                 }
                                 else
                                 {
-                                    _logger.Error(errorMessage);
+                                    _logger.Error($"Файл {file.Name} не соответствует схеме формализованного документа");
                                     item.Status = SendStatus.Failed;
                                     item.StatusName = "Ошибка формата формализованного документа (см. лог выполнения программы)";
                                 }
@@ -199,7 +199,7 @@ namespace DiadocSender.FileProccecing
                                 }
                                 else
                                 {
-                                    _logger.Error(errorMessage);
+                                    _logger.Error($"Файл {file.Name} не соответствует схеме формализованного документа");
                                     item.Status = SendStatus.Failed;
                                     item.StatusName = "Ошибка формата формализованного документа (см. лог выполнения программы)";
                                 }
@@ -217,7 +217,7 @@ namespace DiadocSender.FileProccecing
                                 }
                                 else
                                 {
-                                    _logger.Error(errorMessage);
+                                    _logger.Error($"Файл {file.Name} не соответствует схеме формализованного документа");
                                     item.Status = SendStatus.Failed;
                                     item.StatusName = "Ошибка формата формализованного документа (см. лог выполнения программы)";
                                 }
