@@ -39,9 +39,11 @@ namespace DiadocSender.Transfer
 			if (!correct)
 				return;
 
-			// May be null after a generation error, and it is still added to the list.
+			// Null after a generation error; then nothing is added, as when the ids cannot be
+			// written.
 			var attachment = GetAcceptAttachment();
-			messageToPost.XmlAcceptanceCertificateSellerTitles.Add(attachment);
+			if (attachment != null)
+				messageToPost.XmlAcceptanceCertificateSellerTitles.Add(attachment);
 		}
 
 		public override (Message message, string status) Post(MessageToPost messageToPost)
