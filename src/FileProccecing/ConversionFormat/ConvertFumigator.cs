@@ -195,10 +195,10 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                     }
                     else
                     {
-                        // The replacement is done on the raw XML so the run formatting around the
-                        // text is kept. If the template text also appears inside tag or attribute
-                        // markup, that markup is changed as well.
-                        cntNode.InnerXml = cntNode.InnerXml.Replace(cntNode.InnerText, text);
+                        // The replacement is done in the item's text elements so the run formatting
+                        // around the text is kept and the markup is left as it is.
+                        string templateText = cntNode.InnerText;
+                        foreach (S.Text t in cntNode.Descendants<S.Text>()) t.Text = t.Text.Replace(templateText, text);
                         stringTable.Save();
                     }
                 }
