@@ -63,7 +63,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
             foreach (string item in Files)
             {
                 // Each file gets its own task, so MakeGuch runs concurrently on several threads
-                // and appends to the shared PreparedFiles list.
+                // and appends to the shared PreparedFiles list under a lock.
                 allTasks.Add(Task.Run(() => MakeGuch(item)));
             }
 
@@ -244,7 +244,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                 // windows-1251 encoding from the declaration.
                 string saveName = Path.Combine(new FileInfo(file).Directory.FullName, idFile + ".xml");
                 xDoc.Save(saveName);
-                PreparedFiles.Add(new FileInfo(saveName));
+                lock (PreparedFiles) PreparedFiles.Add(new FileInfo(saveName));
             }
             catch (Exception ex)
             {
