@@ -79,6 +79,13 @@ namespace DiadocSender.Tests
             Assert.False(File.Exists(source));
             Assert.Single(Directory.GetFiles(Path.Combine(Path.GetDirectoryName(source), "Converted"), "Бета.xlsx", SearchOption.AllDirectories));
             Assert.Contains("Сконвертировано файлов: 1 из 1", Info(form));
+
+            // A file of the same name converted again in the same month is moved beside the first.
+            File.Copy(Directory.GetFiles(Path.Combine(Path.GetDirectoryName(source), "Converted"), "Бета.xlsx", SearchOption.AllDirectories).Single(), source);
+            using var again = Convert(new BelreRaFileConvert(), source);
+            Assert.False(File.Exists(source));
+            Assert.Equal(2, Directory.GetFiles(Path.Combine(Path.GetDirectoryName(source), "Converted"), "*.xlsx", SearchOption.AllDirectories).Length);
+            Assert.Contains("Сконвертировано файлов: 1 из 1", Info(again));
         }
 
         [Fact]

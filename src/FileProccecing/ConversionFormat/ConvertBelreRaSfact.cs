@@ -273,9 +273,10 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                     {
                         Directory.CreateDirectory(foldConverted);
                     }
-                    // File.Move throws if a file with the same name already exists in the month
-                    // folder.
-                    File.Move(file, Path.Combine(foldConverted, fileOnly.Name));
+                    // A file of the same name already moved this month is kept, and this one is
+                    // moved beside it with the output id in front of its name.
+                    var moved = Path.Combine(foldConverted, fileOnly.Name);
+                    File.Move(file, File.Exists(moved) ? Path.Combine(foldConverted, idFile + "_" + fileOnly.Name) : moved);
                     return true;
                 }
                 return false;
