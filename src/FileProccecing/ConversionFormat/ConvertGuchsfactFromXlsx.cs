@@ -264,13 +264,14 @@ namespace DiadocSender.FileProccecing.ConversionFormat
             Int32 rowIndex = 0;
             Int32 lastRow = 0;
 
-            var subStream = new FileStream(
-                fileName,
-                FileMode.Open,
-                FileAccess.Read,
-                FileShare.Read);
+            FileStream subStream = null;
             try
             {
+                subStream = new FileStream(
+                    fileName,
+                    FileMode.Open,
+                    FileAccess.Read,
+                    FileShare.Read);
                 using (var document = SpreadsheetDocument.Open(subStream, false))
                 {
                     WorkbookPart wbPart = document.WorkbookPart;
@@ -344,8 +345,8 @@ namespace DiadocSender.FileProccecing.ConversionFormat
             finally
             {
                 // The stream is opened outside the using block, so it is disposed here on success
-                // and on failure alike.
-                subStream.Dispose();
+                // and on failure alike; a file that cannot be opened leaves it null.
+                subStream?.Dispose();
             }
         }
 
