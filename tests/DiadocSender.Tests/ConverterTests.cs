@@ -112,6 +112,20 @@ namespace DiadocSender.Tests
         }
 
         [Fact]
+        public void JournalTakesADateCellAndSkipsAWorkbookGoneMissing()
+        {
+            var cells = Row(2, Enumerable.Range(1, 19).Select(c => (object)c.ToString()).ToArray())
+                .Concat(Row(3, "1", 45366m, "01", "101 15.03.2024", null, null, null, "ООО Покупатель", "7718987650/771801001", null, null, null, "Российский рубль, 643", 1200m, 200m));
+            var source = Workbook("Дельта.xlsx", "Лист1", cells);
+
+            using var form = Convert(new ConvertGuch(), source, Path.Combine(Path.GetDirectoryName(source), "Удален.xlsx"));
+
+            var journal = XDocument.Load(form.PreparedFiles.Single().FullName);
+            Assert.Equal("15.03.2024", (string)journal.Descendants("СвЧ1").Single().Attribute("ДатаВыстСчФ"));
+            Assert.Contains("Не удалось прочитать или сконвертировать файлов: 1", Info(form));
+        }
+
+        [Fact]
         public void RegisterRowsGiveActsWithTheirOwnBlockFilled()
         {
             object[] Job(string number, string volume) => new object[] { number, "15.03.2024", "Отряд", "Фумигационный отряд", "ООО \"Альфа\"", 7701123451m, "Сидоров С.С.",

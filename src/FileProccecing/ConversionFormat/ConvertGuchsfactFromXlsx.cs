@@ -141,7 +141,9 @@ namespace DiadocSender.FileProccecing.ConversionFormat
 
                     var svChf = new XElement("СвЧ1",
                         new XAttribute("НомПП", i.Num),
-                        new XAttribute("ДатаВыстСчФ", Convert.ToDateTime(i.DocDate).ToString("dd.MM.yyyy")),
+                        // A real spreadsheet date comes as its serial number, typed text as text.
+                        new XAttribute("ДатаВыстСчФ", (double.TryParse(i.DocDate, System.Globalization.NumberStyles.Float, culture, out double serial)
+                            ? DateTime.FromOADate(serial) : Convert.ToDateTime(i.DocDate)).ToString("dd.MM.yyyy")),
 
                         new XAttribute("НомерСчФ", schfNum[0]),
                         new XAttribute("ДатаСчФ", Convert.ToDateTime(schfNum[1]).ToString("dd.MM.yyyy")),
