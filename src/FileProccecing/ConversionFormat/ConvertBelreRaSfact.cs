@@ -145,19 +145,19 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                             if (fio.Count > 0)
                             {
                                 var fbuh = new XElement("ФИО");
-                                foreach (var f1 in fio)
+                                foreach (var (f1, pos) in fio.Select((w, n) => (w, n)))
                                 {
-                                    // IndexOf returns the first occurrence, so the position
-                                    // depends on the word's first appearance in the list.
-                                    if (fio.IndexOf(f1) == 0)
+                                    // The position is the word's own place in the list, so a
+                                    // word that occurs twice fills two different attributes.
+                                    if (pos == 0)
                                     {
                                         fbuh.Add(new XAttribute("Фамилия", f1));
                                     }
-                                    else if (fio.IndexOf(f1) == 1)
+                                    else if (pos == 1)
                                     {
                                         fbuh.Add(new XAttribute("Имя", f1));
                                     }
-                                    else if (fio.IndexOf(f1) == 2)
+                                    else if (pos == 2)
                                     {
                                         fbuh.Add(new XAttribute("Отчество", f1));
                                     }
