@@ -45,14 +45,14 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                     var sfdate = mainInfo.GetMatches("от", "г.").FirstOrDefault().Trim();
                     // The date is parsed with Russian rules and stored as dd.MM.yyyy text.
                     scfStr.SfactDate = Convert.ToDateTime(sfdate, new CultureInfo("ru-RU")).ToString("dd.MM.yyyy");
-                    scfStr.SellerName = Regex.Match(GetCellValue("B4", wbPart, wsPart), $"([^Продавец:].*)").Value.Trim();
-                    scfStr.SellerAddress = Regex.Match(GetCellValue("B5", wbPart, wsPart), $"([^Адрес:].*)").Value.Trim();
+                    scfStr.SellerName = Regex.Replace(GetCellValue("B4", wbPart, wsPart), "^Продавец:", string.Empty).Trim();
+                    scfStr.SellerAddress = Regex.Replace(GetCellValue("B5", wbPart, wsPart), "^Адрес:", string.Empty).Trim();
                     // INN and KPP are split on '/'. Without a slash, KPP is empty.
                     var sellerInnKpp = Regex.Match(GetCellValue("B6", wbPart, wsPart), $"([^ИНН/КПП продавца:].*)").Value.Trim().Split('/');
                     scfStr.SellerInn = sellerInnKpp?[0] ?? string.Empty;
                     scfStr.SellerKpp = sellerInnKpp.Count() > 1 ? sellerInnKpp[1] : string.Empty;
-                    scfStr.ByerName = Regex.Match(GetCellValue("B10", wbPart, wsPart), $"([^Покупатель:].*)").Value.Trim();
-                    scfStr.ByerAddress = Regex.Match(GetCellValue("B11", wbPart, wsPart), $"([^Адрес:].*)").Value.Trim();
+                    scfStr.ByerName = Regex.Replace(GetCellValue("B10", wbPart, wsPart), "^Покупатель:", string.Empty).Trim();
+                    scfStr.ByerAddress = Regex.Replace(GetCellValue("B11", wbPart, wsPart), "^Адрес:", string.Empty).Trim();
                     var byerInnKpp = Regex.Match(GetCellValue("B12", wbPart, wsPart), $"([^ИНН/КПП покупателя:].*)").Value.Trim().Split('/');
                     scfStr.ByerInn = byerInnKpp?[0] ?? string.Empty;
                     scfStr.ByerKpp = byerInnKpp.Count() > 1 ? byerInnKpp[1] : string.Empty;
@@ -303,7 +303,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
             DateTime dValue = new DateTime();
             try
             {
-                dValue = DateTime.FromOADate(Double.Parse(value));
+                dValue = DateTime.FromOADate(Double.Parse(value, CultureInfo.InvariantCulture));
             }
             catch
             {
