@@ -133,7 +133,8 @@ namespace DiadocSender.FileProccecing.ConversionFormat
             // If the cell does not exist, return null.
             if (theCell != null)
             {
-                value = theCell.InnerText;
+                // For a formula cell, the cached result is read rather than the formula text.
+                value = theCell.CellFormula != null ? theCell.CellValue?.InnerText : theCell.InnerText;
 
                 // If the cell represents an integer number, you're done. 
                 // For dates, this code returns the serialized value that 
