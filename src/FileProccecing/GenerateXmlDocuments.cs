@@ -113,7 +113,7 @@ namespace DiadocSender.FileProccecing
                 if (upd.BranchKpp.Length == 9)
                 {
                     var xGP = new XElement("ГрузПолуч", new XElement("ИдСв", new XElement("СвЮЛУч", new XAttribute("НаимОрг", upd.ClName),
-                                                                                                    new XAttribute("ИННЮЛ", upd.Inn),
+                                                                                                    new XAttribute("ИННЮЛ", upd.ClientInn),
                                                                                                     new XAttribute("КПП", upd.BranchKpp))),
                                                         new XElement("Адрес", new XElement("АдрИнф", new XAttribute("АдрТекст", upd.BranchAddress),
                                                                                                      new XAttribute("КодСтр", "643"))));

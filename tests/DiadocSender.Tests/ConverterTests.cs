@@ -57,6 +57,24 @@ namespace DiadocSender.Tests
             Assert.Equal(DialogResult.OK, Leave(form));
         }
 
+        // The УПД of the first layout (GenerateUpd820FormXls) and the in-memory УПД and invoice
+        // (GenerateXmlDocuments): parties, contract basis and time of creation.
+
+        [Fact]
+        public void XmlDocumentsNameTheBuyerAsConsignee()
+        {
+            var consignee = new FileProccecing.GenerateXmlDocuments().Make820Upd(PlainUpd()).Descendants("ГрузПолуч").Single().Descendants("СвЮЛУч").Single();
+
+            Assert.Equal(("7718987650", "771802002"), ((string)consignee.Attribute("ИННЮЛ"), (string)consignee.Attribute("КПП")));
+        }
+
+        private static FileProccecing.UpdStruct PlainUpd() => new FileProccecing.UpdStruct
+        {
+            Ndoc = "ДС-15", Datedoc = "15.03.2024", CompName = "ООО \"Альфа\"", Addrj = "г. Москва, ул. Первая, 1", Inn = "7701123451", Kpp = "770101001", Rs = "40702810000000000001",
+            ClName = "ООО \"Бета\"", ClientInn = "7718987650", ClientKpp = "771801001", ClAddrj = "г. Москва, ул. Вторая, 2", BranchKpp = "771802002",
+            BranchAddress = "г. Москва, ул. Складская, 3", DogNum = "Д-7", DogStamp = "10.01.2024"
+        };
+
         [Fact]
         public void InvoiceLayoutGivesOneInvoiceAndMovesTheSource()
         {
