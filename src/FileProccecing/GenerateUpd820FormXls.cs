@@ -344,11 +344,12 @@ namespace DiadocSender.FileProccecing
         {
             UpdStruct upd = null;
             Workbook wb = null;
+            Application x1Application = null;
             try
             {
-                Application x1Application = new Application();
-                // Opened read-only, so the source sheet stays unchanged. Only the workbook is
-                // closed in finally; the Excel application instance is not quit here.
+                x1Application = new Application();
+                // Opened read-only, so the source sheet stays unchanged. The workbook is closed
+                // and the Excel application quit in finally.
                 wb = x1Application.Workbooks.Open(file.FullName, null, true);
                 Worksheet worksheet = (Worksheet)wb.Worksheets[1];
                 // Reading column 23 of row 2 as decimal makes the read fail early when the first
@@ -405,6 +406,7 @@ namespace DiadocSender.FileProccecing
             finally
             {
                 wb?.Close();
+                x1Application?.Quit();
             }
 
             return upd;
