@@ -93,10 +93,9 @@ namespace DiadocSender.FileProccecing
                 // Without an Organization (second constructor) the sender id is built as "Inn-Kpp"
                 // from the sheet.
                 string idSender = Organization?.FnsParticipantId ?? $"{upd.Inn}-{upd.Kpp}";
-                // The receiver is looked up by the seller INN (upd.Inn), not the client INN. When
-                // there is no match or no list, it falls back to "ClientInn-BranchKpp", e.g.
-                // "7701234567-770101001".
-                string idReceiver = CounterList?.FirstOrDefault(f => f.Organization.Inn == upd.Inn)?.Organization?.FnsParticipantId ?? $"{upd.ClientInn}-{upd.BranchKpp}";
+                // The receiver is looked up by the client INN. When there is no match or no list,
+                // it falls back to "ClientInn-BranchKpp", e.g. "7701234567-770101001".
+                string idReceiver = CounterList?.FirstOrDefault(f => f.Organization.Inn == upd.ClientInn)?.Organization?.FnsParticipantId ?? $"{upd.ClientInn}-{upd.BranchKpp}";
                 // The file name uses the sender and receiver ids, today's date and a new GUID, so
                 // repeated runs on the same sheet never overwrite earlier output.
                 string file820UpdName = $"ON_NSCHFDOPPR_{idSender}_{idReceiver}_{DateTime.Now:yyyyMMdd}_{Guid.NewGuid().ToString()}";

@@ -61,12 +61,29 @@ namespace DiadocSender.Tests
         // (GenerateXmlDocuments): parties, contract basis and time of creation.
 
         [Fact]
+        public void UnattendedUpdGoesToTheBuyersBox()
+        {
+            var source = UpdSheet("Д-7");
+            var buyer = new global::Diadoc.Api.Proto.Organization { Inn = "7718987650", FnsParticipantId = "2BM-7718987650-771801001" };
+            var converter = new FileProccecing.GenerateUpd820FormXls(Path.GetDirectoryName(source), new global::Diadoc.Api.Proto.Organization { Inn = "7701123451", FnsParticipantId = "2BM-7701123451-770101001" },
+                new List<global::Diadoc.Api.Proto.Counteragent> { new global::Diadoc.Api.Proto.Counteragent { Organization = buyer } });
+
+            Assert.True(converter.ConvertXls(source));
+            Assert.Equal(buyer.FnsParticipantId, (string)XDocument.Load(converter.NewFile).Root.Element("СвУчДокОбор").Attribute("ИдПол"));
+        }
+
+        [Fact]
         public void XmlDocumentsNameTheBuyerAsConsignee()
         {
             var consignee = new FileProccecing.GenerateXmlDocuments().Make820Upd(PlainUpd()).Descendants("ГрузПолуч").Single().Descendants("СвЮЛУч").Single();
 
             Assert.Equal(("7718987650", "771802002"), ((string)consignee.Attribute("ИННЮЛ"), (string)consignee.Attribute("КПП")));
         }
+
+        /// <summary>A first-layout УПД sheet with one goods line; with a contract, it is dated 10.01.2024.</summary>
+        private static string UpdSheet(string contract) => Workbook("Альфа.xlsx", "Лист1", Row(1, "Колонка 1").Concat(Row(2, "ДС-15", "15.03.2024", "ООО \"Альфа\"", "г. Москва, ул. Первая, 1",
+            7701123451m, 770101001m, "40702810000000000001", "ООО \"Бета\"", 7718987650m, 771801001m, "г. Москва, ул. Вторая, 2", "г. Москва, ул. Складская, 3", 771802002m,
+            contract, contract == null ? null : "10.01.2024", "A-1", "Чайник", 2m, 1000m, 2000m, 20m, 400m, 2400m, 2000m, 400m, 2400m)));
 
         private static FileProccecing.UpdStruct PlainUpd() => new FileProccecing.UpdStruct
         {
