@@ -165,8 +165,8 @@ namespace DiadocSender.FileProccecing
                 {
                     var xRightTable = new XElement("СвПродПер", new XElement("СвПер", new XAttribute("СодОпер", "Товары переданы"),
                                                                               new XElement("ОснПер", new XAttribute("НаимОсн", "Договор"),
-                                                                                                     new XAttribute("НомОсн", upd.DogNum),
-                                                                                                     new XAttribute("ДатаОсн", upd.DogStamp))));
+                                                                                                     string.IsNullOrEmpty(upd.DogNum) ? null : new XAttribute("НомОсн", upd.DogNum),
+                                                                                                     string.IsNullOrEmpty(upd.DogStamp) ? null : new XAttribute("ДатаОсн", upd.DogStamp))));
                     xDoca.Add(xRightTable);
                 }
 

@@ -80,6 +80,17 @@ namespace DiadocSender.Tests
             Assert.Equal(("7718987650", "771802002"), ((string)consignee.Attribute("ИННЮЛ"), (string)consignee.Attribute("КПП")));
         }
 
+        [Fact]
+        public void XmlDocumentsTakeAContractWithoutADate()
+        {
+            var upd = PlainUpd();
+            upd.DogStamp = null;
+
+            var basis = new FileProccecing.GenerateXmlDocuments().Make820Upd(upd).Descendants("ОснПер").Single();
+
+            Assert.Equal(new[] { "Договор", "Д-7" }, basis.Attributes().Select(a => a.Value));
+        }
+
         /// <summary>A first-layout УПД sheet with one goods line; with a contract, it is dated 10.01.2024.</summary>
         private static string UpdSheet(string contract) => Workbook("Альфа.xlsx", "Лист1", Row(1, "Колонка 1").Concat(Row(2, "ДС-15", "15.03.2024", "ООО \"Альфа\"", "г. Москва, ул. Первая, 1",
             7701123451m, 770101001m, "40702810000000000001", "ООО \"Бета\"", 7718987650m, 771801001m, "г. Москва, ул. Вторая, 2", "г. Москва, ул. Складская, 3", 771802002m,
