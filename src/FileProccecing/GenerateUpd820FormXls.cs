@@ -266,9 +266,8 @@ namespace DiadocSender.FileProccecing
                 );
                 facturTable.Add(facturTableTotal);
                 document820.Add(facturTable);
-                // The contract basis is added when either the number or the date is present.
-                // DogStamp always holds a formatted date (an empty cell converts to 01.01.0001),
-                // so this block is effectively always written.
+                // The contract basis is added when either the number or the date is present, and
+                // each of them is written only when present.
                 if (!string.IsNullOrEmpty(upd.DogNum) || !string.IsNullOrEmpty(upd.DogStamp))
                 {
                     XElement tk = new XElement("СвПродПер",
@@ -276,8 +275,8 @@ namespace DiadocSender.FileProccecing
                             new XAttribute("СодОпер", "Товары переданы"),
                             new XElement("ОснПер",
                                 new XAttribute("НаимОсн", "Договор"),
-                                new XAttribute("НомОсн", upd.DogNum),
-                                new XAttribute("ДатаОсн", upd.DogStamp))));
+                                string.IsNullOrEmpty(upd.DogNum) ? null : new XAttribute("НомОсн", upd.DogNum),
+                                string.IsNullOrEmpty(upd.DogStamp) ? null : new XAttribute("ДатаОсн", upd.DogStamp))));
                     document820.Add(tk);
                 }
                 // The signer is taken from the template element named "П" plus the current
@@ -372,7 +371,7 @@ namespace DiadocSender.FileProccecing
                     ClAddrj = (string)(worksheet.Cells[2, 11] as Range).Value,
                     BranchKpp = Convert.ToString((worksheet.Cells[2, 13] as Range).Value),
                     DogNum = (string)(worksheet.Cells[2, 14] as Range).Value,
-                    DogStamp = Convert.ToDateTime((worksheet.Cells[2, 15] as Range).Value).ToString("dd.MM.yyyy"),
+                    DogStamp = (worksheet.Cells[2, 15] as Range).Value == null ? null : Convert.ToDateTime((worksheet.Cells[2, 15] as Range).Value).ToString("dd.MM.yyyy"),
                     SumNetValue = (decimal)(worksheet.Cells[2, 24] as Range).Value,
                     SumNds = (decimal)(worksheet.Cells[2, 25] as Range).Value,
                     SumGrossValue = (decimal)(worksheet.Cells[2, 26] as Range).Value,

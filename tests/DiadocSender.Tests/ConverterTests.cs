@@ -61,6 +61,14 @@ namespace DiadocSender.Tests
         // (GenerateXmlDocuments): parties, contract basis and time of creation.
 
         [Fact]
+        public void UpdWithoutAContractHasNoContractBasis()
+        {
+            using var form = Convert(new DemoConvertUpd(), UpdSheet(null));
+
+            Assert.Empty(XDocument.Load(form.PreparedFiles.Single().FullName).Descendants("СвПродПер"));
+        }
+
+        [Fact]
         public void UnattendedUpdGoesToTheBuyersBox()
         {
             var source = UpdSheet("Д-7");
