@@ -56,7 +56,7 @@ namespace DiadocSender.FileProccecing
                 var xDoca = new XElement("Документ", new XAttribute("КНД", "1115131"),
                                                     new XAttribute("Функция", "СЧФДОП"),
                                                     new XAttribute("ДатаИнфПр", DateTime.Now.ToString("dd.MM.yyyy")),
-                                                    new XAttribute("ВремИнфПр", DateTime.Now.ToString("hh.mm.ss")),
+                                                    new XAttribute("ВремИнфПр", DateTime.Now.ToString("HH.mm.ss")),
                                                     new XAttribute("НаимЭконСубСост", String.Format("{0}, {1}, {2}", upd.CompName, upd.Inn, upd.Kpp)));
                 var xSchFact = new XElement("СвСчФакт", new XAttribute("НомерСчФ", upd.Ndoc),
                                                         new XAttribute("ДатаСчФ", upd.Datedoc),
@@ -251,7 +251,7 @@ namespace DiadocSender.FileProccecing
                 var xDoca = new XElement("Документ", new XAttribute("КНД", "1115131"),
                                                     new XAttribute("Функция", "СЧФ"),
                                                     new XAttribute("ДатаИнфПр", DateTime.Now.ToString("dd.MM.yyyy")),
-                                                    new XAttribute("ВремИнфПр", DateTime.Now.ToString("hh.mm.ss")),
+                                                    new XAttribute("ВремИнфПр", DateTime.Now.ToString("HH.mm.ss")),
                                                     new XAttribute("НаимЭконСубСост", String.Format("{0}, {1}, {2}", scfStruct.SellerName, scfStruct.SellerInn, scfStruct.SellerKpp)));
                 var xSchFact = new XElement("СвСчФакт", new XAttribute("НомерСчФ", scfStruct.SfactNum),
                                                         new XAttribute("ДатаСчФ", Convert.ToDateTime(scfStruct.SfactDate).ToString("dd.MM.yyyy")),

@@ -99,6 +99,19 @@ namespace DiadocSender.Tests
             Assert.Equal(new[] { "Договор", "Д-7" }, basis.Attributes().Select(a => a.Value));
         }
 
+        [Fact]
+        public void XmlDocumentsWriteTheTimeOnA24HourClock()
+        {
+            // Afternoon and evening hours (and the hour after midnight) differ on a 12-hour clock.
+            var hours = new List<string> { DateTime.Now.ToString("HH") };
+            var invoice = new FileProccecing.ConversionFormat.SchFactStruct { SfactNum = "42", SfactDate = "15.03.2024", SellerName = "ООО \"Альфа\"", SellerAddress = "г. Москва", SellerInn = "7701123451",
+                SellerKpp = "770101001", ByerName = "ООО \"Бета\"", ByerAddress = "г. Москва", ByerInn = "7718987650", ByerKpp = "771801001", Chief = "Петров Петр Петрович" };
+            var documents = new[] { new FileProccecing.GenerateXmlDocuments().Make820Upd(PlainUpd()), new FileProccecing.GenerateXmlDocuments().CreateUpd(invoice) };
+            hours.Add(DateTime.Now.ToString("HH"));
+
+            Assert.All(documents, d => Assert.Contains(((string)d.Root.Element("Документ").Attribute("ВремИнфПр")).Substring(0, 2), hours));
+        }
+
         /// <summary>A first-layout УПД sheet with one goods line; with a contract, it is dated 10.01.2024.</summary>
         private static string UpdSheet(string contract) => Workbook("Альфа.xlsx", "Лист1", Row(1, "Колонка 1").Concat(Row(2, "ДС-15", "15.03.2024", "ООО \"Альфа\"", "г. Москва, ул. Первая, 1",
             7701123451m, 770101001m, "40702810000000000001", "ООО \"Бета\"", 7718987650m, 771801001m, "г. Москва, ул. Вторая, 2", "г. Москва, ул. Складская, 3", 771802002m,
