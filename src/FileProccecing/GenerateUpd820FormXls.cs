@@ -171,14 +171,13 @@ namespace DiadocSender.FileProccecing
                     if (nameIp.Count > 0)
                     {
                         XElement fio = new XElement("ФИО");
-                        foreach (string f in nameIp)
+                        for (int i = 0; i < nameIp.Count; i++)
                         {
-                            // IndexOf returns the first match, so when a word repeats, the second
-                            // occurrence is taken as position 0 again and adds a duplicate Фамилия
-                            // attribute. That throws and the file fails.
-                            if (nameIp.IndexOf(f) == 0) fio.Add(new XAttribute("Фамилия", f));
-                            if (nameIp.IndexOf(f) == 1) fio.Add(new XAttribute("Имя", f));
-                            if (nameIp.IndexOf(f) == 2) fio.Add(new XAttribute("Отчество", f));
+                            // The word's own position decides the part, so a word that repeats
+                            // still fills the next part.
+                            if (i == 0) fio.Add(new XAttribute("Фамилия", nameIp[i]));
+                            if (i == 1) fio.Add(new XAttribute("Имя", nameIp[i]));
+                            if (i == 2) fio.Add(new XAttribute("Отчество", nameIp[i]));
                         }
                         svIp.Add(fio);
                     }

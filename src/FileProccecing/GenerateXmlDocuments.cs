@@ -92,16 +92,16 @@ namespace DiadocSender.FileProccecing
                     if (fioList.Count > 0)
                     {
                         var xFio = new XElement("ФИО");
-                        foreach (var fio in fioList)
+                        for (int i = 0; i < fioList.Count; i++)
                         {
                             // Position in the list decides the part: surname, then given name,
                             // then patronymic. Words past the third are ignored.
-                            if (fioList.IndexOf(fio) == 0)
-                                xFio.Add(new XAttribute("Фамилия", fio));
-                            else if (fioList.IndexOf(fio) == 1)
-                                xFio.Add(new XAttribute("Имя", fio));
-                            else if (fioList.IndexOf(fio) == 2)
-                                xFio.Add(new XAttribute("Отчество", fio));
+                            if (i == 0)
+                                xFio.Add(new XAttribute("Фамилия", fioList[i]));
+                            else if (i == 1)
+                                xFio.Add(new XAttribute("Имя", fioList[i]));
+                            else if (i == 2)
+                                xFio.Add(new XAttribute("Отчество", fioList[i]));
                         }
 
                         xSvIpForGP.Add(xFio);
@@ -281,14 +281,14 @@ namespace DiadocSender.FileProccecing
                     if (fioList.Count > 0)
                     {
                         var xFio = new XElement("ФИО");
-                        foreach (var fio in fioList)
+                        for (int i = 0; i < fioList.Count; i++)
                         {
-                            if (fioList.IndexOf(fio) == 0)
-                                xFio.Add(new XAttribute("Фамилия", fio));
-                            else if (fioList.IndexOf(fio) == 1)
-                                xFio.Add(new XAttribute("Имя", fio));
-                            else if (fioList.IndexOf(fio) == 2)
-                                xFio.Add(new XAttribute("Отчество", fio));
+                            if (i == 0)
+                                xFio.Add(new XAttribute("Фамилия", fioList[i]));
+                            else if (i == 1)
+                                xFio.Add(new XAttribute("Имя", fioList[i]));
+                            else if (i == 2)
+                                xFio.Add(new XAttribute("Отчество", fioList[i]));
                         }
 
                         xSvIpForGP.Add(xFio);
