@@ -357,7 +357,7 @@ namespace DiadocSender.FileProccecing
 
                 upd = new UpdStruct
                 {
-                    Ndoc = (string)(worksheet.Cells[2, 01] as Range).Value,
+                    Ndoc = (worksheet.Cells[2, 01] as Range).Value?.ToString(),
                     Datedoc = Convert.ToDateTime((worksheet.Cells[2, 2] as Range).Value).ToString("dd.MM.yyyy"),
                     CompName = (string)(worksheet.Cells[2, 3] as Range).Value,
                     Addrj = (string)(worksheet.Cells[2, 4] as Range).Value,
@@ -369,7 +369,7 @@ namespace DiadocSender.FileProccecing
                     ClientKpp = Convert.ToString((worksheet.Cells[2, 10] as Range).Value),
                     ClAddrj = (string)(worksheet.Cells[2, 11] as Range).Value,
                     BranchKpp = Convert.ToString((worksheet.Cells[2, 13] as Range).Value),
-                    DogNum = (string)(worksheet.Cells[2, 14] as Range).Value,
+                    DogNum = (worksheet.Cells[2, 14] as Range).Value?.ToString(),
                     DogStamp = (worksheet.Cells[2, 15] as Range).Value == null ? null : Convert.ToDateTime((worksheet.Cells[2, 15] as Range).Value).ToString("dd.MM.yyyy"),
                     SumNetValue = (decimal)(worksheet.Cells[2, 24] as Range).Value,
                     SumNds = (decimal)(worksheet.Cells[2, 25] as Range).Value,
@@ -383,7 +383,7 @@ namespace DiadocSender.FileProccecing
                 for (int i = 2; i <= rows; i++)
                     upd.Goodies.Add(new UpdGood
                     {
-                        CodeArt = (string)(worksheet.Cells[i, 16] as Range).Value,
+                        CodeArt = (worksheet.Cells[i, 16] as Range).Value?.ToString(),
                         Name = (string)(worksheet.Cells[i, 17] as Range).Value,
                         Quantity = (decimal)(worksheet.Cells[i, 18] as Range).Value,
                         NetPrice = (decimal)(worksheet.Cells[i, 19] as Range).Value,

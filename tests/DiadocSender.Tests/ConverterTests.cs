@@ -69,6 +69,14 @@ namespace DiadocSender.Tests
         }
 
         [Fact]
+        public void UpdTakesAContractNumberTypedAsANumber()
+        {
+            using var form = Convert(new DemoConvertUpd(), UpdSheet(125m));
+
+            Assert.Equal("125", (string)XDocument.Load(form.PreparedFiles.Single().FullName).Descendants("ОснПер").Single().Attribute("НомОсн"));
+        }
+
+        [Fact]
         public void UnattendedUpdGoesToTheBuyersBox()
         {
             var source = UpdSheet("Д-7");
@@ -113,7 +121,7 @@ namespace DiadocSender.Tests
         }
 
         /// <summary>A first-layout УПД sheet with one goods line; with a contract, it is dated 10.01.2024.</summary>
-        private static string UpdSheet(string contract) => Workbook("Альфа.xlsx", "Лист1", Row(1, "Колонка 1").Concat(Row(2, "ДС-15", "15.03.2024", "ООО \"Альфа\"", "г. Москва, ул. Первая, 1",
+        private static string UpdSheet(object contract) => Workbook("Альфа.xlsx", "Лист1", Row(1, "Колонка 1").Concat(Row(2, "ДС-15", "15.03.2024", "ООО \"Альфа\"", "г. Москва, ул. Первая, 1",
             7701123451m, 770101001m, "40702810000000000001", "ООО \"Бета\"", 7718987650m, 771801001m, "г. Москва, ул. Вторая, 2", "г. Москва, ул. Складская, 3", 771802002m,
             contract, contract == null ? null : "10.01.2024", "A-1", "Чайник", 2m, 1000m, 2000m, 20m, 400m, 2400m, 2000m, 400m, 2400m)));
 
