@@ -27,11 +27,11 @@ namespace DiadocSender.ReadDocument
             {
                 stream = file.OpenRead();
                 PdfReader reader = new PdfReader(stream);
-                // One strategy instance is shared across pages, so its collected text may
-                // accumulate from page to page.
-                ITextExtractionStrategy strategy = new LocationTextExtractionStrategy();
+                // Each page gets a strategy of its own, as a strategy keeps the text of every page
+                // it is given.
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
+                    ITextExtractionStrategy strategy = new LocationTextExtractionStrategy();
                     string tmpText = PdfTextExtractor.GetTextFromPage(reader, i, strategy);
                     text += tmpText;
                 }
@@ -69,14 +69,13 @@ namespace DiadocSender.ReadDocument
             {
                 stream = file.OpenRead();
                 PdfReader reader = new PdfReader(stream);
-                ITextExtractionStrategy strategy = new LocationTextExtractionStrategy();
                 string text = null;
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
+                    ITextExtractionStrategy strategy = new LocationTextExtractionStrategy();
                     string tmpText = PdfTextExtractor.GetTextFromPage(reader, i, strategy);
                     text += tmpText;
-                    // The INN is counted per page as a regex; with the shared strategy a match may
-                    // be counted again on later pages.
+                    // The INN is counted per page as a regex, on each page's own text.
                     wordCounter += Regex.Matches(tmpText, inn).Count;
                 }
 

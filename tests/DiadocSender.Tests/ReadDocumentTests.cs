@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Text.RegularExpressions;
 using DiadocSender.ReadDocument;
 using Document = MigraDocCore.DocumentObjectModel.Document;
 using MigraDocCore.Rendering;
@@ -13,17 +14,36 @@ namespace DiadocSender.Tests
     {
         private const string Inn = "7701123451";
 
-        [Fact]
-        public void PdfTextLayerNamesTheInn()
+        /// <summary>A PDF with a text layer, one page per text.</summary>
+        private static string Pdf(params string[] pages)
         {
             var document = new Document();
-            document.AddSection().AddParagraph($"Покупатель: ООО \"Альфа\", ИНН {Inn}");
+            var section = document.AddSection();
+            for (int i = 0; i < pages.Length; i++)
+            {
+                if (i > 0) section.AddPageBreak();
+                section.AddParagraph(pages[i]);
+            }
             var renderer = new PdfDocumentRenderer(true) { Document = document };
             renderer.RenderDocument();
             var pdf = Path.Combine(TestEnvironment.NewFolder("pdf").FullName, "Счет.pdf");
             renderer.PdfDocument.Save(pdf);
+            return pdf;
+        }
 
-            Assert.Equal(1, new ReadPdfDocument(new FileInfo(pdf)).GetInnEntries(Inn));
+        [Fact]
+        public void PdfTextLayerNamesTheInn()
+        {
+            Assert.Equal(1, new ReadPdfDocument(new FileInfo(Pdf($"Покупатель: ООО \"Альфа\", ИНН {Inn}"))).GetInnEntries(Inn));
+        }
+
+        [Fact]
+        public void MultiPagePdfTextLayerIsReadOncePerPage()
+        {
+            var pdf = new ReadPdfDocument(new FileInfo(Pdf($"Покупатель: ООО \"Альфа\", ИНН {Inn}", "Итого к оплате")));
+
+            Assert.Single(Regex.Matches(pdf.GetPdfText(), Inn));
+            Assert.Equal(1, pdf.GetInnEntries(Inn));
         }
 
         [Fact]
