@@ -57,13 +57,6 @@ namespace DiadocSender
                 {
                     foreach (var file in group.Select(item => new FileInfo(item)))
                     {
-                        if (file.Extension == ".zip")
-                        {
-                            continue;
-                        }
-                        // Zip archives are skipped before the counter advances, so with zips
-                        // present the reported percentage stays below 100 at the end. With 3
-                        // files, one of them a zip, the last report is ceil(2/3*100) = 67.
                         progress.Report((int)Math.Ceiling((decimal)++currentFile / (decimal)countFiles * 100));
 
                         foreach (DirectoryInfo catalog in catalogs)
