@@ -39,7 +39,8 @@ namespace DiadocSender.FileProccecing
                     // The folder is named after the archive plus ".tmp" and sits beside it.
                     UnzipDirectory = createDir.CreateSubdirectory(dirName);
 
-                    foreach (var entry in archive.Entries)
+                    // Folder entries have an empty name and hold no file to extract.
+                    foreach (var entry in archive.Entries.Where(e => !string.IsNullOrEmpty(e.Name)))
                     {
                         // Only the entry name is used, so folders in the archive are flattened and
                         // same-named entries collide; ExtractToFile throws if the file already
@@ -91,12 +92,14 @@ namespace DiadocSender.FileProccecing
 
                         var idFile = mainXmlFile.Root.Attribute("ИдФайл")?.Value ?? string.Empty;
                         // For these formats a copy named after the ИдФайл attribute is made and
-                        // becomes the main document; CopyTo throws if that name is already taken.
+                        // becomes the main document; a main document already under that name is
+                        // taken as it is. CopyTo throws if the name is taken by another file.
                         if (Regex.IsMatch(idFile, "^ON_NSCHFDOPPR") || Regex.IsMatch(idFile, "^DP_REZRUISP"))
                         {
                             var nFile = CombineInDirectory(metaFile.DirectoryName, idFile+ ".xml");
                             var mFile = new FileInfo(main);
-                            mFile.CopyTo(nFile);
+                            if (nFile != main)
+                                mFile.CopyTo(nFile);
 
                             MainDocument = idFile + ".xml";
                         }

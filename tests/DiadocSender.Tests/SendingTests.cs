@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
@@ -114,6 +115,28 @@ namespace DiadocSender.Tests
 
             Assert.Equal(new[] { $"Заказ.xml Ready True {Beta}", "Письмо.docx Nobody False ", "Счет.txt SomeRecievers False " },
                 list.Select(f => $"{f.FileName} {f.Status} {f.IsChecked} {f.AgentInn}").OrderBy(s => s));
+        }
+
+        [Fact]
+        public async Task ZipArchiveListsItsMainDocumentForItsReceiver()
+        {
+            SignIn(Beta, Gamma);
+            var root = TestEnvironment.NewFolder("zip");
+            const string main = "ON_NSCHFDOPPR_2ZZ-1_2ZZ-2_20240115_1";
+            XNamespace meta = "http://api-invoice.taxcom.ru/meta";
+            using (var zip = new ZipArchive(File.Create(Path.Combine(root.FullName, "Пакет.zip")), ZipArchiveMode.Create))
+            {
+                zip.CreateEntry("Подписи/");
+                using (var w = new StreamWriter(zip.CreateEntry("meta.xml").Open()))
+                    w.Write(new XElement(meta + "Meta", new XElement(meta + "DocFlow", new XElement(meta + "Documents", new XElement(meta + "Document",
+                        new XElement(meta + "Files", new XElement(meta + "MainImage", new XAttribute("Path", main + ".xml"))))))));
+                using (var w = new StreamWriter(zip.CreateEntry(main + ".xml").Open()))
+                    w.Write($"<Файл ИдФайл=\"{main}\"><СвУчДокОбор ИдПол=\"{Beta}_001\" ИдОтпр=\"{Alfa}_001\"/></Файл>");
+            }
+
+            var (list, _) = await Prepare(root);
+
+            Assert.Contains($"{main}.xml Ready {Beta}", list.Select(f => $"{f.FileName} {f.Status} {f.AgentInn}"));
         }
 
         [Fact]
