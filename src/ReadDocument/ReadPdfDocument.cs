@@ -39,13 +39,16 @@ namespace DiadocSender.ReadDocument
                 //запускаем OCR если не смоглискать данные из файла.
                 if (String.IsNullOrEmpty(text))
                 {                    
-                    // Pages 1 to 20 are rendered, but the Ghostscript bmp output holds a single
-                    // file, so OCR covers only the image left in it.
-                    FileInfo bitmap = this.ConvertPDFToBitmap(file.FullName, 1, 20);
-                    ReadOcr readOcr = new ReadOcr(bitmap);
-                    text += readOcr.GetOcrText();
-                    // Skipped if OCR throws, which leaves the temporary bitmap on disk.
-                    File.Delete(bitmap.FullName);
+                    // Pages 1 to 20 are rendered one at a time, as the Ghostscript bmp output
+                    // holds a single image, and each page is read by OCR.
+                    for (int i = 1; i <= Math.Min(reader.NumberOfPages, 20); i++)
+                    {
+                        FileInfo bitmap = this.ConvertPDFToBitmap(file.FullName, i, i);
+                        ReadOcr readOcr = new ReadOcr(bitmap);
+                        text += readOcr.GetOcrText();
+                        // Skipped if OCR throws, which leaves the temporary bitmap on disk.
+                        File.Delete(bitmap.FullName);
+                    }
                 }
             }
             catch (Exception e)
@@ -81,10 +84,13 @@ namespace DiadocSender.ReadDocument
 
                 if (String.IsNullOrEmpty(text))
                 {
-                    FileInfo bitmap = this.ConvertPDFToBitmap(file.FullName, 1, 20);
-                    ReadOcr readOcr = new ReadOcr(bitmap);
-                    wordCounter += readOcr.GetInnEntries(inn);
-                    File.Delete(bitmap.FullName);
+                    for (int i = 1; i <= Math.Min(reader.NumberOfPages, 20); i++)
+                    {
+                        FileInfo bitmap = this.ConvertPDFToBitmap(file.FullName, i, i);
+                        ReadOcr readOcr = new ReadOcr(bitmap);
+                        wordCounter += readOcr.GetInnEntries(inn);
+                        File.Delete(bitmap.FullName);
+                    }
                 }
             }
             catch (Exception e)

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -44,6 +45,18 @@ namespace DiadocSender.Tests
 
             Assert.Single(Regex.Matches(pdf.GetPdfText(), Inn));
             Assert.Equal(1, pdf.GetInnEntries(Inn));
+        }
+
+        [Fact]
+        public void ScannedPdfIsReadOnEveryPage()
+        {
+            var text = Pdf("Счет на оплату", $"ИНН {Inn}");
+            var scan = Path.Combine(Path.GetDirectoryName(text), "Скан.pdf");
+            // A scan: the pages as images only, without a text layer.
+            using (var gs = Process.Start(new ProcessStartInfo("gs", $"-q -dBATCH -dNOPAUSE -r200 -sDEVICE=pdfimage24 -sOutputFile=\"{scan}\" \"{text}\"") { UseShellExecute = false }))
+                gs.WaitForExit();
+
+            Assert.Equal(1, new ReadPdfDocument(new FileInfo(scan)).GetInnEntries(Inn));
         }
 
         [Fact]
