@@ -33,11 +33,8 @@ namespace DiadocSender.ReadDocument
                     // This math-text result is never used in the output.
                     alltext = doc.MainDocumentPart.Document.Descendants<DocumentFormat.OpenXml.Math.Text>().Aggregate(alltext, (c, n) => alltext += n.InnerText);
 
-                    using (StreamReader mStreamReader = new StreamReader(mainDocPart.GetStream()))
-                    {
-                        // The raw part XML, markup included, is read, not just the visible text.
-                        text = mStreamReader.ReadToEnd();
-                    }
+                    // The visible text of the part, without its markup.
+                    text = mainDocPart.Document.InnerText;
 
                     foreach (var footerPart in doc.MainDocumentPart.FooterParts)
                         text += footerPart.Footer.InnerText;
@@ -72,12 +69,8 @@ namespace DiadocSender.ReadDocument
                     string alltext = String.Empty;
                     alltext = doc.MainDocumentPart.Document.Descendants<DocumentFormat.OpenXml.Math.Text>().Aggregate(alltext, (c, n) => alltext += n.InnerText);
 
-                    string text = null;
-                    using (StreamReader mStreamReader = new StreamReader(mainDocPart.GetStream()))
-                    {
-                        text = mStreamReader.ReadToEnd();
-                    }
-                    // Body matches are counted in full, including matches inside markup.
+                    string text = mainDocPart.Document.InnerText;
+                    // Body matches are counted in full.
                     var m = Regex.Matches(text, inn);
                     wordCounter += m.Count;
 

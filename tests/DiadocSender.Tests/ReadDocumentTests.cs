@@ -4,6 +4,9 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Text.RegularExpressions;
 using DiadocSender.ReadDocument;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using W = DocumentFormat.OpenXml.Wordprocessing;
 using Document = MigraDocCore.DocumentObjectModel.Document;
 using MigraDocCore.Rendering;
 using Xunit;
@@ -57,6 +60,19 @@ namespace DiadocSender.Tests
                 gs.WaitForExit();
 
             Assert.Equal(1, new ReadPdfDocument(new FileInfo(scan)).GetInnEntries(Inn));
+        }
+
+        [Fact]
+        public void WordTextIsTheDocumentTextWithoutMarkup()
+        {
+            var docx = Path.Combine(TestEnvironment.NewFolder("docx").FullName, "Письмо.docx");
+            using (var doc = WordprocessingDocument.Create(docx, WordprocessingDocumentType.Document))
+                doc.AddMainDocumentPart().Document = new W.Document(new W.Body(new W.Paragraph(
+                    new W.Run(new W.Text("ИНН ") { Space = SpaceProcessingModeValues.Preserve }), new W.Run(new W.Text(Inn.Substring(0, 4))), new W.Run(new W.Text(Inn.Substring(4))))));
+            var word = new ReadWordDocument(new FileInfo(docx));
+
+            Assert.Equal($"ИНН {Inn}", word.GetWordText());
+            Assert.Equal(1, word.GetInnEntries(Inn));
         }
 
         [Fact]
