@@ -136,16 +136,19 @@ namespace DiadocSender.ReadDocument
                 p.StartInfo = info;
 
                 p.Start();
-                // Both output streams are redirected but never read, so a large amount of output
-                // could block the process before it exits.
+                // Both output streams are read, so that neither can fill up and block the process
+                // before it exits.
+                p.StandardError.ReadToEndAsync();
+                p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
                 GC.Collect();
             }
             catch (Exception ex)
             {
                 Exception newEx = new Exception("Мы здесь " + ex.Message);
+                throw newEx;
             }
-            // The path is returned even when rendering failed, so the file may not exist.
+            // The path is returned even when Ghostscript ran but failed, so the file may not exist.
             return new FileInfo(OutPutFile.Replace('"', ' ').Trim());
         }
     }
