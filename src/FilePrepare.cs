@@ -325,9 +325,9 @@ namespace DiadocSender
 
                                             listToSend.Add(el);
                                         }
-                                        catch (Exception)
+                                        catch (Exception e)
                                         {
-
+                                            this._logger.Error(e, "Error " + item.FullName);
                                         }
                                     }
                                     // The packet counter moves on only after a successful
