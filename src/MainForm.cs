@@ -602,7 +602,8 @@ namespace DiadocSender
         {
             // The editor saves only into an existing file, so it is created first, as the converter does.
             FileProccecing.ConversionFormat.ConvertIxsabex.CreateIxsabexClientXml(string.IsNullOrEmpty(LocalSettings.GetValue("ServicePath")) ? Constants.DefaultFolderPath : LocalSettings.GetValue("ServicePath"));
-            new IxsabexXmlEditor().ShowDialog();
+            using (var editor = new IxsabexXmlEditor())
+                editor.ShowDialog();
         }
     }
 }
