@@ -103,6 +103,36 @@ namespace DiadocSender.Tests
         }
 
         [Fact]
+        public async Task ArchiveOutsideTheProfileFolderIsSentOnceOverTwoPasses()
+        {
+            var service = SignIn(Beta);
+            LocalSettings.SetValue("UpdFromXls", "False");
+            LocalSettings.SetValue("ReadInnInText", "True");
+            LocalSettings.SetValue("SendZip", "True");
+            var root = TestEnvironment.NewFolder("watchedzip");
+            XNamespace meta = "http://api-invoice.taxcom.ru/meta";
+            // The main document's name is not its ИдФайл, so a copy under that name is what is sent.
+            using (var zip = new ZipArchive(File.Create(Path.Combine(root.FullName, "Пакет.zip")), ZipArchiveMode.Create))
+            {
+                using (var w = new StreamWriter(zip.CreateEntry("meta.xml").Open()))
+                    w.Write(new XElement(meta + "Meta", new XElement(meta + "DocFlow", new XElement(meta + "Documents", new XElement(meta + "Document",
+                        new XElement(meta + "Files", new XElement(meta + "MainImage", new XAttribute("Path", "upd.xml"))))))));
+                using (var w = new StreamWriter(zip.CreateEntry("upd.xml").Open()))
+                    w.Write(Title("1115131", "5.01").Replace("ON_X_", "ON_NSCHFDOPPR_").Replace("ИдПол=\"\"", $"ИдПол=\"{Beta}_001\""));
+            }
+            LocalSettings.SetWatchManList(new WatchManRowList
+                { new WatchManRow { Organization = StandIn.OrgId(Alfa), OrganizationName = "ООО Альфа", SourceFolder = root.FullName } });
+
+            await new AutomaticSend().DoSendAsync();
+            await new AutomaticSend().DoSendAsync();
+
+            Assert.Equal(new[] { "ON_NSCHFDOPPR_2ZZ-1_2ZZ-2_20240115_1.xml" },
+                StandIn.Messages(service).SelectMany(m => m.Elements("Entity").Select(e => (string)e.Attribute("FileName"))));
+            Assert.Equal(new[] { "ON_NSCHFDOPPR_2ZZ-1_2ZZ-2_20240115_1.xml", "Пакет.zip" }, Files(root, "Отправлено"));
+            Assert.Equal(new[] { "Отправлено" }, root.GetDirectories().Select(d => d.Name));
+        }
+
+        [Fact]
         public async Task RecipientIsFoundByTheCustomDocumentsReceiverAndRefusedWhenTwoCounteragentsMatch()
         {
             SignIn(Beta, Gamma);
