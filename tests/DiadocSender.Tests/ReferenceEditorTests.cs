@@ -89,6 +89,18 @@ namespace DiadocSender.Tests
             Fill(editor, "textBoxName", "ООО Дельта", "textBoxInn", Alfa, "textBoxKpp", "770101001", "textBoxAddress", "Москва, ул. Первая, 1",
                 "textBoxBic", bic, "textBoxBankName", "АО Банк", "textBoxBankAccount", "40702810000000000001", "textBoxBankCorAccount", "30101810400000000225");
 
+        /// <summary>Fills the sender in a new editor and saves with OK.</summary>
+        private static void SaveSender(string bic)
+        {
+            using (var editor = new IxsabexXmlEditor())
+            {
+                editor.Show();
+                FillSender(editor, bic);
+                editor.ValidateChildren();
+                Ok(editor);
+            }
+        }
+
         private static void FillSigner(Form dialog, string lastName, string orgInn, string status, string array) =>
             Fill(dialog, "textBoxLastName", lastName, "textBoxFirstName", "Иван", "textBoxMidName", "", "textBoxPosition", "Директор",
                 "textBoxOrgName", "ООО Дельта", "textBoxOrgInn", orgInn, "textBoxStatus", status, "textBoxArray", array, "textBoxBase", "Устав");
@@ -257,13 +269,7 @@ namespace DiadocSender.Tests
             LocalSettings.SetValue("ServicePath", folder);
             try
             {
-                using (var editor = new IxsabexXmlEditor())
-                {
-                    editor.Show();
-                    FillSender(editor, "044525225");
-                    editor.ValidateChildren();
-                    Ok(editor);
-                }
+                SaveSender("044525225");
             }
             finally
             {
@@ -292,13 +298,7 @@ namespace DiadocSender.Tests
             LocalSettings.SetValue("ServicePath", folder);
             try
             {
-                using (var editor = new IxsabexXmlEditor())
-                {
-                    editor.Show();
-                    FillSender(editor, "044525225");
-                    editor.ValidateChildren();
-                    Ok(editor);
-                }
+                SaveSender("044525225");
                 var saved = new IxsabexXml();
                 Assert.Equal(new[] { "100", "200" }, saved.GetIxsabexCounterList().Select(c => c.Id));
                 Assert.Equal(new[] { "Иванов", "Петров" }, saved.GetIxsabexSignerList().Select(s => s.SignerLastName));
