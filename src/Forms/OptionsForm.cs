@@ -15,7 +15,7 @@ namespace DiadocSender.Forms
 {
     public partial class OptionsForm : System.Windows.Forms.Form
     {
-        private WatchManRowList wmrl;
+        private WatchManRowList watchManList;
         private ProfileList profileList;
         private Counteragents  counteragents;
         private bool IsDirty;
@@ -63,8 +63,8 @@ namespace DiadocSender.Forms
             checkBoxNeedRecipientSignature.Checked = LocalSettings.Instance.NeedRecipientSignature;
             checkBoxViewInfo.Checked = LocalSettings.Instance.ViewInfoMessage;
             checkBoxUseM4D.Checked = LocalSettings.Instance.UsePowerOfAttorney;
-            wmrl = LocalSettings.GetWatchManList();
-            watchManRowListBindingSource.DataSource = wmrl;
+            watchManList = LocalSettings.GetWatchManList();
+            watchManRowListBindingSource.DataSource = watchManList;
             profileList = LocalSettings.GetProfileList();
             profileListBindingSource.DataSource = profileList;
             // This appends to the designer caption, so the label shows its prefix followed by the
@@ -97,7 +97,7 @@ namespace DiadocSender.Forms
                 LocalSettings.Instance.NeedRecipientSignature = checkBoxNeedRecipientSignature.Checked;
                 LocalSettings.Instance.ViewInfoMessage = checkBoxViewInfo.Checked;
                 LocalSettings.Instance.UsePowerOfAttorney = checkBoxUseM4D.Checked;
-                LocalSettings.SetWatchManList(wmrl);
+                LocalSettings.SetWatchManList(watchManList);
                 LocalSettings.SetProfileList(profileList);
                 //для текущего профиля
                 if (Profiles.CurrentProfile != null)
@@ -125,16 +125,16 @@ namespace DiadocSender.Forms
 
         private void buttonAdd_Click(object sender, EventArgs e)
         {
-            var wme = new WatchManRow();
-            var watchManEdit = new WatchManEdit(wme);
+            var watchManRow = new WatchManRow();
+            var watchManEdit = new WatchManEdit(watchManRow);
 
             if (watchManEdit.ShowDialog() == DialogResult.OK)
             {
                 // The display name is looked up after the editor closes. It stays null when no
                 // organization's OrgId matches.
-                wme.OrganizationName = Boxes.MyOrganizations.Organizations
-                    .FirstOrDefault(f => f.OrgId == wme.Organization)?.ShortName;
-                wmrl.Add(wme);
+                watchManRow.OrganizationName = Boxes.MyOrganizations.Organizations
+                    .FirstOrDefault(f => f.OrgId == watchManRow.Organization)?.ShortName;
+                watchManList.Add(watchManRow);
                 watchManRowListBindingSource.ResetBindings(true);
                 IsDirty = true;
             }
@@ -144,9 +144,9 @@ namespace DiadocSender.Forms
         {
             if (dataGridViewWatchManRow.RowCount <= 0) return;
             // The grid row index is used directly as the list index. This holds because the grid
-            // is bound straight to wmrl and none of its columns can be sorted.
+            // is bound straight to watchManList and none of its columns can be sorted.
             var ind = dataGridViewWatchManRow.CurrentRow.Index;
-            wmrl.RemoveAt(ind);
+            watchManList.RemoveAt(ind);
             watchManRowListBindingSource.ResetBindings(true);
         }
         
@@ -162,10 +162,10 @@ namespace DiadocSender.Forms
         private void buttonCheck_Click(object sender, EventArgs e)
         {
             var ind = dataGridViewWatchManRow.CurrentRow.Index;
-            var status = wmrl[ind].GetSend;
+            var status = watchManList[ind].GetSend;
             // The grid is read-only, so this button is the only way to toggle GetSend. The change
-            // is kept in wmrl until Apply.
-            wmrl[ind].GetSend = !status;
+            // is kept in watchManList until Apply.
+            watchManList[ind].GetSend = !status;
             watchManRowListBindingSource.ResetBindings(true);
         }
 
