@@ -178,8 +178,8 @@ namespace DiadocSender.Forms
         {
             // The grid's current object itself goes to the editor. On OK only a grid refresh
             // follows.
-            var profile = new ProfileEdit((Profile)profileListBindingSource.Current);
-            if (profile.ShowDialog() == DialogResult.OK)
+            var profileEdit = new ProfileEdit((Profile)profileListBindingSource.Current);
+            if (profileEdit.ShowDialog() == DialogResult.OK)
             {
                 profileListBindingSource.ResetBindings(true);
                 IsDirty = true;
@@ -194,9 +194,9 @@ namespace DiadocSender.Forms
         private void DeleteProfile()
         {
             if (dataGridViewProfiles.RowCount <= 0) return;
-            var isYes = MessageBox.Show("Удалить выбранный профиль?", "Удаление прпофиля", MessageBoxButtons.YesNo,
+            var answer = MessageBox.Show("Удалить выбранный профиль?", "Удаление прпофиля", MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question);
-            if (isYes != DialogResult.Yes) return;
+            if (answer != DialogResult.Yes) return;
             var ind = dataGridViewProfiles.CurrentRow.Index;
             string innCertificate = profileList[ind].CertificateInn;
             // The current profile is matched by CertificateInn, not by Key. Any profile sharing
@@ -240,8 +240,8 @@ namespace DiadocSender.Forms
 
         private void buttonCheckProfiles_Click(object sender, EventArgs e)
         {
-            String resTest = new TestApi().TestProfile();
-            MessageBox.Show(resTest,"Результат проверки", MessageBoxButtons.OK,MessageBoxIcon.Information);
+            String result = new TestApi().TestProfile();
+            MessageBox.Show(result,"Результат проверки", MessageBoxButtons.OK,MessageBoxIcon.Information);
         }
 
         private void checkBoxNeedRecipientSignature_CheckedChanged(object sender, EventArgs e)
