@@ -70,8 +70,8 @@ namespace DiadocSender.Forms.CustomerRegime
         private void Analize()
         {
             var sb = new StringBuilder();
-            var countOrgINN = 0;
-            var countCounterINN = 0;
+            var invalidInnCount = 0;
+            var mismatchedInnCount = 0;
 
             foreach (var item in RacoonList)
             {
@@ -80,18 +80,18 @@ namespace DiadocSender.Forms.CustomerRegime
                 if (string.IsNullOrEmpty(item.OrgInn) || string.IsNullOrEmpty(item.CounterInn))
                 {
                     sb.AppendLine(item.FileName.Split('\\').LastOrDefault() + ", Отстутствуют или не прошли проверку контрольного соотношения ИНН.");
-                    countOrgINN++;
+                    invalidInnCount++;
                     item.IsValid = false;
                 }
                 else if (item.OrgInn != organization.Inn)
                 {
                     sb.AppendLine(item.FileName.Split('\\').LastOrDefault() + ", ИНН организации в документе " + item.OrgInn + " не соответсвует ИНН отправителя " + organization.Inn + ".");
-                    countCounterINN++;
+                    mismatchedInnCount++;
                     item.IsValid = false;
                 }
             }
 
-            if (countOrgINN + countCounterINN > 0)
+            if (invalidInnCount + mismatchedInnCount > 0)
             {
                 _logger.Error(sb.ToString());
                 groupBoxError.Visible = true;
@@ -105,12 +105,12 @@ namespace DiadocSender.Forms.CustomerRegime
 
             // Ready count is total minus both failure counts, e.g. 10 files with 2 missing and 1
             // mismatched give 7.
-            var s = $"\nПроведена проверка корреспонденции ИНН в файлах.\n\nФайлов готовых к отправке: {RacoonList.Count - countOrgINN - countCounterINN}.\n\nНе прошли проверку ИНН: {countOrgINN}.\nНесоответствие c ИНН отправителя: {countCounterINN}.";
+            var summary = $"\nПроведена проверка корреспонденции ИНН в файлах.\n\nФайлов готовых к отправке: {RacoonList.Count - invalidInnCount - mismatchedInnCount}.\n\nНе прошли проверку ИНН: {invalidInnCount}.\nНесоответствие c ИНН отправителя: {mismatchedInnCount}.";
 
             // Appends the summary to the progress text already in the label; Progress posts back
             // through the UI context, so the update lands asynchronously.
             IProgress<string> progress = new Progress<string>(a => labelInfo.Text += a);
-            progress.Report(s);
+            progress.Report(summary);
         }
 
         private void buttonGoAndExit_Click(object sender, EventArgs e)
