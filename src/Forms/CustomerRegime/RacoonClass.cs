@@ -54,12 +54,12 @@ namespace DiadocSender.Forms.CustomerRegime
                     this.wsPart = (WorksheetPart)this.wbPart.GetPartById(theSheet.Id);
                     SheetData wsData = this.wsPart.Worksheet.Elements<SheetData>().First();
 
-                    string txt = GetCellValue("A3");
+                    string headerText = GetCellValue("A3");
 
                     // Word boundaries keep a 10- or 12-digit run from being cut out of a longer
                     // number; a 13-digit run gives no match.
                     string pattern = @"\b(\d{10}|\d{12})\b";
-                    MatchCollection matches = Regex.Matches(txt, pattern);
+                    MatchCollection matches = Regex.Matches(headerText, pattern);
 
                     // Only the first two matches count, by position. A match failing the check
                     // leaves its slot empty and does not let a later match move up, so with three
@@ -94,22 +94,22 @@ namespace DiadocSender.Forms.CustomerRegime
         {
             List<Racoon> result = new List<Racoon>();
 
-            int metter = 0;
+            int processedCount = 0;
             foreach (var file in fileNames)
             {
                 // Each file is parsed off the UI thread but awaited one by one, so the list is
                 // never added to concurrently.
                 await Task.Run(() =>
                 {
-                    (string org, string counter) = ParceXslx(file);
+                    (string orgInn, string counterInn) = ParceXslx(file);
                     result.Add(new Racoon()
                     {
                         FileName = file,
-                        OrgInn = org,
-                        CounterInn = counter
+                        OrgInn = orgInn,
+                        CounterInn = counterInn
                     });
                 });
-                progress.Report(string.Format("Обработано файлов {0} из {1}.", ++metter, fileNames.Count()));
+                progress.Report(string.Format("Обработано файлов {0} из {1}.", ++processedCount, fileNames.Count()));
             }
             return result;
         }
