@@ -101,9 +101,9 @@ namespace DiadocSender.Transfer
 
             try
             {
-                var falDocument = File.ReadAllBytes(FileOper.FullName);
+                var fileBytes = File.ReadAllBytes(FileOper.FullName);
                 UniversalTransferDocumentSellerTitleInfo infoFromFile =
-                    ApiClass.CurrentApi.Api.ParseUniversalTransferDocumentSellerTitleXml(falDocument, "utd_05_01_05");
+                    ApiClass.CurrentApi.Api.ParseUniversalTransferDocumentSellerTitleXml(fileBytes, "utd_05_01_05");
                 file = ApiClass.CurrentApi.Api.GenerateUniversalTransferDocumentXmlForSeller(
                     ApiClass.CurrentApi.AuthTokenCert, infoFromFile, false);
 

@@ -74,9 +74,9 @@ namespace DiadocSender.Transfer
         /// </summary>
         private GeneratedFile GenerateTorg12SellerTitle()
         {
-            byte[] falDocument = File.ReadAllBytes(FileOper.FullName);
+            byte[] fileBytes = File.ReadAllBytes(FileOper.FullName);
 
-            Torg12SellerTitleInfo infoFromFile = ApiClass.CurrentApi.Api.ParseTorg12SellerTitleXml(falDocument);
+            Torg12SellerTitleInfo infoFromFile = ApiClass.CurrentApi.Api.ParseTorg12SellerTitleXml(fileBytes);
             GeneratedFile file =
                 ApiClass.CurrentApi.Api.GenerateTorg12XmlForSeller(ApiClass.CurrentApi.AuthTokenCert, infoFromFile, false);
 

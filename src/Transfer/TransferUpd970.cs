@@ -101,10 +101,10 @@ namespace DiadocSender.Transfer
 
             try
             {
-                var falDocument = File.ReadAllBytes(FileOper.FullName);
+                var fileBytes = File.ReadAllBytes(FileOper.FullName);
                 var infoFromFile =
                     ApiClass.CurrentApi.Api.ParseTitleXml(ApiClass.CurrentApi.AuthTokenCert, orgBoxId, typeNameId,
-                        function, "utd970_05_03_01", 0, falDocument);
+                        function, "utd970_05_03_01", 0, fileBytes);
                 file = ApiClass.CurrentApi.Api.GenerateTitleXml(ApiClass.CurrentApi.AuthTokenCert, orgBoxId, typeNameId,
                     function, "utd970_05_03_01", 0, infoFromFile, false, null, null, null
                 );
