@@ -129,21 +129,21 @@ namespace DiadocSender.Transfer
             {
                 Organization senderOrg = ApiClass.CurrentApi.Api.GetOrganizationByBoxId(StartBoxId);
                 Organization receiverOrg = ApiClass.CurrentApi.Api.GetOrganizationByBoxId(EndBoxId);
-                var docFlow = XmlDoc.Root.Attribute("ИдФайл");
-                string[] strIdFile = docFlow.Value.Split('_');
-                string fileName=string.Empty;
+                var idFileAttribute = XmlDoc.Root.Attribute("ИдФайл");
+                string[] idFileParts = idFileAttribute.Value.Split('_');
+                string tail=string.Empty;
                 // The tail is taken from the first underscore part of exactly 8 characters onward;
                 // e.g. ON_X_Y_20240101_abc keeps 20240101_abc. Without such a part the tail is
                 // empty.
-                foreach (var item in strIdFile)
+                foreach (var part in idFileParts)
                 {
-                    if (item.Length == 8)
+                    if (part.Length == 8)
                     {
-                        fileName = docFlow.Value.Substring(docFlow.Value.IndexOf(item));
+                        tail = idFileAttribute.Value.Substring(idFileAttribute.Value.IndexOf(part));
                         break;
                     }
                 }
-                docFlow.Value = $@"ON_NSCHFDOPPR_{receiverOrg.FnsParticipantId}_{senderOrg.FnsParticipantId}_{fileName}";
+                idFileAttribute.Value = $@"ON_NSCHFDOPPR_{receiverOrg.FnsParticipantId}_{senderOrg.FnsParticipantId}_{tail}";
                 XmlDoc.Save(FileOper.FullName);
             }
             catch (Exception ex)
