@@ -71,7 +71,7 @@ namespace DiadocSender.Transfer
                     }
                 };
 
-                // In Standart mode the type repeats the one used for generation; the two Mx modes
+                // In Standard mode the type repeats the one used for generation; the two Mx modes
                 // override it.
                 if (UpdSendMode == UpdSendMode.Standard)
                     attachment.TypeNamedId = isRevision ? "UniversalTransferDocumentRevision" : "UniversalTransferDocument";
@@ -95,7 +95,7 @@ namespace DiadocSender.Transfer
         /// Parses and regenerates the title through the service with version utd970_05_03_01 and
         /// title index 0; returns null on any failure.
         /// </summary>
-        public GeneratedFile Generate970UpdXml(string orgBoxId, string typeNameId, string function)
+        public GeneratedFile Generate970UpdXml(string orgBoxId, string typeNamedId, string function)
         {
             GeneratedFile file = null;
 
@@ -103,9 +103,9 @@ namespace DiadocSender.Transfer
             {
                 var fileBytes = File.ReadAllBytes(FileOper.FullName);
                 var infoFromFile =
-                    ApiClass.CurrentApi.Api.ParseTitleXml(ApiClass.CurrentApi.AuthTokenCert, orgBoxId, typeNameId,
+                    ApiClass.CurrentApi.Api.ParseTitleXml(ApiClass.CurrentApi.AuthTokenCert, orgBoxId, typeNamedId,
                         function, "utd970_05_03_01", 0, fileBytes);
-                file = ApiClass.CurrentApi.Api.GenerateTitleXml(ApiClass.CurrentApi.AuthTokenCert, orgBoxId, typeNameId,
+                file = ApiClass.CurrentApi.Api.GenerateTitleXml(ApiClass.CurrentApi.AuthTokenCert, orgBoxId, typeNamedId,
                     function, "utd970_05_03_01", 0, infoFromFile, false, null, null, null
                 );
             }
