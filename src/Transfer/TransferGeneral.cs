@@ -80,7 +80,7 @@ namespace DiadocSender.Transfer
 							}
 							: null,
 					}
-				}; ;
+				};
 			}
 			catch (Exception ex)
 			{

@@ -77,10 +77,7 @@ namespace DiadocSender.Transfer
             byte[] fileBytes = File.ReadAllBytes(FileOper.FullName);
 
             Torg12SellerTitleInfo infoFromFile = ApiClass.CurrentApi.Api.ParseTorg12SellerTitleXml(fileBytes);
-            GeneratedFile file =
-                ApiClass.CurrentApi.Api.GenerateTorg12XmlForSeller(ApiClass.CurrentApi.AuthTokenCert, infoFromFile, false);
-
-            return file;
+            return ApiClass.CurrentApi.Api.GenerateTorg12XmlForSeller(ApiClass.CurrentApi.AuthTokenCert, infoFromFile, false);
         }
         public override Task<Message> PostAsync(string fromBoxId, string toBoxId)
         {
