@@ -32,8 +32,8 @@ namespace DiadocSender.ReadDocument
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
                     ITextExtractionStrategy strategy = new LocationTextExtractionStrategy();
-                    string tmpText = PdfTextExtractor.GetTextFromPage(reader, i, strategy);
-                    text += tmpText;
+                    string pageText = PdfTextExtractor.GetTextFromPage(reader, i, strategy);
+                    text += pageText;
                 }
 
                 //запускаем OCR если не смоглискать данные из файла.
@@ -76,10 +76,10 @@ namespace DiadocSender.ReadDocument
                 for (int i = 1; i <= reader.NumberOfPages; i++)
                 {
                     ITextExtractionStrategy strategy = new LocationTextExtractionStrategy();
-                    string tmpText = PdfTextExtractor.GetTextFromPage(reader, i, strategy);
-                    text += tmpText;
+                    string pageText = PdfTextExtractor.GetTextFromPage(reader, i, strategy);
+                    text += pageText;
                     // The INN is counted per page as a regex, on each page's own text.
-                    wordCounter += Regex.Matches(tmpText, inn).Count;
+                    wordCounter += Regex.Matches(pageText, inn).Count;
                 }
 
                 if (String.IsNullOrEmpty(text))
