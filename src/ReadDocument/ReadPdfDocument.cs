@@ -145,8 +145,7 @@ namespace DiadocSender.ReadDocument
             }
             catch (Exception ex)
             {
-                Exception newEx = new Exception("Мы здесь " + ex.Message);
-                throw newEx;
+                throw new Exception("Мы здесь " + ex.Message);
             }
             // The path is returned even when Ghostscript ran but failed, so the file may not exist.
             return new FileInfo(OutPutFile.Replace('"', ' ').Trim());
