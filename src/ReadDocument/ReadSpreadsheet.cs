@@ -93,8 +93,7 @@ namespace DiadocSender.ReadDocument
                                     {
                                         // The INN is a regex pattern, so one cell value can yield
                                         // several matches.
-                                        var m = Regex.Matches(c.CellValue.Text, inn);
-                                        wordCounter += m.Count;
+                                        wordCounter += Regex.Matches(c.CellValue.Text, inn).Count;
                                     }
                                 }
                             }
@@ -104,8 +103,7 @@ namespace DiadocSender.ReadDocument
                     // Each shared string is counted once however many cells use it.
                     foreach (OpenXmlElement s in wBook.SharedStringTablePart.SharedStringTable)
                     {
-                        var m = Regex.Matches(s.InnerText, inn);
-                        wordCounter += m.Count;
+                        wordCounter += Regex.Matches(s.InnerText, inn).Count;
                     }
                 }
             }

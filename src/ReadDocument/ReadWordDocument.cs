@@ -71,8 +71,7 @@ namespace DiadocSender.ReadDocument
 
                     string text = mainDocPart.Document.InnerText;
                     // Body matches are counted in full.
-                    var m = Regex.Matches(text, inn);
-                    wordCounter += m.Count;
+                    wordCounter += Regex.Matches(text, inn).Count;
 
                     foreach (var footerPart in doc.MainDocumentPart.FooterParts)
                         if (Regex.IsMatch(footerPart.Footer.InnerText, inn)) wordCounter++;
