@@ -27,9 +27,9 @@ namespace DiadocSender.ReadDocument
                 stream = file.OpenRead();
                 using (SpreadsheetDocument spreadDocument = SpreadsheetDocument.Open(stream, false))
                 {
-                    WorkbookPart wBook = spreadDocument.WorkbookPart;
+                    WorkbookPart workbookPart = spreadDocument.WorkbookPart;
 
-                    foreach (var worksheetPart in wBook.WorksheetParts)
+                    foreach (var worksheetPart in workbookPart.WorksheetParts)
                     {
 
                         foreach (SheetData data in worksheetPart.Worksheet.Elements<SheetData>())
@@ -52,7 +52,7 @@ namespace DiadocSender.ReadDocument
 
                     // Throws when the workbook has no shared string table; that is caught and the
                     // cell text gathered so far is returned.
-                    foreach (OpenXmlElement s in wBook.SharedStringTablePart.SharedStringTable)
+                    foreach (OpenXmlElement s in workbookPart.SharedStringTablePart.SharedStringTable)
                     {
                         text = text + s.InnerText;
                     }
@@ -79,9 +79,9 @@ namespace DiadocSender.ReadDocument
                 stream = file.OpenRead();
                 using (SpreadsheetDocument spreadDocument = SpreadsheetDocument.Open(stream, false))
                 {
-                    WorkbookPart wBook = spreadDocument.WorkbookPart;
+                    WorkbookPart workbookPart = spreadDocument.WorkbookPart;
 
-                    foreach (var worksheetPart in wBook.WorksheetParts)
+                    foreach (var worksheetPart in workbookPart.WorksheetParts)
                     {
                         foreach (SheetData data in worksheetPart.Worksheet.Elements<SheetData>())
                         {
@@ -101,7 +101,7 @@ namespace DiadocSender.ReadDocument
                     }
 
                     // Each shared string is counted once however many cells use it.
-                    foreach (OpenXmlElement s in wBook.SharedStringTablePart.SharedStringTable)
+                    foreach (OpenXmlElement s in workbookPart.SharedStringTablePart.SharedStringTable)
                     {
                         wordCounter += Regex.Matches(s.InnerText, inn).Count;
                     }
