@@ -47,7 +47,7 @@ namespace DiadocSender.Transfer
 			var schemas = new XmlSchemaSet();
 			// The schema path is relative to the program's own folder, so the Xml\Xsd directory has
 			// to ship beside it.
-			schemas.Add("", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Xml\Xsd\", schema));
+			schemas.Add("", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Constants.PathToXsd, schema));
 			var message = string.Empty;
 			// Only the last validation message survives, but any message at all makes the check
 			// fail.
