@@ -102,16 +102,16 @@ namespace DiadocSender.Transfer
 			var xml = XDocument.Load(fileName);
 			foreach (var message in DiadocApiMessages)
 			{
-				var xEl = new XElement("Message", new XAttribute("FromBoxId", message.FromBoxId), new XAttribute("ToBoxId", message.ToBoxId),
+				var messageElement = new XElement("Message", new XAttribute("FromBoxId", message.FromBoxId), new XAttribute("ToBoxId", message.ToBoxId),
 					new XAttribute("Timestamp", message.Timestamp.ToString()), new XAttribute("MessageType", message.MessageType.ToString()));
 				// The message id is the element text; entities follow as child elements.
-				xEl.Value = message.MessageId;
-				foreach (var c in message.Entities)
+				messageElement.Value = message.MessageId;
+				foreach (var entity in message.Entities)
 				{
-					xEl.Add(new XElement("Entity", new XAttribute("EntityId", c.EntityId), new XAttribute("EntityType", c.EntityType.ToString()),
-						new XAttribute("AttachmentType", c.AttachmentType.ToString()), new XAttribute("FileName", c.FileName)));
+					messageElement.Add(new XElement("Entity", new XAttribute("EntityId", entity.EntityId), new XAttribute("EntityType", entity.EntityType.ToString()),
+						new XAttribute("AttachmentType", entity.AttachmentType.ToString()), new XAttribute("FileName", entity.FileName)));
 				}
-				xml.Root.Add(xEl);
+				xml.Root.Add(messageElement);
 			}
 			xml.Save(fileName);
 			// Cleared only after a successful save, so a failed write keeps the messages for the
