@@ -25,7 +25,6 @@ namespace Diadoc.Api.Proto
     public class OrganizationList
     {
         public List<Organization> Organizations { get; set; } = new List<Organization>();
-        public List<Organization> OrganizationsList => Organizations;
     }
 
     public class Counteragent
