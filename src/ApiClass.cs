@@ -127,7 +127,7 @@ namespace DiadocSender
                     MessageBox.Show("Необходимо указать оплаченный ключ доступа к Диадок API в настройках профиля программы с ИНН " + Profiles.CurrentProfile.CertificateInn + ".", "Некорректный ключ доступа к диадок API", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }
-                Api = new DiadocApi(CurrentClientId, @"https://diadoc-api.kontur.ru", Crypt);
+                Api = new DiadocApi(CurrentClientId, Constants.DefaultApiUrl, Crypt);
                 if (Api == null)
                 {
                     result = false;
@@ -248,8 +248,7 @@ namespace DiadocSender
         public byte[] GetSigningContent(byte[] content)
         {
             var crypter = new WinApiCrypt();
-            var signEd = crypter.Sign(content, ReadCertContent());
-            return signEd;
+            return crypter.Sign(content, ReadCertContent());
         }
 
         /// <summary>
@@ -280,24 +279,24 @@ namespace DiadocSender
                         _logger.Info($"Сведения о составе сертификата\n Издатель: {Certificate.Issuer}\n Субъект: {Certificate.Subject}\n Действителен с: {Certificate.NotBefore}\n Действителен по: {Certificate.NotAfter}");
                     }
                     _logger.Error(ex, "Получение токена сертификата");
-                    var name = "Системе Диадок не удалось обработать указанный сертификат.\n\nПерейти в папку с Протоколом работы?";
+                    var message = "Системе Диадок не удалось обработать указанный сертификат.\n\nПерейти в папку с Протоколом работы?";
                     // Matches on the service's message text to tell a bad access key apart from
                     // other certificate errors.
                     if (ex.Message.Contains(@"AdditionalMessage=Invalid API client id"))
                     {
-                        name = "Неверный ключ Диадок АПИ.\n\nПерейти в папку с Протоколом работы?";
+                        message = "Неверный ключ Диадок АПИ.\n\nПерейти в папку с Протоколом работы?";
                     }
-                    var r = MessageBox.Show(name, "Баланс-2: Отправка через Диадок", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
-                    if (r == DialogResult.Yes)
+                    var answer = MessageBox.Show(message, "Баланс-2: Отправка через Диадок", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
+                    if (answer == DialogResult.Yes)
                     {
                         // Needs an NLog file target named "logfile" in the configuration.
                         var fileTarget = (NLog.Targets.FileTarget)_logger.Factory.Configuration.FindTargetByName("logfile");
                         // The file name is rendered for an event stamped now, so a date-based
                         // layout resolves to the current log file.
-                        var c = new NLog.LogEventInfo { TimeStamp = DateTime.Now };
-                        var fiPath = new FileInfo(fileTarget.FileName.Render(c));
+                        var logEvent = new NLog.LogEventInfo { TimeStamp = DateTime.Now };
+                        var logFile = new FileInfo(fileTarget.FileName.Render(logEvent));
                         // Opens Explorer with the log file selected.
-                        Process.Start("explorer.exe", @"/select, " + '"' + fiPath.FullName + '"');
+                        Process.Start("explorer.exe", @"/select, " + '"' + logFile.FullName + '"');
                     }
                     token = string.Empty;
                 }
@@ -342,12 +341,12 @@ namespace DiadocSender
                 // Only a certificate that passes validation and is valid now is returned. With
                 // several matches the first is taken. Unlike the INN search, there is no GOST
                 // filter here.
-                var selectGost = store.Certificates.
+                var found = store.Certificates.
                     Find(X509FindType.FindBySerialNumber, serial, true).
                     Find(X509FindType.FindByTimeValid, DateTime.Now, true);
-                if (selectGost != null && selectGost.Count > 0)
+                if (found != null && found.Count > 0)
                 {
-                    cert = selectGost[0];
+                    cert = found[0];
                 }
             }
             catch (Exception ex)
