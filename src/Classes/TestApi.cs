@@ -28,7 +28,7 @@ namespace DiadocSender.Classes
                 }
                 // A missing key gets the same fixed default string as in ApiClass, so the check
                 // still runs.
-                var api = new Diadoc.Api.DiadocApi(string.IsNullOrEmpty(item.ClientId) ? "YOUR-DIADOC-API-CLIENT-ID" : item.ClientId, @"https://diadoc-api.kontur.ru", Crypt);
+                var api = new Diadoc.Api.DiadocApi(string.IsNullOrEmpty(item.ClientId) ? "YOUR-DIADOC-API-CLIENT-ID" : item.ClientId, Constants.DefaultApiUrl, Crypt);
                 if (api == null)
                 {
                     builder.AppendLine("! Не удалось инициализировать API.");
@@ -50,8 +50,8 @@ namespace DiadocSender.Classes
                 catch (Exception ex)
                 {
                     // A bad access key is recognised by the service's message text.
-                    var text = ex.Message.Contains(@"AdditionalMessage=Invalid API client id") ? "Неверный ключ Диадок АПИ." : ex.Message;
-                    builder.AppendLine("! Ошибка получения токена API. " + text);
+                    var reason = ex.Message.Contains(@"AdditionalMessage=Invalid API client id") ? "Неверный ключ Диадок АПИ." : ex.Message;
+                    builder.AppendLine("! Ошибка получения токена API. " + reason);
                     builder.AppendLine();
                     continue;
                 }
@@ -63,7 +63,7 @@ namespace DiadocSender.Classes
                     var orgList = api.GetMyOrganizations(token, true);
                     if (orgList.Organizations.Count > 0)
                     {
-                        var list = api.GetCounteragentsV3(token, orgList.Organizations[0].Boxes.First().BoxIdGuid, "IsMyCounteragent", string.Empty);
+                        api.GetCounteragentsV3(token, orgList.Organizations[0].Boxes.First().BoxIdGuid, "IsMyCounteragent", string.Empty);
                     }
                 }
                 catch (Exception ex)
@@ -103,17 +103,17 @@ namespace DiadocSender.Classes
                 }
             };
             var findRez = collectionGost.Find(X509FindType.FindByTimeValid, DateTime.Now, true).Find(X509FindType.FindBySubjectName, inn, true); ;
-            var Certificate = (findRez.Count == 1) ? findRez[0] : null;
+            var certificate = (findRez.Count == 1) ? findRez[0] : null;
             if (findRez.Count == 0)
             {
                 builder.AppendLine("! Не найдено действующих сертификатов с ИНН: " + inn);
-                return Certificate;
+                return certificate;
             }
             if (findRez.Count > 1)
             {
                 builder.AppendLine("! Найдено несколько действующих сертификатов с ИНН: " + inn);
             }
-            return Certificate;
+            return certificate;
         }
 
         public TestApi()
