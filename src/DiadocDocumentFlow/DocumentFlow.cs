@@ -18,13 +18,13 @@ namespace DiadocSender.DiadocDocumentFlow
         /// Must point inside the folder the constructor creates, or Save fails because the
         /// directory is missing.
         /// </summary>
-        private string xmlPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), $@"WELLAREN INFORM\DiadocSender\FlowBase\", "DocumentFlowBase.xml");
+        private string xmlPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Constants.DocumentFlowBasePath, "DocumentFlowBase.xml");
 
         private DocumentFlow()
         {
             // The folder has to exist before the first save, because XDocument.Save does not
             // create directories.
-            var dirPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), $@"WELLAREN INFORM\DiadocSender\FlowBase\");
+            var dirPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Constants.DocumentFlowBasePath);
             if (!Directory.Exists(dirPath))
             {
                 Directory.CreateDirectory(dirPath);
@@ -71,7 +71,7 @@ namespace DiadocSender.DiadocDocumentFlow
                     {
                         EntityId = flowItem.Attribute("EntityId")?.Value,
                         FileName = flowItem.Attribute("FileName")?.Value,
-                        EnttityType = flowItem.Attribute("EntityType")?.Value,
+                        EntityType = flowItem.Attribute("EntityType")?.Value,
                         AttachmentType = flowItem.Attribute("AttachmentType")?.Value,
                         DocumentNumber = flowItem.Attribute("DocumentNumber")?.Value,
                         DocumentDate = flowItem.Attribute("DocumentDate")?.Value,
@@ -187,7 +187,7 @@ namespace DiadocSender.DiadocDocumentFlow
     {
         public string EntityId { get; set; }
         public string FileName { get; set; }
-        public string EnttityType { get; set; }
+        public string EntityType { get; set; }
         public string AttachmentType { get; set; }
         public string DocumentNumber { get; set; }
         public string DocumentDate { get; set; }
