@@ -32,7 +32,7 @@ namespace DiadocSender
             this.selectedCounterList = selectedCounterList;
         }
 
-        public async Task<FileSendList> GetParcingInfoAsync(IProgress<int> progress, List<string> files, String folderPatn, UpdSendMode updSendMode = UpdSendMode.Standard, ModeTransfer mode = ModeTransfer.ChoiceMode)
+        public async Task<FileSendList> GetParcingInfoAsync(IProgress<int> progress, List<string> files, String folderPath, UpdSendMode updSendMode = UpdSendMode.Standard, ModeTransfer mode = ModeTransfer.ChoiceMode)
         {
             FileSendList listToSend = new FileSendList();
 
@@ -47,9 +47,9 @@ namespace DiadocSender
                 // Extracted zip contents get packet numbers starting here, one number per archive.
                 // This keeps them apart from folder-based packets, which are indexes into the
                 // subfolder list.
-                int packetFiles = 10000;
+                int zipPacket = 10000;
 
-                DirectoryInfo rootDirectory = new DirectoryInfo(folderPatn);
+                DirectoryInfo rootDirectory = new DirectoryInfo(folderPath);
                 var catalogs = rootDirectory.GetDirectories("*", SearchOption.TopDirectoryOnly).ToList();
 
                 //Перебор групп файлов
@@ -57,12 +57,8 @@ namespace DiadocSender
                 {
                     foreach (var file in group.Select(item => new FileInfo(item)))
                     {
-                        progress.Report((int)Math.Ceiling((decimal)++currentFile / (decimal)countFiles * 100));
+                        progress.Report((int)Math.Ceiling((decimal)++currentFile / countFiles * 100));
 
-                        foreach (DirectoryInfo catalog in catalogs)
-                        {
-                            var catalogIndex = catalogs.IndexOf(catalog);
-                        }
                         // A file's packet number is the position of its own folder among the
                         // top-level subfolders of the root. Files lying directly in the root, or
                         // deeper than one level, find no match and get -1.
@@ -169,7 +165,6 @@ namespace DiadocSender
                             {
                                 var innCounter = this.MatchingCounterToXml(file);
 
-                                var match = file;
                                 var cnt = selectedCounterList.Where(w => Regex.IsMatch(innCounter.Item1, w.Organization.Inn))
                                     .ToList();
 
@@ -225,8 +220,8 @@ namespace DiadocSender
                             else if (file.Extension == ".xlsx")
                             {
                                 ReadSpreadsheet readSpreadsheet = new ReadSpreadsheet(file);
-                                var soreadsheetText = readSpreadsheet.GetSpreadsheetText();
-                                foundInn = selectedCounterList.Where(c => Regex.IsMatch(soreadsheetText, c.Organization.Inn)).ToList();
+                                var spreadsheetText = readSpreadsheet.GetSpreadsheetText();
+                                foundInn = selectedCounterList.Where(c => Regex.IsMatch(spreadsheetText, c.Organization.Inn)).ToList();
                             }
                             else if (file.Extension == ".pdf")
                             {
@@ -292,7 +287,7 @@ namespace DiadocSender
                                             // If the root is a drive root, the full directory path
                                             // is kept. Otherwise the path is cut back to start at
                                             // the root folder's name, prefixed with a backslash.
-                                            var rootName = Directory.GetLogicalDrives().Any(f => f == rootDirectory.Name);
+                                            var isDriveRoot = Directory.GetLogicalDrives().Any(f => f == rootDirectory.Name);
 
                                             var el = new FileToSend
                                             {
@@ -300,13 +295,13 @@ namespace DiadocSender
                                                 AgentId = cnt.Count == 1 ? cnt.First().Organization.OrgId : string.Empty,
                                                 AgentShortName = cnt.Count == 1 ? cnt.First().Organization.ShortName : string.Empty,
                                                 AgentInn = cnt.Count == 1 ? cnt.First().Organization.Inn : string.Empty,
-                                                Directory = rootName ? item.DirectoryName : "\\" + Regex.Match(item.DirectoryName, rootDirectory.Name + ".*$"),
+                                                Directory = isDriveRoot ? item.DirectoryName : "\\" + Regex.Match(item.DirectoryName, rootDirectory.Name + ".*$"),
                                                 FileFullName = item.FullName,
                                                 FileName = item.Name,
                                                 IsChecked = cnt.Count == 1 ? true : false,
                                                 Status = cnt.Count == 1 ? SendStatus.Ready : SendStatus.Nobody,
                                                 Warnings = "Извлечен из zip файла.",
-                                                Packet = packetFiles,
+                                                Packet = zipPacket,
                                                 ParentZip = item.Name == zipFiles.MainDocument ? file.FullName : string.Empty,
                                                 DocumentTitle = zipFiles.DocumentTitle
                                             };
@@ -333,7 +328,7 @@ namespace DiadocSender
                                     // The packet counter moves on only after a successful
                                     // extraction, so every document from one archive shares a
                                     // packet number.
-                                    packetFiles++;
+                                    zipPacket++;
                                 }
                                 else
                                 {
@@ -465,12 +460,12 @@ namespace DiadocSender
             {
                 try
                 {
-                    var doc1 = doc.Root.Element("Документ");
+                    var document = doc.Root.Element("Документ");
                     // Only the function value "СЧФ" gives an invoice title. Any other value,
                     // including a missing one, gives the УПД title.
-                    var funk = doc1?.Attribute("Функция")?.Value == "СЧФ" ? "Счет-фактура" : "УПД";
+                    var kind = document?.Attribute("Функция")?.Value == "СЧФ" ? "Счет-фактура" : "УПД";
 
-                    title = $"{funk} № {doc1?.Element("СвСчФакт")?.Attribute("НомерСчФ")?.Value} от {doc1?.Element("СвСчФакт")?.Attribute("ДатаСчФ")?.Value}";
+                    title = $"{kind} № {document?.Element("СвСчФакт")?.Attribute("НомерСчФ")?.Value} от {document?.Element("СвСчФакт")?.Attribute("ДатаСчФ")?.Value}";
                 }
                 catch (Exception)
                 {
@@ -493,12 +488,12 @@ namespace DiadocSender
             try
             {
                 var xDoc = XDocument.Load(file.FullName);
-                var DocDescription = xDoc.Root.Descendants("СвУчДокОбор").FirstOrDefault();
+                var participants = xDoc.Root.Descendants("СвУчДокОбор").FirstOrDefault();
 
-                var polistr = DocDescription?.Attribute("ИдПол")?.Value;
-                var otravitel = DocDescription?.Attribute("ИдОтпр")?.Value;
+                var receiverId = participants?.Attribute("ИдПол")?.Value;
+                var senderId = participants?.Attribute("ИдОтпр")?.Value;
 
-                return Regex.IsMatch(polistr ?? string.Empty, inn) && Regex.IsMatch(otravitel ?? string.Empty, inn);
+                return Regex.IsMatch(receiverId ?? string.Empty, inn) && Regex.IsMatch(senderId ?? string.Empty, inn);
             }
             catch (Exception)
             {
@@ -586,11 +581,6 @@ namespace DiadocSender
                 return (string.Empty, KindXmlDoc.NonXml);
             }
 
-            var knd = doc.Root.Element("Документ")?.Attribute("КНД")?.Value;
-            var receiverId = doc.Element("Файл")?.Element("СвУчДокОбор")?.Attribute("ИдПол") == null
-                ? doc.Element("Файл")?.Element("СвУчДокОбор")?.Attribute("ИдПок")?.Value
-                : doc.Element("Файл")?.Element("СвУчДокОбор")?.Attribute("ИдПол")?.Value;
-
             // The buyer element is searched under three names, in order. The first one present is
             // used.
             var customer = doc.Root.Descendants("СвПокуп").FirstOrDefault() ?? doc.Root.Descendants("Заказчик").FirstOrDefault() ?? doc.Root.Descendants("Плательщик").FirstOrDefault();
@@ -616,8 +606,6 @@ namespace DiadocSender
 
         public static string GetCustomDocInn(XDocument xDocMain)
         {
-            var metaNameSpace = "http://api-invoice.taxcom.ru/meta";
-            var cardNameSpace = "http://api-invoice.taxcom.ru/card";
             XNamespace commerceNamespace = "urn:1C.ru:commerceml_2";
 
             string inn = string.Empty;
@@ -639,8 +627,6 @@ namespace DiadocSender
         {
             var title = string.Empty;
 
-            var metaNameSpace = "http://api-invoice.taxcom.ru/meta";
-            var cardNameSpace = "http://api-invoice.taxcom.ru/card";
             XNamespace commerceNamespace = "urn:1C.ru:commerceml_2";
 
 
@@ -667,8 +653,8 @@ namespace DiadocSender
 
             if (knd == "1175012")
             {
-                var identifaer = main.Root.Descendants("ИдентДок").FirstOrDefault();
-                title = $"Акт сдачи-приемки №{identifaer?.Attribute("НомДокПРУ")?.Value} от {identifaer?.Attribute("ДатаДокПРУ")?.Value}";
+                var identifier = main.Root.Descendants("ИдентДок").FirstOrDefault();
+                title = $"Акт сдачи-приемки №{identifier?.Attribute("НомДокПРУ")?.Value} от {identifier?.Attribute("ДатаДокПРУ")?.Value}";
             }
             else if (knd == "1115131" || knd == "1115125")
             {
@@ -693,10 +679,10 @@ namespace DiadocSender
 
                 if (returnInfo.Knd == "1175012")
                 {
-                    var identifaer = doc.Root.Descendants("ИдентДок").FirstOrDefault();
+                    var identifier = doc.Root.Descendants("ИдентДок").FirstOrDefault();
 
-                    returnInfo.DocTitle = $"Акт сдачи-приемки №{identifaer?.Attribute("НомДокПРУ")?.Value} от {identifaer?.Attribute("ДатаДокПРУ")?.Value}";
-                    returnInfo.DocDate = identifaer?.Attribute("ДатаДокПРУ")?.Value;
+                    returnInfo.DocTitle = $"Акт сдачи-приемки №{identifier?.Attribute("НомДокПРУ")?.Value} от {identifier?.Attribute("ДатаДокПРУ")?.Value}";
+                    returnInfo.DocDate = identifier?.Attribute("ДатаДокПРУ")?.Value;
                 }
                 else if (returnInfo.Knd == "1115131" || returnInfo.Knd == "1115125")
                 {
@@ -724,9 +710,9 @@ namespace DiadocSender
                 }
                 else if (returnInfo.Knd == "1115133")
                 {
-                    var doc1 = doc.Root.Descendants("СвКСчФ").FirstOrDefault();
-                    returnInfo.DocTitle = $"УКД №{doc1?.Attribute("НомерКСчФ")?.Value} от {doc1?.Attribute("ДатаКСчФ")?.Value}";
-                    returnInfo.DocDate = doc1?.Attribute("ДатаКСчФ")?.Value;
+                    var correction = doc.Root.Descendants("СвКСчФ").FirstOrDefault();
+                    returnInfo.DocTitle = $"УКД №{correction?.Attribute("НомерКСчФ")?.Value} от {correction?.Attribute("ДатаКСчФ")?.Value}";
+                    returnInfo.DocDate = correction?.Attribute("ДатаКСчФ")?.Value;
                 }
             }
             catch (Exception)
