@@ -102,9 +102,9 @@ namespace DiadocSender
         private async Task FillAsync()
         {
             _logger.Info(@"Версия программы: " + Assembly.GetExecutingAssembly().GetName().Version);
-            string profilesList = string.Format(@"Машина - {0}; Юзер - {1}; ОС версия - {2}; Папка - {3}; Домен - {4};", Environment.MachineName, Environment.UserName,
+            string environmentInfo = string.Format(@"Машина - {0}; Юзер - {1}; ОС версия - {2}; Папка - {3}; Домен - {4};", Environment.MachineName, Environment.UserName,
                 Environment.OSVersion, Environment.CurrentDirectory, Environment.UserDomainName);
-            _logger.Info(profilesList);
+            _logger.Info(environmentInfo);
             if (!await ApiClass.CurrentApi.InitApiAsync(innValue))
             {
                 toolStripLabelStatus.Text = ApiClass.CurrentApi.ConnectStatus;
@@ -169,9 +169,9 @@ namespace DiadocSender
                 {
                     return x.FullName.CompareTo(y.FullName);
                 });
-                foreach (Diadoc.Api.Proto.Organization add in Boxes.MyOrganizations.Organizations)
+                foreach (Diadoc.Api.Proto.Organization organization in Boxes.MyOrganizations.Organizations)
                 {
-                    OrganizationControl newControlOrg = new OrganizationControl(add) { Parent = this };
+                    OrganizationControl newControlOrg = new OrganizationControl(organization) { Parent = this };
                     flowPanelOne.Controls.Add(newControlOrg);
                 }
             }
