@@ -17,24 +17,24 @@ namespace DiadocSender.Classes
 
         public CounteragentList Counters { get => counters; set => counters = value; }
         /// <summary>
-        /// The list is loaded right away in the constructor. info set to false suppresses the error
-        /// dialog, but errors are still logged.
+        /// The list is loaded right away in the constructor. showErrors set to false suppresses
+        /// the error dialog, but errors are still logged.
         /// </summary>
-        public Counteragents(Organization organization, bool info = true)
+        public Counteragents(Organization organization, bool showErrors = true)
         {
             this.organization = organization;
-            Init(info);
+            Init(showErrors);
         }
         /// <summary>
         /// Получение списка контрагентов по текущей организации
         /// </summary>
-        /// <param name="info">признак вывода ошибок</param>
-        private void Init(bool info)
+        /// <param name="showErrors">признак вывода ошибок</param>
+        private void Init(bool showErrors)
         {
             try
             {
                 _logger.Info("Получение списка контрагентов");
-                var cur = Cursor.Current;
+                var previousCursor = Cursor.Current;
                 Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 // Created before paging starts, so after an error Counters keeps the pages already
                 // loaded.
@@ -46,27 +46,27 @@ namespace DiadocSender.Classes
                 {
                     // Only the organization's first box is queried. An organization without boxes
                     // throws here and ends up in the catch.
-                    var list = ApiClass.CurrentApi.Api.GetCounteragentsV3(ApiClass.CurrentApi.AuthTokenCert, organization.Boxes.First().BoxIdGuid, "IsMyCounteragent", indexKey);
-                    if (list.Counteragents.Count == 0) break;
-                    Counters.Counteragents.AddRange(list.Counteragents);
+                    var page = ApiClass.CurrentApi.Api.GetCounteragentsV3(ApiClass.CurrentApi.AuthTokenCert, organization.Boxes.First().BoxIdGuid, "IsMyCounteragent", indexKey);
+                    if (page.Counteragents.Count == 0) break;
+                    Counters.Counteragents.AddRange(page.Counteragents);
                     // Overwritten with each page, so it holds the value from the last non-empty
                     // page.
-                    Counters.TotalCount = list.TotalCount;
-                    indexKey = list.Counteragents.LastOrDefault().IndexKey;
+                    Counters.TotalCount = page.TotalCount;
+                    indexKey = page.Counteragents.LastOrDefault().IndexKey;
                 }
-                Cursor.Current = cur;
+                Cursor.Current = previousCursor;
             }
             catch (Exception ex)
             {
                 Cursor.Current = System.Windows.Forms.Cursors.Default;
                 // A PaymentRequired answer from the service gets a separate message about paying
                 // for the API.
-                var info2 = (!ex.Message.Contains(@"DiadocApi.PaymentRequired")) ?
+                var message = (!ex.Message.Contains(@"DiadocApi.PaymentRequired")) ?
 "Ошибка при получении списка контрагентов.\nНеобходимо проверить в системе Диадок настройки связанной с этим сертификатом организации." :
 "Производится запрос на получение списка контрагентов.\nДоступ запрещен. Необходима оплата Диадок.API.";
-                if (info)
+                if (showErrors)
                 {
-                    MessageBox.Show(info2, "Баланс-2: Отправка через Диадок - Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(message, "Баланс-2: Отправка через Диадок - Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 _logger.Error(ex.Message, "Получение списка контрагентов");
             }
