@@ -67,10 +67,10 @@ namespace DiadocSender.Classes
         }
 
         /// <summary>
-        /// With decima = -1 the culture's default number of decimals is used, otherwise exactly
-        /// decima. For example, "12.345" with 2 gives "12.35" under an invariant culture.
+        /// With decimals = -1 the culture's default number of decimals is used, otherwise exactly
+        /// decimals. For example, "12.345" with 2 gives "12.35" under an invariant culture.
         /// </summary>
-        public static string TransformDecimal(this string input, int decima = -1)
+        public static string TransformDecimal(this string input, int decimals = -1)
         {
             // Placeholder dashes and empty input count as zero. Null falls through to Convert,
             // which returns 0 and so formats as "0.00" for "F2".
@@ -79,7 +79,7 @@ namespace DiadocSender.Classes
 
             try
             {
-                string format = (decima == -1) ? "F" : "F" + decima;
+                string format = (decimals == -1) ? "F" : "F" + decimals;
                 // Parsed with the current culture, so whether "1.5" or "1,5" is accepted depends
                 // on the machine's settings.
                 decimal dec = Convert.ToDecimal(input);
