@@ -21,9 +21,9 @@ namespace DiadocSender.BackgrouindSend
         }
 
 
-        private static void SendFiles(object obj)
+        private static void SendFiles(object state)
         {
-            new AutomaticSend(obj as WatchManRow);
+            new AutomaticSend(state as WatchManRow);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace DiadocSender.Classes
         /// </summary>
         public bool GetOrganization()
         {
-            bool r = true;
+            bool succeeded = true;
             // Without a certificate token no request is made.
             if(string.IsNullOrEmpty(ApiClass.CurrentApi.AuthTokenCert))
             {
@@ -35,9 +35,9 @@ namespace DiadocSender.Classes
             catch (Exception ex)
             {
                 _logger.Error("Ошибка получения списка организаций сертификата. " + ex.Message);
-                r = false;
+                succeeded = false;
             }
-            return r;
+            return succeeded;
         }
 
         public void GetCounterAgents()
