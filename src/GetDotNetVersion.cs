@@ -10,7 +10,7 @@ namespace DiadocSender
         public static string Get45PlusFromRegistry()
         {
             const string subkey = @"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full\";
-            string Version = string.Empty;
+            string version = string.Empty;
 
             // Opens the 32-bit registry view explicitly, so the result does not depend on whether
             // the process is 32- or 64-bit.
@@ -20,13 +20,13 @@ namespace DiadocSender
                 {
                     // The Release value is cast directly to int, so a value of another type
                     // throws.
-                    Version = CheckFor45PlusVersion((int)ndpKey.GetValue("Release")) ?? "";
+                    version = CheckFor45PlusVersion((int)ndpKey.GetValue("Release")) ?? "";
                 }
                 else
-                    Version = "не установлена";
+                    version = "не установлена";
             }
             
-            return Version;
+            return version;
 
             // Checking the version using >= enables forward compatibility.
             // By using this decimal method, it will be forward compatible with future versions.
