@@ -16,40 +16,40 @@ namespace DiadocSender.Special
             bool result = false;
             // Weights for the 10 digit form; nine weights cover the digits before the check digit
             // at index 9.
-            List<int> list = new List<int>() { 2, 4, 10, 3, 5, 9, 4, 6, 8 };
+            List<int> weights10 = new List<int>() { 2, 4, 10, 3, 5, 9, 4, 6, 8 };
             // The 12 digit form has two check digits: this set covers indexes 0-9 for the digit at
-            // index 10, and list3 covers indexes 0-10 for the digit at index 11.
-            List<int> list2 = new List<int>() { 7, 2, 4, 10, 3, 5, 9, 4, 6, 8 };
-            List<int> list3 = new List<int>() { 3, 7, 2, 4, 10, 3, 5, 9, 4, 6, 8 };
+            // index 10, and weights12Second covers indexes 0-10 for the digit at index 11.
+            List<int> weights12First = new List<int>() { 7, 2, 4, 10, 3, 5, 9, 4, 6, 8 };
+            List<int> weights12Second = new List<int>() { 3, 7, 2, 4, 10, 3, 5, 9, 4, 6, 8 };
             if (inn.Length == 10)
             {
-                double num = 0;
-                for (int i = 0; i < list.Count; i++)
+                double sum = 0;
+                for (int i = 0; i < weights10.Count; i++)
                 {
-                    num += list[i] * int.Parse(inn[i].ToString());
+                    sum += weights10[i] * int.Parse(inn[i].ToString());
                 }
                 // Sum mod 11 then mod 10, so a remainder of 10 maps to check digit 0; for example
                 // a sum of 98 gives 98 % 11 = 10 and 10 % 10 = 0.
-                double num2 = (num % 11) % 10;
-                result = num2.ToString() == inn[9].ToString();
+                double checkDigit = (sum % 11) % 10;
+                result = checkDigit.ToString() == inn[9].ToString();
             }
             else if (inn.Length == 12)
             {
-                double num = 0;
-                for (int i = 0; i < list2.Count; i++)
+                double sum = 0;
+                for (int i = 0; i < weights12First.Count; i++)
                 {
-                    num += list2[i] * int.Parse(inn[i].ToString());
+                    sum += weights12First[i] * int.Parse(inn[i].ToString());
                 }
-                double num3 = (num % 11) % 10;
+                double firstCheckDigit = (sum % 11) % 10;
                 // The sum is reset because the second check uses its own weights from index 0,
                 // this time including the first check digit.
-                num = 0;
-                for (int i = 0; i < list3.Count; i++)
+                sum = 0;
+                for (int i = 0; i < weights12Second.Count; i++)
                 {
-                    num += list3[i] * int.Parse(inn[i].ToString());
+                    sum += weights12Second[i] * int.Parse(inn[i].ToString());
                 }
-                double num4 = (num % 11) % 10;
-                result = num3.ToString() == inn[10].ToString() && num4.ToString() == inn[11].ToString();
+                double secondCheckDigit = (sum % 11) % 10;
+                result = firstCheckDigit.ToString() == inn[10].ToString() && secondCheckDigit.ToString() == inn[11].ToString();
             }
             return result;
         }
