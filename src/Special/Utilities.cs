@@ -86,65 +86,65 @@ namespace DiadocSender.Special
                     ""
                 }
             };
-            string[] currency = new string[]
+            string[] roubleForms = new string[]
             {
                 "рубль",
                 "рубля",
                 "рублей"
             };
-            string[] currency2 = new string[]
+            string[] kopeckForms = new string[]
             {
                 "копейка",
                 "копейки",
                 "копеек"
             };
-            string str = string.Empty;
-            string str2 = string.Empty;
+            string kopeckWord = string.Empty;
+            string roubleWord = string.Empty;
             // The cast to int throws OverflowException at about 2.1 billion, so the billions group
             // stays in single digits.
-            int num = (int)Math.Truncate(input);
+            int roubles = (int)Math.Truncate(input);
             // Fraction digits beyond two are cut off, not rounded: 1.999 gives 99 kopecks.
-            int num2 = (int)Math.Truncate((input - num) * 100);
+            int kopecks = (int)Math.Truncate((input - roubles) * 100);
             // Kopeck noun by the last digit, with the teens taking the genitive plural: 1 and 21
             // take "копейка", 3 takes "копейки", 11 and 14 take "копеек".
-            if (num2 % 10 == 1 && num2 != 11)
+            if (kopecks % 10 == 1 && kopecks != 11)
             {
-                str = currency2[0];
+                kopeckWord = kopeckForms[0];
             }
-            else if (num2 % 10 > 1 && num2 % 10 < 5 && (num2 < 10 || num2 > 20))
+            else if (kopecks % 10 > 1 && kopecks % 10 < 5 && (kopecks < 10 || kopecks > 20))
             {
-                str = currency2[1];
+                kopeckWord = kopeckForms[1];
             }
             else
             {
-                str = currency2[2];
+                kopeckWord = kopeckForms[2];
             }
-            int num3 = num % 10;
-            int num4 = num % 100;
+            int lastDigit = roubles % 10;
+            int lastTwoDigits = roubles % 100;
             // The same rule for roubles, judged on the whole amount's last two digits: 101 takes
             // "рубль", 111 and 5 take "рублей", 22 takes "рубля".
-            if (num4 == 11 || num3 != 1)
+            if (lastTwoDigits == 11 || lastDigit != 1)
             {
-                if (num3 > 1 && num3 < 5 && (num4 <= 10 || num4 >= 20))
+                if (lastDigit > 1 && lastDigit < 5 && (lastTwoDigits <= 10 || lastTwoDigits >= 20))
                 {
-                    str2 = currency[1];
+                    roubleWord = roubleForms[1];
                 }
                 else
                 {
-                    str2 = currency[2];
+                    roubleWord = roubleForms[2];
                 }
             }
             else
             {
-                str2 = currency[0];
+                roubleWord = roubleForms[0];
             }
             // Splits into thousand-groups; 1234567 gives 0, 1, 234, 567.
-            digits[0] = (num - num % 1000000000) / 1000000000;
-            digits[1] = (num % 1000000000 - num % 1000000) / 1000000;
-            digits[2] = (num % 1000000 - num % 1000) / 1000;
-            digits[3] = num % 1000;
+            digits[0] = (roubles - roubles % 1000000000) / 1000000000;
+            digits[1] = (roubles % 1000000000 - roubles % 1000000) / 1000000;
+            digits[2] = (roubles % 1000000 - roubles % 1000) / 1000;
+            digits[3] = roubles % 1000;
             string empty = "";
-            if (num == 0)
+            if (roubles == 0)
             {
                 empty = "ноль";
             }
@@ -156,10 +156,10 @@ namespace DiadocSender.Special
                     // thousands word.
                     if (digits[i] != 0)
                     {
-                        int num5 = (digits[i] - digits[i] % 100) / 100;
-                        if (num5 != 0)
+                        int hundreds = (digits[i] - digits[i] % 100) / 100;
+                        if (hundreds != 0)
                         {
-                            switch (num5)
+                            switch (hundreds)
                             {
                                 case 1:
                                     empty += " сто";
@@ -190,12 +190,12 @@ namespace DiadocSender.Special
                                     break;
                             }
                         }
-                        int num6 = (digits[i] % 100 - digits[i] % 100 % 10) / 10;
+                        int tens = (digits[i] % 100 - digits[i] % 100 % 10) / 10;
                         // Tens equal to 1 are left to the teen switch below, which writes 10-19 as
                         // one word and puts no separate unit after it.
-                        if (num6 != 1)
+                        if (tens != 1)
                         {
-                            switch (num6)
+                            switch (tens)
                             {
                                 case 2:
                                     empty += " двадцать";
@@ -334,7 +334,7 @@ namespace DiadocSender.Special
                 }
             }
             // Zero kopecks still print as "00", and a zero amount reads "ноль рублей 00 копеек".
-            string text = empty.TrimStart(Array.Empty<char>()) + " " + str2 + " " + num2.ToString("D2") + " " + str;
+            string text = empty.TrimStart(Array.Empty<char>()) + " " + roubleWord + " " + kopecks.ToString("D2") + " " + kopeckWord;
             // Capitalises only the first letter of the whole phrase.
             text = char.ToUpper(text.First()).ToString() + text.Substring(1);
             return text.TrimStart(Array.Empty<char>());
