@@ -49,7 +49,7 @@ namespace DiadocSender.Special
             }
         }
 
-        public string[] GetNonPacketInn()
+        public string[] GetPacketSendInn()
         {
             // Returns the Inn of clients whose PacketSend is true.
             return GetIxsabexCounterList().Where(w => w.PacketSend).Select(s => s.Inn).ToArray();
