@@ -57,15 +57,15 @@ namespace DiadocSender.Special
 
         public List<IxsabexCounterRow> GetIxsabexCounterList()
         {
-            var alCtrs = new List<IxsabexCounterRow>();
+            var counterRows = new List<IxsabexCounterRow>();
             // No file loaded gives an empty list rather than an exception.
             if(xDoc == null)
-                return alCtrs;
+                return counterRows;
             try
             {
                 // A non-numeric FranchiseOne reads as 0 and a PacketSend that is not true or
                 // false as false, so one odd value does not empty the list that a save writes back.
-                alCtrs = xDoc.Descendants("Client")
+                counterRows = xDoc.Descendants("Client")
                     .Select(client => new IxsabexCounterRow()
                     {
                         Name = client.Attribute("Name")?.Value,
@@ -96,27 +96,27 @@ namespace DiadocSender.Special
             {
             }
             // Id is the element's text content, which includes the text of all child elements.
-            return alCtrs;
+            return counterRows;
         }
 
         public List<IxsabexSigner> GetIxsabexSignerList()
         {
-            var alSigners = new List<IxsabexSigner>();
+            var signers = new List<IxsabexSigner>();
             if (xDoc == null)
-                return alSigners;
+                return signers;
 
             try
             {
                 // A missing signers section is created and saved at once, so reading the list can
                 // write to disk.
-                XElement signsNode = xDoc.Root.Element("Подписанты");
-                if (signsNode == null)
+                XElement signersNode = xDoc.Root.Element("Подписанты");
+                if (signersNode == null)
                 {
                     xDoc.Root.Add(new XElement("Подписанты"));
-                    signsNode = xDoc.Root.Element("Подписанты");
+                    signersNode = xDoc.Root.Element("Подписанты");
                     xDoc.Save(filePath);
                 }
-                alSigners = signsNode
+                signers = signersNode
                     .Descendants("Подписант")
                     .Select(signer => new IxsabexSigner
                     {
@@ -139,7 +139,7 @@ namespace DiadocSender.Special
             }
             // A signer without a numeric Ключ gets Key -1, which neither Add nor the stored
             // default key gives, so all signers are still listed and kept by a save.
-            return alSigners;
+            return signers;
         }
         
         /// <summary>
@@ -216,12 +216,12 @@ namespace DiadocSender.Special
             xDoc.Save(filePath);
         }
 
-        public void SetIxsabexCounteragents(List<IxsabexCounterRow> alcons)
+        public void SetIxsabexCounteragents(List<IxsabexCounterRow> counterRows)
         {
             // Removes every Client anywhere under the root, then rewrites them all under
             // Counteragents, so the passed list fully replaces the stored one.
             xDoc.Root.Descendants("Client").Remove();
-            foreach (var ixsabex in alcons)
+            foreach (var ixsabex in counterRows)
             {
                 // Name, Inn, Kpp and Address must be non-null, because XAttribute rejects a null
                 // value; the Contract element and each of its attributes are left out when empty,
@@ -301,21 +301,21 @@ namespace DiadocSender.Special
                 }
                 else
                 {
-                    ReadOnlyCollection<FileInfo> fileInfoColl = backUpFiles
+                    ReadOnlyCollection<FileInfo> backups = backUpFiles
                         .Aggregate(new List<FileInfo>(), (List<FileInfo> o, string a) => { o.Add(new FileInfo(a)); return o; }).AsReadOnly();
                     // Any backup accessed today stops the rotation; access time, not write time,
                     // is checked.
-                    if (fileInfoColl.Any(a => a.LastAccessTime.Date == DateTime.Today) == true)
+                    if (backups.Any(a => a.LastAccessTime.Date == DateTime.Today) == true)
                     {
                         return;
                     }
-                    FileInfo prew = fileInfoColl.FirstOrDefault(f => f.CreationTime == fileInfoColl.Max(m => m.CreationTime));
+                    FileInfo newest = backups.FirstOrDefault(f => f.CreationTime == backups.Max(m => m.CreationTime));
                     // The number is the last character of the newest backup's name, so this only
                     // works for single-digit numbers 0 to 9.
-                    var Nr = int.Parse(prew.Name.Replace(prew.Extension, "").Last().ToString());
-                    if (Nr < backUpCount)
+                    var newestNumber = int.Parse(newest.Name.Replace(newest.Extension, "").Last().ToString());
+                    if (newestNumber < backUpCount)
                     {
-                        File.Copy(fileInfo.FullName, fileInfo.FullName + string.Format("{0}.bak", Nr + 1));
+                        File.Copy(fileInfo.FullName, fileInfo.FullName + string.Format("{0}.bak", newestNumber + 1));
                     }
                     else
                     {
@@ -324,9 +324,9 @@ namespace DiadocSender.Special
                         // current file becomes 0.bak.
                         for (int i = backUpCount - 1; i >= 0; i--)
                         {
-                            var patt = string.Format("{0}.bak", i);
-                            FileInfo prew_i = fileInfoColl.FirstOrDefault(f => f.Name.EndsWith(patt));
-                            File.Copy(prew_i.FullName, prew_i.FullName.Replace(patt, string.Format("{0}.bak", i + 1)), true);
+                            var suffix = string.Format("{0}.bak", i);
+                            FileInfo backup = backups.FirstOrDefault(f => f.Name.EndsWith(suffix));
+                            File.Copy(backup.FullName, backup.FullName.Replace(suffix, string.Format("{0}.bak", i + 1)), true);
                         }
                         File.Copy(fileInfo.FullName, fileInfo.FullName + "0.bak", true);
                     }
