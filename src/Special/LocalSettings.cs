@@ -276,7 +276,7 @@ namespace DiadocSender.Special
                     section = (WatchManSection)Configuration.Sections["WatchManSection"];
                 }
 
-                bool bexist = false;
+                bool found = false;
                 for (int i = 0; i < section.WatchManItems.Count; i++)
                 {
                     if (section.WatchManItems[i].Key == key)
@@ -284,17 +284,17 @@ namespace DiadocSender.Special
                         // For an existing key only GetSend changes. Organization, folder and the
                         // other fields stay as they were.
                         section.WatchManItems[i].GetSend = value;
-                        bexist = true;
+                        found = true;
                         break;
                     }
                 }
 
-                if (!bexist)
+                if (!found)
                 {
-                    WatchManValue m_value = new WatchManValue();
-                    m_value.Key = key;
-                    m_value.GetSend = value;
-                    section.WatchManItems.Add(m_value);
+                    WatchManValue newItem = new WatchManValue();
+                    newItem.Key = key;
+                    newItem.GetSend = value;
+                    section.WatchManItems.Add(newItem);
                 }
 
                 Configuration.Save(ConfigurationSaveMode.Full);
@@ -425,7 +425,7 @@ namespace DiadocSender.Special
                     section = (ProfileRowsSection)Configuration.Sections["ProfileRowsSection"];
                 }
 
-                bool bexist = false;
+                bool found = false;
                 for (int i = 0; i < section.ProfileValueItems.Count; i++)
                 {
                     if (section.ProfileValueItems[i].Key == key)
@@ -441,27 +441,27 @@ namespace DiadocSender.Special
                                 section.ProfileValueItems[i].LicenseKey = value;
                                 break;
                         }
-                        bexist = true;
+                        found = true;
                         break;
                     }
                 }
 
-                if (!bexist)
+                if (!found)
                 {
                     // A new entry carries only its key and the one field set here; its other
                     // fields stay unset until SetProfileList writes them.
-                    ProfileValue m_value = new ProfileValue { Key = key };
+                    ProfileValue newItem = new ProfileValue { Key = key };
                     switch (profileValue)
                     {
                         case ProfileValueEnum.FolderPath:
-                            m_value.FolderPath = value;
+                            newItem.FolderPath = value;
                             break;
                         case ProfileValueEnum.LicenseKey:
-                            m_value.LicenseKey = value;
+                            newItem.LicenseKey = value;
                             break;
                     }
 
-                    section.ProfileValueItems.Add(m_value);
+                    section.ProfileValueItems.Add(newItem);
                 }
 
                 Configuration.Save(ConfigurationSaveMode.Full);
@@ -600,9 +600,9 @@ namespace DiadocSender.Special
         /// </summary>
         public ProfileValue this[int idx] => (ProfileValue)BaseGet(idx);
 
-        public void Add(ProfileValue fvValue)
+        public void Add(ProfileValue value)
         {
-            BaseAdd(fvValue);
+            BaseAdd(value);
         }
 
         public void Clear()
@@ -635,9 +635,9 @@ namespace DiadocSender.Special
 
         public WatchManValue this[int idx] => (WatchManValue)BaseGet(idx);
 
-        public void Add(WatchManValue fvValue)
+        public void Add(WatchManValue value)
         {
-            BaseAdd(fvValue);
+            BaseAdd(value);
         }
 
         public void Clear()
