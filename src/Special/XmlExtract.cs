@@ -18,8 +18,6 @@ namespace DiadocSender.Special
         /// </summary>
         public static ReturnValue GetXmlAttribute(object xml)
         {
-            // This instance is never returned; every path returns the parse result or null.
-            var returnValue = new ReturnValue();
             try
             {
                 XDocument xDoc = null;
@@ -168,7 +166,6 @@ namespace DiadocSender.Special
         /// </summary>
         public static ReturnValue GetServiceXmlAttribute(object xml)
         {
-            var returnValue = new ReturnValue();
             try
             {
                 XDocument xDoc = null;
