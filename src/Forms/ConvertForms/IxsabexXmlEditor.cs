@@ -191,7 +191,7 @@ namespace DiadocSender.Forms.ConvertForms
                     }
                 }
 
-                field.Coloric(check);
+                field.ColorByValidity(check);
                 if (!check)
                 {
                     valid = check;

@@ -45,9 +45,9 @@ public static class ObjectExtensions
         return flags != BindingFlags.Default ? instance.GetType().GetProperties(flags).ToDictionary(prop => prop.Name, prop => prop.GetValue(instance)) : instance.GetType().GetProperties().ToDictionary(prop => prop.Name, prop => prop.GetValue(instance));
     }
 
-    public static void Coloric(this Control control, bool rezult)
+    public static void ColorByValidity(this Control control, bool valid)
     {
         // Valid fields get the normal window background; invalid ones the tooltip colour.
-        control.BackColor = rezult ? SystemColors.Window : SystemColors.Info;
+        control.BackColor = valid ? SystemColors.Window : SystemColors.Info;
     }
 }

@@ -54,8 +54,8 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
             var idValid = textBoxId.Text.Length > 0 &&
                           existingIds.Count(c => c == textBoxId.Text) <= (!row.IsNew && textBoxId.Text == row.Id ? 1 : 0);
             var innValid = textBoxInn.Text.All(char.IsDigit) && Special.Utilities.CheckInn(textBoxInn.Text);
-            textBoxId.Coloric(idValid);
-            textBoxInn.Coloric(innValid);
+            textBoxId.ColorByValidity(idValid);
+            textBoxInn.ColorByValidity(innValid);
 
             labelError.Text = !idValid ? "Код клиента не указан или уже есть в списке." : !innValid ? "Некорректный ИНН." : string.Empty;
             return idValid && innValid;

@@ -51,7 +51,7 @@ namespace DiadocSender.Forms.ConvertForms.IxsabexConvertFoms
                     check &= field.Text.Length == 1 && char.IsDigit(field.Text[0]);
                 }
 
-                field.Coloric(check);
+                field.ColorByValidity(check);
                 valid &= check;
             }
 
