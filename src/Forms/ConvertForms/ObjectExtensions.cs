@@ -21,7 +21,7 @@ public static class ObjectExtensions
         // Every public property must be writable, otherwise SetValue throws.
         foreach (var propertyInfo in clone.GetType().GetProperties()) clone.GetType().GetProperty(propertyInfo.Name).SetValue(clone, properties[propertyInfo.Name]);
 
-        return clone as T;
+        return clone;
     }
 
     public static IDictionary<string, object> AsPropValueDictionary<T>(this T instance, params BindingFlags[] bindingFlags)
