@@ -112,10 +112,10 @@ namespace DiadocSender.Forms.ConvertForms
             {
                 // Multiselect is off, so after OK this holds exactly one path.
                 SelectedFiles = selectFile.FileNames;
-                string folderPath = SelectedFiles.FirstOrDefault();
-                if (folderPath != null)
+                string filePath = SelectedFiles.FirstOrDefault();
+                if (filePath != null)
                 {
-                    LocalSettings.SetValue("FolderPath", new System.IO.FileInfo(folderPath).DirectoryName);
+                    LocalSettings.SetValue("FolderPath", new System.IO.FileInfo(filePath).DirectoryName);
                 }
                 labelInfo.Text = $"Выбран для конвертации файл:\n{SelectedFiles.First()}";
                 if (SelectedFiles.Count() > 0)
