@@ -180,9 +180,9 @@ namespace DiadocSender.Forms.ConvertForms
             labelInfo.Text = "Идет чтение исходных данных ...";
             // Created on the UI thread, so progress reports are posted back to it and may set the
             // label directly.
-            var progress = new Progress<string>(progre =>
+            var progress = new Progress<string>(message =>
             {
-                labelInfo.Text = progre;
+                labelInfo.Text = message;
             });
 
             Cursor.Current = Cursors.WaitCursor;
