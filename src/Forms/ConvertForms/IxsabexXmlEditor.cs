@@ -281,8 +281,8 @@ namespace DiadocSender.Forms.ConvertForms
             }
 
             IxsabexCounterRow cpel = (IxsabexCounterRow)bindingSourceCounter.Current;
-            var task = MessageBox.Show("Удалить выделенную запись?", "Удаление", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
-            if (task == DialogResult.Yes)
+            var answer = MessageBox.Show("Удалить выделенную запись?", "Удаление", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+            if (answer == DialogResult.Yes)
             {
                 // AlcList is a plain List<T> and raises no change events. Detaching and
                 // reattaching the source makes the grid reread it.
@@ -474,15 +474,15 @@ namespace DiadocSender.Forms.ConvertForms
 
         private void MenuItemSignAdd_Click(object sender, EventArgs e)
         {
-            var clone = new IxsabexSigner();
+            var newSigner = new IxsabexSigner();
             bindingSourceSigner.DataSource = null;
-            var frase = new IxsabexSignerEditor(clone);
+            var frase = new IxsabexSignerEditor(newSigner);
             if (frase.ShowDialog() == DialogResult.OK)
             {
                 // Max would throw on an empty list, so the first signer gets Key 1.
                 var key = SignerList.Count > 0 ? SignerList.Max(m => m.Key) : 0;
-                clone.Key = key + 1;
-                SignerList.Add(clone);
+                newSigner.Key = key + 1;
+                SignerList.Add(newSigner);
             }
 
             bindingSourceSigner.DataSource = SignerList;
