@@ -100,10 +100,10 @@ namespace DiadocSender.Forms.ConvertForms
             AlcList = ax.GetIxsabexCounterList();
             Ixsabex = ax.GetIxsabex();
             SignerList = ax.GetIxsabexSignerList();
-            int signerDef = LocalSettings.Instance.DefaultSignerKey;
+            int defaultSignerKey = LocalSettings.Instance.DefaultSignerKey;
             // Only the signer whose Key equals the stored default key gets the flag. If that key
             // is not in the list, no row is marked.
-            SignerList.ForEach(f => { f.IsDefault = f.Key == signerDef; });
+            SignerList.ForEach(f => { f.IsDefault = f.Key == defaultSignerKey; });
 
             bindingSourceMain.DataSource = Ixsabex;
             bindingSourceCounter.DataSource = AlcList;
@@ -260,12 +260,12 @@ namespace DiadocSender.Forms.ConvertForms
                 return;
             }
 
-            IxsabexCounterRow cpel = (IxsabexCounterRow)bindingSourceCounter.Current;
+            IxsabexCounterRow client = (IxsabexCounterRow)bindingSourceCounter.Current;
             // The Ids of all rows, including the one being edited, are handed to the editor.
-            var arrId = AlcList.Select(s => s.Id).ToArray();
-            cpel.IsNew = false;
-            var frase = new IxsabexRowEdit(cpel, arrId);
-            if (frase.ShowDialog() == DialogResult.OK)
+            var ids = AlcList.Select(s => s.Id).ToArray();
+            client.IsNew = false;
+            var editor = new IxsabexRowEdit(client, ids);
+            if (editor.ShowDialog() == DialogResult.OK)
             {
                 // The row object was changed in place with no change notification, so the grid is
                 // redrawn by hand.
@@ -280,14 +280,14 @@ namespace DiadocSender.Forms.ConvertForms
                 return;
             }
 
-            IxsabexCounterRow cpel = (IxsabexCounterRow)bindingSourceCounter.Current;
+            IxsabexCounterRow client = (IxsabexCounterRow)bindingSourceCounter.Current;
             var answer = MessageBox.Show("Удалить выделенную запись?", "Удаление", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
             if (answer == DialogResult.Yes)
             {
                 // AlcList is a plain List<T> and raises no change events. Detaching and
                 // reattaching the source makes the grid reread it.
                 bindingSourceCounter.DataSource = null;
-                AlcList.Remove(cpel);
+                AlcList.Remove(client);
                 bindingSourceCounter.DataSource = AlcList;
             }
         }
@@ -299,16 +299,16 @@ namespace DiadocSender.Forms.ConvertForms
                 return;
             }
 
-            IxsabexCounterRow cpel = (IxsabexCounterRow)bindingSourceCounter.Current;
+            IxsabexCounterRow client = (IxsabexCounterRow)bindingSourceCounter.Current;
             // The copy is edited and added only on OK, so Cancel leaves AlcList untouched.
-            IxsabexCounterRow newone = cpel.Clone();
+            IxsabexCounterRow newone = client.Clone();
             newone.IsNew = true;
             // The source stays detached while the editor is open and is reattached whatever the
             // result.
             bindingSourceCounter.DataSource = null;
-            var arrId = AlcList.Select(s => s.Id).ToArray();
-            var frase = new IxsabexRowEdit(newone, arrId);
-            if (frase.ShowDialog() == DialogResult.OK)
+            var ids = AlcList.Select(s => s.Id).ToArray();
+            var editor = new IxsabexRowEdit(newone, ids);
+            if (editor.ShowDialog() == DialogResult.OK)
             {
                 AlcList.Add(newone);
             }
@@ -320,9 +320,9 @@ namespace DiadocSender.Forms.ConvertForms
             // The new row joins AlcList only when the editor returns OK.
             IxsabexCounterRow newone = new IxsabexCounterRow{IsNew = true};
             bindingSourceCounter.DataSource = null;
-            var arrId = AlcList.Select(s => s.Id).ToArray();
-            var frase= new IxsabexRowEdit(newone, arrId);
-            if (frase.ShowDialog() == DialogResult.OK)
+            var ids = AlcList.Select(s => s.Id).ToArray();
+            var editor= new IxsabexRowEdit(newone, ids);
+            if (editor.ShowDialog() == DialogResult.OK)
             {
                 AlcList.Add(newone);
             }
@@ -410,8 +410,8 @@ namespace DiadocSender.Forms.ConvertForms
                 return;
             }
 
-            var frase = new IxsabexSignerEditor((IxsabexSigner)bindingSourceSigner.Current);
-            if (frase.ShowDialog() == DialogResult.OK)
+            var editor = new IxsabexSignerEditor((IxsabexSigner)bindingSourceSigner.Current);
+            if (editor.ShowDialog() == DialogResult.OK)
             {
                 dataGridViewSigner.Refresh();
             }
@@ -458,8 +458,8 @@ namespace DiadocSender.Forms.ConvertForms
 
             var clone = ((IxsabexSigner)bindingSourceSigner.Current).Clone();
             bindingSourceSigner.DataSource = null;
-            var frase = new IxsabexSignerEditor(clone);
-            if (frase.ShowDialog() == DialogResult.OK)
+            var editor = new IxsabexSignerEditor(clone);
+            if (editor.ShowDialog() == DialogResult.OK)
             {
                 // The list cannot be empty here because of the Count guard above. For keys 1, 2
                 // and 5, the copy gets 6.
@@ -476,8 +476,8 @@ namespace DiadocSender.Forms.ConvertForms
         {
             var newSigner = new IxsabexSigner();
             bindingSourceSigner.DataSource = null;
-            var frase = new IxsabexSignerEditor(newSigner);
-            if (frase.ShowDialog() == DialogResult.OK)
+            var editor = new IxsabexSignerEditor(newSigner);
+            if (editor.ShowDialog() == DialogResult.OK)
             {
                 // Max would throw on an empty list, so the first signer gets Key 1.
                 var key = SignerList.Count > 0 ? SignerList.Max(m => m.Key) : 0;
@@ -505,15 +505,15 @@ namespace DiadocSender.Forms.ConvertForms
         {
             // The certificate's serial number is written to every selected client row. If no
             // certificate is picked, nothing changes.
-            var crt = CertificateHelper.GetSertificate();
-            if (crt == null)
+            var certificate = CertificateHelper.GetSertificate();
+            if (certificate == null)
             {
                 return;
             }
 
             foreach (var row in dataGridViewCounter.SelectedRows.Cast<DataGridViewRow>())
             {
-                (row.DataBoundItem as IxsabexCounterRow).ProfileStamp = crt.SerialNumber;
+                (row.DataBoundItem as IxsabexCounterRow).ProfileStamp = certificate.SerialNumber;
             }
         }
 
