@@ -22,7 +22,7 @@ namespace DiadocSender.Special
         {
 
             filepath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                "WELLAREN INFORM\\DiadocSender\\logs\\AutomaticSend.log");
+                Constants.AutomaticSendFilePath);
             if (!File.Exists(filepath))
             {
                 string logdirectory = Path.GetDirectoryName(filepath);
