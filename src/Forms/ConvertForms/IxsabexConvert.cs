@@ -140,7 +140,7 @@ namespace DiadocSender.Forms.ConvertForms
                 return;
             }
 
-            var dialogGotFolder = MessageBox.Show($"Перейти к папке с выбранным файлом?", "Баланс-2: Отправка через Диадок", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            var dialogGotFolder = MessageBox.Show($"Перейти к папке с выбранным файлом?", Constants.ProgramName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (dialogGotFolder == DialogResult.Yes)
             {
                 // The path is quoted so that folders with spaces still open with the file
@@ -226,7 +226,7 @@ namespace DiadocSender.Forms.ConvertForms
             labelInfo.Text = $"Конвертация завершена. В папке {Classes.Profiles.CurrentProfile.FolderPath}\nсформировано документов: {PreparedFiles.Count()}.";
             if (PreparedFiles.Count > 0)
             {
-                var dialogGotFolder = MessageBox.Show($"Конвертация успешно завершена.\nСформировано документов: {PreparedFiles.Count}\nПерейти к папке со сформированными файлами?", "Баланс-2: Отправка через Диадок", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                var dialogGotFolder = MessageBox.Show($"Конвертация успешно завершена.\nСформировано документов: {PreparedFiles.Count}\nПерейти к папке со сформированными файлами?", Constants.ProgramName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (dialogGotFolder == DialogResult.Yes)
                 {
                     Process.Start("explorer.exe", "/select, \"" + PreparedFiles.FirstOrDefault().file.FullName + "\"");
