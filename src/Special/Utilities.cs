@@ -143,10 +143,10 @@ namespace DiadocSender.Special
             digits[1] = (roubles % 1000000000 - roubles % 1000000) / 1000000;
             digits[2] = (roubles % 1000000 - roubles % 1000) / 1000;
             digits[3] = roubles % 1000;
-            string empty = "";
+            string words = "";
             if (roubles == 0)
             {
-                empty = "ноль";
+                words = "ноль";
             }
             else
             {
@@ -162,31 +162,31 @@ namespace DiadocSender.Special
                             switch (hundreds)
                             {
                                 case 1:
-                                    empty += " сто";
+                                    words += " сто";
                                     break;
                                 case 2:
-                                    empty += " двести";
+                                    words += " двести";
                                     break;
                                 case 3:
-                                    empty += " триста";
+                                    words += " триста";
                                     break;
                                 case 4:
-                                    empty += " четыреста";
+                                    words += " четыреста";
                                     break;
                                 case 5:
-                                    empty += " пятьсот";
+                                    words += " пятьсот";
                                     break;
                                 case 6:
-                                    empty += " шестьсот";
+                                    words += " шестьсот";
                                     break;
                                 case 7:
-                                    empty += " семьсот";
+                                    words += " семьсот";
                                     break;
                                 case 8:
-                                    empty += " восемьсот";
+                                    words += " восемьсот";
                                     break;
                                 case 9:
-                                    empty += " девятьсот";
+                                    words += " девятьсот";
                                     break;
                             }
                         }
@@ -198,28 +198,28 @@ namespace DiadocSender.Special
                             switch (tens)
                             {
                                 case 2:
-                                    empty += " двадцать";
+                                    words += " двадцать";
                                     break;
                                 case 3:
-                                    empty += " тридцать";
+                                    words += " тридцать";
                                     break;
                                 case 4:
-                                    empty += " сорок";
+                                    words += " сорок";
                                     break;
                                 case 5:
-                                    empty += " пятьдесят";
+                                    words += " пятьдесят";
                                     break;
                                 case 6:
-                                    empty += " шестьдесят";
+                                    words += " шестьдесят";
                                     break;
                                 case 7:
-                                    empty += " семьдесят";
+                                    words += " семьдесят";
                                     break;
                                 case 8:
-                                    empty += " восемьдесят";
+                                    words += " восемьдесят";
                                     break;
                                 case 9:
-                                    empty += " девяносто";
+                                    words += " девяносто";
                                     break;
                             }
                             switch (digits[i] % 10)
@@ -229,96 +229,96 @@ namespace DiadocSender.Special
                                     // and 2 take "одна" and "две" there.
                                     if (i == 2)
                                     {
-                                        empty += " одна";
+                                        words += " одна";
                                     }
                                     else
                                     {
-                                        empty += " один";
+                                        words += " один";
                                     }
                                     break;
                                 case 2:
                                     if (i == 2)
                                     {
-                                        empty += " две";
+                                        words += " две";
                                     }
                                     else
                                     {
-                                        empty += " два";
+                                        words += " два";
                                     }
                                     break;
                                 case 3:
-                                    empty += " три";
+                                    words += " три";
                                     break;
                                 case 4:
-                                    empty += " четыре";
+                                    words += " четыре";
                                     break;
                                 case 5:
-                                    empty += " пять";
+                                    words += " пять";
                                     break;
                                 case 6:
-                                    empty += " шесть";
+                                    words += " шесть";
                                     break;
                                 case 7:
-                                    empty += " семь";
+                                    words += " семь";
                                     break;
                                 case 8:
-                                    empty += " восемь";
+                                    words += " восемь";
                                     break;
                                 case 9:
-                                    empty += " девять";
+                                    words += " девять";
                                     break;
                             }
                         }
                         switch (digits[i] % 100)
                         {
                             case 10:
-                                empty += " десять";
+                                words += " десять";
                                 break;
                             case 11:
-                                empty += " одиннадцать";
+                                words += " одиннадцать";
                                 break;
                             case 12:
-                                empty += " двенадцать";
+                                words += " двенадцать";
                                 break;
                             case 13:
-                                empty += " тринадцать";
+                                words += " тринадцать";
                                 break;
                             case 14:
-                                empty += " четырнадцать";
+                                words += " четырнадцать";
                                 break;
                             case 15:
-                                empty += " пятнадцать";
+                                words += " пятнадцать";
                                 break;
                             case 16:
-                                empty += " шестнадцать";
+                                words += " шестнадцать";
                                 break;
                             case 17:
-                                empty += " семнадцать";
+                                words += " семнадцать";
                                 break;
                             case 18:
-                                empty += " восемнадцать";
+                                words += " восемнадцать";
                                 break;
                             case 19:
-                                empty += " девятнадцать";
+                                words += " девятнадцать";
                                 break;
                         }
                         // Teens force the genitive plural group word, as in "одиннадцать тысяч";
                         // otherwise the group word follows the last digit.
                         if (digits[i] % 100 >= 10 && digits[i] % 100 <= 19)
                         {
-                            empty += categories[i, 2];
+                            words += categories[i, 2];
                         }
                         else
                         {
                             switch (digits[i] % 10)
                             {
                                 case 1:
-                                    empty += categories[i, 0];
+                                    words += categories[i, 0];
                                     break;
                                 case 2:
                                 case 3:
                                 case 4:
-                                    empty += categories[i, 1];
+                                    words += categories[i, 1];
                                     break;
                                 case 0:
                                 case 5:
@@ -326,7 +326,7 @@ namespace DiadocSender.Special
                                 case 7:
                                 case 8:
                                 case 9:
-                                    empty += categories[i, 2];
+                                    words += categories[i, 2];
                                     break;
                             }
                         }
@@ -334,7 +334,7 @@ namespace DiadocSender.Special
                 }
             }
             // Zero kopecks still print as "00", and a zero amount reads "ноль рублей 00 копеек".
-            string text = empty.TrimStart(Array.Empty<char>()) + " " + roubleWord + " " + kopecks.ToString("D2") + " " + kopeckWord;
+            string text = words.TrimStart(Array.Empty<char>()) + " " + roubleWord + " " + kopecks.ToString("D2") + " " + kopeckWord;
             // Capitalises only the first letter of the whole phrase.
             text = char.ToUpper(text.First()).ToString() + text.Substring(1);
             return text.TrimStart(Array.Empty<char>());
