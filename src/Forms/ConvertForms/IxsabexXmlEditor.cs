@@ -90,16 +90,16 @@ namespace DiadocSender.Forms.ConvertForms
         /// </summary>
         private void GetData()
         {
-            var ax = new Special.IxsabexXml(true);
+            var store = new Special.IxsabexXml(true);
 
-            if (ax.xDoc == null)
+            if (store.xDoc == null)
             {
                 return;
             }
 
-            AlcList = ax.GetIxsabexCounterList();
-            Ixsabex = ax.GetIxsabex();
-            SignerList = ax.GetIxsabexSignerList();
+            AlcList = store.GetIxsabexCounterList();
+            Ixsabex = store.GetIxsabex();
+            SignerList = store.GetIxsabexSignerList();
             int defaultSignerKey = LocalSettings.Instance.DefaultSignerKey;
             // Only the signer whose Key equals the stored default key gets the flag. If that key
             // is not in the list, no row is marked.
@@ -112,9 +112,9 @@ namespace DiadocSender.Forms.ConvertForms
 
         private void SaveData()
         {
-            var ax = new Special.IxsabexXml(false);
+            var store = new Special.IxsabexXml(false);
 
-            if (ax.xDoc == null)
+            if (store.xDoc == null)
             {
                 MessageBox.Show("Не найден файл со списком клиентов. Сведения не сохранены.", Constants.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -123,9 +123,9 @@ namespace DiadocSender.Forms.ConvertForms
             try
             {
                 // Writes the sender first, then the counterparties, then the signers.
-                ax.SetIxsabexData(Ixsabex);
-                ax.SetIxsabexCounteragents(AlcList);
-                ax.SetIxsabexSigner(SignerList);
+                store.SetIxsabexData(Ixsabex);
+                store.SetIxsabexCounteragents(AlcList);
+                store.SetIxsabexSigner(SignerList);
             }
             catch (Exception)
             {
