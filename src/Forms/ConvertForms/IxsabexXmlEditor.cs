@@ -72,7 +72,7 @@ namespace DiadocSender.Forms.ConvertForms
         private TabPage tabPageClient;
         private ContextMenuStrip contextMenuGrid;
 
-        private List<IxsabexCounterRow> AlcList { get; set; } = new List<IxsabexCounterRow>();
+        private List<IxsabexCounterRow> ClientList { get; set; } = new List<IxsabexCounterRow>();
         private IxsabexMain Ixsabex { get; set; }
         public List<IxsabexSigner> SignerList { get; set; } = new List<IxsabexSigner>();
 
@@ -97,7 +97,7 @@ namespace DiadocSender.Forms.ConvertForms
                 return;
             }
 
-            AlcList = store.GetIxsabexCounterList();
+            ClientList = store.GetIxsabexCounterList();
             Ixsabex = store.GetIxsabex();
             SignerList = store.GetIxsabexSignerList();
             int defaultSignerKey = LocalSettings.Instance.DefaultSignerKey;
@@ -106,7 +106,7 @@ namespace DiadocSender.Forms.ConvertForms
             SignerList.ForEach(f => { f.IsDefault = f.Key == defaultSignerKey; });
 
             bindingSourceMain.DataSource = Ixsabex;
-            bindingSourceCounter.DataSource = AlcList;
+            bindingSourceCounter.DataSource = ClientList;
             bindingSourceSigner.DataSource = SignerList;
         }
 
@@ -124,7 +124,7 @@ namespace DiadocSender.Forms.ConvertForms
             {
                 // Writes the sender first, then the counterparties, then the signers.
                 store.SetIxsabexData(Ixsabex);
-                store.SetIxsabexCounteragents(AlcList);
+                store.SetIxsabexCounteragents(ClientList);
                 store.SetIxsabexSigner(SignerList);
             }
             catch (Exception)
@@ -262,7 +262,7 @@ namespace DiadocSender.Forms.ConvertForms
 
             IxsabexCounterRow client = (IxsabexCounterRow)bindingSourceCounter.Current;
             // The Ids of all rows, including the one being edited, are handed to the editor.
-            var ids = AlcList.Select(s => s.Id).ToArray();
+            var ids = ClientList.Select(s => s.Id).ToArray();
             client.IsNew = false;
             var editor = new IxsabexRowEdit(client, ids);
             if (editor.ShowDialog() == DialogResult.OK)
@@ -284,11 +284,11 @@ namespace DiadocSender.Forms.ConvertForms
             var answer = MessageBox.Show("Удалить выделенную запись?", "Удаление", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
             if (answer == DialogResult.Yes)
             {
-                // AlcList is a plain List<T> and raises no change events. Detaching and
+                // ClientList is a plain List<T> and raises no change events. Detaching and
                 // reattaching the source makes the grid reread it.
                 bindingSourceCounter.DataSource = null;
-                AlcList.Remove(client);
-                bindingSourceCounter.DataSource = AlcList;
+                ClientList.Remove(client);
+                bindingSourceCounter.DataSource = ClientList;
             }
         }
 
@@ -300,33 +300,33 @@ namespace DiadocSender.Forms.ConvertForms
             }
 
             IxsabexCounterRow client = (IxsabexCounterRow)bindingSourceCounter.Current;
-            // The copy is edited and added only on OK, so Cancel leaves AlcList untouched.
+            // The copy is edited and added only on OK, so Cancel leaves ClientList untouched.
             IxsabexCounterRow newone = client.Clone();
             newone.IsNew = true;
             // The source stays detached while the editor is open and is reattached whatever the
             // result.
             bindingSourceCounter.DataSource = null;
-            var ids = AlcList.Select(s => s.Id).ToArray();
+            var ids = ClientList.Select(s => s.Id).ToArray();
             var editor = new IxsabexRowEdit(newone, ids);
             if (editor.ShowDialog() == DialogResult.OK)
             {
-                AlcList.Add(newone);
+                ClientList.Add(newone);
             }
-            bindingSourceCounter.DataSource = AlcList;
+            bindingSourceCounter.DataSource = ClientList;
         }
 
         private void MenuItemAdd_Click(object sender, EventArgs e)
         {
-            // The new row joins AlcList only when the editor returns OK.
+            // The new row joins ClientList only when the editor returns OK.
             IxsabexCounterRow newone = new IxsabexCounterRow{IsNew = true};
             bindingSourceCounter.DataSource = null;
-            var ids = AlcList.Select(s => s.Id).ToArray();
+            var ids = ClientList.Select(s => s.Id).ToArray();
             var editor= new IxsabexRowEdit(newone, ids);
             if (editor.ShowDialog() == DialogResult.OK)
             {
-                AlcList.Add(newone);
+                ClientList.Add(newone);
             }
-            bindingSourceCounter.DataSource = AlcList;
+            bindingSourceCounter.DataSource = ClientList;
         }
 
         private void buttonOk_Click(object sender, EventArgs e)
