@@ -46,12 +46,12 @@ namespace DiadocSender.Forms.ConvertForms
             _logger.Info($"Начало формирования актов по реестру {SelectedFiles[0]}");
             Cursor.Current = Cursors.WaitCursor;
             var converter = new ConvertFumigator(SelectedFiles[0]);
-            var (index, err) = converter.ConvertOneFile();
+            var (actCount, err) = converter.ConvertOneFile();
             Cursor.Current = Cursors.Default;
 
             PreparedFiles = converter.PreparedFiles;
             buttonExit.Enabled = PreparedFiles.Count > 0;
-            labelInfo.Text = $"Конвертация завершена.\nСформировано актов: {index}.";
+            labelInfo.Text = $"Конвертация завершена.\nСформировано актов: {actCount}.";
             if (!string.IsNullOrEmpty(err))
             {
                 labelInfo.Text += "\n" + err;
