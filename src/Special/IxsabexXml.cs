@@ -290,7 +290,7 @@ namespace DiadocSender.Special
         /// </summary>
         private void CreateBackup(string filePath)
         {
-            int backUpCount = 6;
+            int lastBackupNumber = 6;
             try
             {
                 FileInfo fileInfo = new FileInfo(filePath);
@@ -313,7 +313,7 @@ namespace DiadocSender.Special
                     // The number is the last character of the newest backup's name, so this only
                     // works for single-digit numbers 0 to 9.
                     var newestNumber = int.Parse(newest.Name.Replace(newest.Extension, "").Last().ToString());
-                    if (newestNumber < backUpCount)
+                    if (newestNumber < lastBackupNumber)
                     {
                         File.Copy(fileInfo.FullName, fileInfo.FullName + string.Format("{0}.bak", newestNumber + 1));
                     }
@@ -322,7 +322,7 @@ namespace DiadocSender.Special
                         // Shifts from the highest number down so that no copy is overwritten
                         // before it has been moved; the old 6.bak is replaced by 5.bak, then the
                         // current file becomes 0.bak.
-                        for (int i = backUpCount - 1; i >= 0; i--)
+                        for (int i = lastBackupNumber - 1; i >= 0; i--)
                         {
                             var suffix = string.Format("{0}.bak", i);
                             FileInfo backup = backups.FirstOrDefault(f => f.Name.EndsWith(suffix));
