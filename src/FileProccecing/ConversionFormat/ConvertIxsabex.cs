@@ -160,7 +160,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
             {
                 OpenSheet(() =>
                 {
-                    for (int row = 2; !TasteRow(row); row++)
+                    for (int row = 2; !IsEndRow(row); row++)
                     {
                         var item = new T();
                         for (int i = 0; i < properties.Count; i++)
@@ -199,7 +199,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                     {
                         fields[row - 1].SetValue(ukd, GetCellValue("B" + row)?.Trim());
                     }
-                    for (row = 19; !TasteRow(row); row += 4)
+                    for (row = 19; !IsEndRow(row); row += 4)
                     {
                         var good = new UkdGoodRow();
                         for (int i = 0; i < goodFields.Length; i++)

@@ -270,7 +270,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
         /// With no marker, returns true when every column in ColumnNames is blank in that row. With
         /// a marker, returns true when any cell text contains it.
         /// </summary>
-        protected bool TasteRow(int row, string marker = null)
+        protected bool IsEndRow(int row, string marker = null)
         {
             string rowValue = string.Empty;
             foreach (var s in ColumnNames)
