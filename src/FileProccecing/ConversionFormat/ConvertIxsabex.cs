@@ -126,7 +126,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
             }
             var dictionary = new IxsabexDictionary(parameter.IsAutomatic);
             var messages = new List<string>();
-            int metter = 0;
+            int processed = 0;
             foreach (var document in documents)
             {
                 try
@@ -143,7 +143,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                     _logger.Error(ex, file);
                     messages.Add($"Документ не сформирован: {ex.Message}");
                 }
-                progress.Report($"Обработано документов {++metter} из {documents.Count}." + string.Concat(messages.Select(s => "\n" + s)));
+                progress.Report($"Обработано документов {++processed} из {documents.Count}." + string.Concat(messages.Select(s => "\n" + s)));
             }
         }
 
