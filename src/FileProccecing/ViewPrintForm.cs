@@ -19,7 +19,7 @@ namespace DiadocSender.FileProccecing
             sw.Start();
 
             var task = ApiClass.CurrentApi.Api.GeneratePrintFormFromAttachment(ApiClass.CurrentApi.AuthTokenCert,
-                SetDocumentType(knd), bytes);
+                GetDocumentType(knd), bytes);
 
             var result = false;
             while (!result)
@@ -52,7 +52,7 @@ namespace DiadocSender.FileProccecing
             return res;
         }
 
-        private static DocType SetDocumentType(string knd)
+        private static DocType GetDocumentType(string knd)
         {
             // Cast placeholder for KND codes not listed below; it is passed to the API unchanged.
             var doctype = (DocType)(-1);
