@@ -26,16 +26,15 @@ namespace DiadocSender.FileProccecing.ConversionFormat
         private WorkbookPart wbookPart;
         private WorksheetPart wsheetPart;
         public List<FileInfo> PreparedFiles { get; set; }
-        public (int index, string err) ConvertOneFile()
+        public (int converted, string err) ConvertOneFile()
         {
             return ReadWriteXlsx();
         }
-        private (int index, string err) ReadWriteXlsx()
+        private (int converted, string err) ReadWriteXlsx()
         {
-            (int index, string err) result = (0, string.Empty);
-            string fileName = File;
+            (int converted, string err) result = (0, string.Empty);
             string dir = new FileInfo(File).DirectoryName;
-            List<Fumigator> listFumigators = ReadXls(fileName);
+            List<Fumigator> listFumigators = ReadXls(File);
             // A null list means reading the source failed, and in that case no files are produced
             // at all.
             if (listFumigators == null)
@@ -44,7 +43,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                 return result;
             }
             string pathToTemplate = System.IO.Path.Combine(new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName, @"XML\OtherTemplate", "FumigatorTemplate.xlsx");
-            int count = 0;
+            int failed = 0;
             foreach (Fumigator fum in listFumigators)
             {
                 try
@@ -131,15 +130,15 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                     }
                     // The success counter and the file list are updated only after the document is
                     // disposed, which means it has already been saved.
-                    result.index++;
+                    result.converted++;
                     PreparedFiles.Add(new FileInfo(fileToOpen));
 
                 }
                 catch (Exception ex)
                 {
-                    // count holds only failures, so err reports the number of the latest failure.
+                    // failed counts only failures, so err reports the number of the latest failure.
                     // The record number itself goes to the log.
-                    result.err = "Не удалось сформировать: " + ++count;
+                    result.err = "Не удалось сформировать: " + ++failed;
                     _logger.Error(ex, fum.DocNumber);
                 }
             }
@@ -160,14 +159,14 @@ namespace DiadocSender.FileProccecing.ConversionFormat
             // The split happens on a slash with whitespace on at least one side, or on a line
             // break. "Груз / Cargo" gives index 0 "Груз" and index 1 "Cargo", while "1/2" stays
             // whole because the slash has no whitespace around it.
-            string[] temp = Regex.Split(input, @"[\s]?/[\s\n]|[\s]/[\s\n]?|\n");
-            if (temp.Count() == 0 || temp == null)
+            string[] parts = Regex.Split(input, @"[\s]?/[\s\n]|[\s]/[\s\n]?|\n");
+            if (parts.Count() == 0 || parts == null)
             {
                 return input;
             }
             // With no separator the array has one element, so index 1 returns null and the cell is
             // written empty. Index 0 then returns the whole input.
-            return temp.ElementAtOrDefault(idx);
+            return parts.ElementAtOrDefault(idx);
         }
         private void WriteCell(string addressName, string text)
         {
@@ -189,8 +188,8 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                     {
                         S.SharedStringItem ssi = new S.SharedStringItem(new S.Text(text));
                         stringTable.AppendChild(ssi);
-                        int indexStrtText = stringTable.ChildElements.ToList().IndexOf(ssi);
-                        theCell.CellValue = new S.CellValue(indexStrtText.ToString());
+                        int itemIndex = stringTable.ChildElements.ToList().IndexOf(ssi);
+                        theCell.CellValue = new S.CellValue(itemIndex.ToString());
                         stringTable.Save();
                     }
                     else
