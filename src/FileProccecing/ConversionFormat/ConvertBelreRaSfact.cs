@@ -14,7 +14,7 @@ using System.Xml.Schema;
 namespace DiadocSender.FileProccecing.ConversionFormat
 {
     /// <summary>
-    /// Converts each spreadsheet in Files into one XML e-invoice. Metter counts the files that
+    /// Converts each spreadsheet in Files into one XML e-invoice. ConvertedCount counts the files that
     /// succeeded, and PreparedFiles lists the XML files written by the last ConvertThatAll call.
     /// </summary>
     public class ConvertBelreRaSfact
@@ -27,7 +27,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
         }
 
         public string[] Files { get; }
-        public int Metter { get; set; }
+        public int ConvertedCount { get; set; }
 
         private void Init()
         {
@@ -38,7 +38,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
         /// <summary>
         /// Runs the batch under the invariant culture so that decimal and date formatting does not
         /// depend on the machine locale, then restores the caller's culture. CreateUpd catches
-        /// every exception, so the restore line is always reached. Each call resets Metter and
+        /// every exception, so the restore line is always reached. Each call resets ConvertedCount and
         /// replaces PreparedFiles.
         /// </summary>
         public void ConvertThatAll()
@@ -46,11 +46,11 @@ namespace DiadocSender.FileProccecing.ConversionFormat
             PreparedFiles = new List<FileInfo>();
             var curCulture = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-            Metter = 0;
+            ConvertedCount = 0;
             foreach (var file in Files)
             {
                 if (CreateUpd(file))
-                    Metter++;
+                    ConvertedCount++;
             }
             CultureInfo.CurrentCulture = curCulture;
         }

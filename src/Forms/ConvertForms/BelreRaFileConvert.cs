@@ -52,14 +52,14 @@ namespace DiadocSender.Forms.ConvertForms
 
             PreparedFiles = converter.PreparedFiles;
             buttonExit.Enabled = PreparedFiles.Count > 0;
-            labelInfo.Text = $"Конвертация завершена.\nСконвертировано файлов: {converter.Metter} из {SelectedFiles.Length}.";
-            if (converter.Metter > 0)
+            labelInfo.Text = $"Конвертация завершена.\nСконвертировано файлов: {converter.ConvertedCount} из {SelectedFiles.Length}.";
+            if (converter.ConvertedCount > 0)
             {
                 labelInfo.Text += "\nИсходные файлы перемещены в папку Converted.";
             }
-            if (converter.Metter < SelectedFiles.Length)
+            if (converter.ConvertedCount < SelectedFiles.Length)
             {
-                labelInfo.Text += $"\nНе удалось прочитать или сконвертировать файлов: {SelectedFiles.Length - converter.Metter}, подробности в журнале программы.";
+                labelInfo.Text += $"\nНе удалось прочитать или сконвертировать файлов: {SelectedFiles.Length - converter.ConvertedCount}, подробности в журнале программы.";
             }
         }
     }
