@@ -63,7 +63,6 @@ namespace DiadocSender.FileProccecing.ConversionFormat
         {
             try
             {
-                var curCulture = CultureInfo.CurrentCulture;
                 CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
                 // A null result means the workbook could not be read. Nothing is written and the
                 // source stays where it is.
@@ -296,8 +295,6 @@ namespace DiadocSender.FileProccecing.ConversionFormat
         {
             idOtpr = $"{scfStruct.SellerInn}_{scfStruct.SellerKpp}";
             idPol = $"{scfStruct.ByerInn}_{scfStruct.ByerKpp}";
-
-            var myOrgs = Boxes.MyOrganizations;
         }
     }
 }
