@@ -143,26 +143,26 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                             svPokup_svIp.Add(new XAttribute("ИННФЛ", sfStruct.ByerInn));
                             if (fio.Count > 0)
                             {
-                                var fbuh = new XElement("ФИО");
-                                foreach (var (f1, pos) in fio.Select((w, n) => (w, n)))
+                                var fioElement = new XElement("ФИО");
+                                foreach (var (word, pos) in fio.Select((w, n) => (w, n)))
                                 {
                                     // The position is the word's own place in the list, so a
                                     // word that occurs twice fills two different attributes.
                                     if (pos == 0)
                                     {
-                                        fbuh.Add(new XAttribute("Фамилия", f1));
+                                        fioElement.Add(new XAttribute("Фамилия", word));
                                     }
                                     else if (pos == 1)
                                     {
-                                        fbuh.Add(new XAttribute("Имя", f1));
+                                        fioElement.Add(new XAttribute("Имя", word));
                                     }
                                     else if (pos == 2)
                                     {
-                                        fbuh.Add(new XAttribute("Отчество", f1));
+                                        fioElement.Add(new XAttribute("Отчество", word));
                                     }
                                 }
 
-                                svPokup_svIp.Add(fbuh);
+                                svPokup_svIp.Add(fioElement);
                             }
                         }
 
