@@ -26,9 +26,6 @@ namespace DiadocSender.FileProccecing
             try {
                 if (upd == null) return null;
 
-                var path = new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName;
-
-                var xd = (XDocument)null;
                 var xDoc = new XDocument();
                 xDoc.Declaration = new XDeclaration("1.0", "windows-1251", String.Empty);
 
@@ -137,7 +134,7 @@ namespace DiadocSender.FileProccecing
                     // CountryCode gives null, and building КодПроисх from it then throws, so the
                     // whole method returns null. This happens only when the item has a customs
                     // number.
-                    var codeCountry = xd == null ? CountryCode.FirstOrDefault(f => f.Key == good.CodeCntr).Value : "156";
+                    var codeCountry = CountryCode.FirstOrDefault(f => f.Key == good.CodeCntr).Value;
 
                     var xGood = new XElement("СведТов", 
                                                              new XAttribute("НомСтр", (upd.Goodies.IndexOf(good) + 1).ToString()),
