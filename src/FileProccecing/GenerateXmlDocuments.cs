@@ -67,14 +67,14 @@ namespace DiadocSender.FileProccecing
                                                      new XElement("БанкРекв", new XAttribute("НомерСчета", upd.Rs)));
                 xSchFact.Add(xSvProd);
 
-                var xSvYligForGP = new XElement("СвЮЛУч");
-                var xSvIpForGP = new XElement("СвИП");
+                var xSvUlBuyer = new XElement("СвЮЛУч");
+                var xSvIpBuyer = new XElement("СвИП");
 
                 // INN length picks the buyer kind: 10 digits means a legal entity and 12 means an
                 // individual entrepreneur. Any other length leaves ИдСв empty.
                 if (upd.ClientInn.Length == 10)
                 {
-                    xSvYligForGP.Add(new XAttribute("НаимОрг", upd.ClName),
+                    xSvUlBuyer.Add(new XAttribute("НаимОрг", upd.ClName),
                                    new XAttribute("ИННЮЛ", upd.ClientInn),
                                    new XAttribute("КПП", upd.ClientKpp));
                 }
@@ -84,7 +84,7 @@ namespace DiadocSender.FileProccecing
                     // and the "ИП" marker. For example, "ИП Петров П.П." leaves only ["Петров"],
                     // so only Фамилия is written.
                     var fioList = upd.ClName.Split(',', '.', ';', ' ').Where(w => w.Length > 1 && w.ToUpper() != "ИП".ToUpper()).ToList();
-                    xSvIpForGP.Add(new XAttribute("ИННФЛ", upd.ClientInn));
+                    xSvIpBuyer.Add(new XAttribute("ИННФЛ", upd.ClientInn));
 
                     if (fioList.Count > 0)
                     {
@@ -101,7 +101,7 @@ namespace DiadocSender.FileProccecing
                                 xFio.Add(new XAttribute("Отчество", fioList[i]));
                         }
 
-                        xSvIpForGP.Add(xFio);
+                        xSvIpBuyer.Add(xFio);
                     }
                 }
 
@@ -118,11 +118,11 @@ namespace DiadocSender.FileProccecing
                 }
                 // Children keep the order in which they are added, so ГрузПолуч, when present,
                 // comes before СвПокуп in the output.
-                var xZ2 = new XElement("СвПокуп", new XElement("ИдСв", upd.ClientInn.Length == 10 ? xSvYligForGP : (upd.ClientInn.Length == 12 ? (XElement)xSvIpForGP : null)),
-                                                  new XElement("Адрес", new XElement("АдрИнф", new XAttribute("АдрТекст", upd.ClAddrj),
-                                                                                               new XAttribute("КодСтр", "643"))));
+                var xSvPokup = new XElement("СвПокуп", new XElement("ИдСв", upd.ClientInn.Length == 10 ? xSvUlBuyer : (upd.ClientInn.Length == 12 ? xSvIpBuyer : null)),
+                                                       new XElement("Адрес", new XElement("АдрИнф", new XAttribute("АдрТекст", upd.ClAddrj),
+                                                                                                    new XAttribute("КодСтр", "643"))));
 
-                xSchFact.Add(xZ2);
+                xSchFact.Add(xSvPokup);
                 xDoca.Add(xSchFact);
 
                 var xTableSchFact = new XElement("ТаблСчФакт");
@@ -261,19 +261,19 @@ namespace DiadocSender.FileProccecing
                                                                                                   new XAttribute("КодСтр", "643"))));
                 xSchFact.Add(xSvProd);
 
-                var xSvYligForGP = new XElement("СвЮЛУч");
-                var xSvIpForGP = new XElement("СвИП");
+                var xSvUlBuyer = new XElement("СвЮЛУч");
+                var xSvIpBuyer = new XElement("СвИП");
 
                 if (scfStruct.ByerInn.Length == 10)
                 {
-                    xSvYligForGP.Add(new XAttribute("НаимОрг", scfStruct.ByerName),
+                    xSvUlBuyer.Add(new XAttribute("НаимОрг", scfStruct.ByerName),
                                     new XAttribute("ИННЮЛ", scfStruct.ByerInn),
                                     new XAttribute("КПП", scfStruct.ByerKpp));
                 }
                 else if (scfStruct.ByerInn.Length == 12)
                 {
                     var fioList = scfStruct.ByerName.Split(',', '.', ';', ' ').Where(w => w.Length > 1 && w.ToUpper() != "ИП".ToUpper()).ToList();
-                    xSvIpForGP.Add(new XAttribute("ИННФЛ", scfStruct.ByerInn));
+                    xSvIpBuyer.Add(new XAttribute("ИННФЛ", scfStruct.ByerInn));
 
                     if (fioList.Count > 0)
                     {
@@ -288,15 +288,15 @@ namespace DiadocSender.FileProccecing
                                 xFio.Add(new XAttribute("Отчество", fioList[i]));
                         }
 
-                        xSvIpForGP.Add(xFio);
+                        xSvIpBuyer.Add(xFio);
                     }
                 }
 
-                var xZ2 = new XElement("СвПокуп", new XElement("ИдСв", scfStruct.ByerInn.Length == 10 ? xSvYligForGP : (scfStruct.ByerInn.Length == 12 ? (XElement)xSvIpForGP : null)),
-                                                  new XElement("Адрес", new XElement("АдрИнф", new XAttribute("АдрТекст", scfStruct.ByerAddress),
-                                                                                               new XAttribute("КодСтр", "643"))));
+                var xSvPokup = new XElement("СвПокуп", new XElement("ИдСв", scfStruct.ByerInn.Length == 10 ? xSvUlBuyer : (scfStruct.ByerInn.Length == 12 ? xSvIpBuyer : null)),
+                                                       new XElement("Адрес", new XElement("АдрИнф", new XAttribute("АдрТекст", scfStruct.ByerAddress),
+                                                                                                    new XAttribute("КодСтр", "643"))));
 
-                xSchFact.Add(xZ2);
+                xSchFact.Add(xSvPokup);
                 xDoca.Add(xSchFact);
 
                 var xTableSchFact = new XElement("ТаблСчФакт");
