@@ -210,7 +210,7 @@ namespace DiadocSender.FileProccecing
                 }
                 XElement sveduzPokup = new XElement(
                     "СвПокуп",
-                    new XElement("ИдСв", upd.ClientInn.Length == 10 ? (XNode)svUlKh : upd.ClientInn.Length == 12 ? (XNode)svIp : null),
+                    new XElement("ИдСв", upd.ClientInn.Length == 10 ? svUlKh : upd.ClientInn.Length == 12 ? svIp : null),
                     new XElement("Адрес",
                         new XElement("АдрИнф",
                             new XAttribute("АдрТекст", upd.ClAddrj),
@@ -269,22 +269,22 @@ namespace DiadocSender.FileProccecing
                 // each of them is written only when present.
                 if (!string.IsNullOrEmpty(upd.DogNum) || !string.IsNullOrEmpty(upd.DogStamp))
                 {
-                    XElement tk = new XElement("СвПродПер",
+                    XElement transferInfo = new XElement("СвПродПер",
                         new XElement("СвПер",
                             new XAttribute("СодОпер", "Товары переданы"),
                             new XElement("ОснПер",
                                 new XAttribute("НаимОсн", "Договор"),
                                 string.IsNullOrEmpty(upd.DogNum) ? null : new XAttribute("НомОсн", upd.DogNum),
                                 string.IsNullOrEmpty(upd.DogStamp) ? null : new XAttribute("ДатаОсн", upd.DogStamp))));
-                    document820.Add(tk);
+                    document820.Add(transferInfo);
                 }
                 // The signer is taken from the template element named "П" plus the current
                 // profile's certificate INN, and its first child node is copied in as is.
-                XNode signalRecord = templateXml.Descendants("П" + Profiles.CurrentProfile?.CertificateInn)
+                XNode signerRecord = templateXml.Descendants("П" + Profiles.CurrentProfile?.CertificateInn)
                     .FirstOrDefault()?.FirstNode;
                 _logger.Info($"П" + Profiles.CurrentProfile?.CertificateInn);
                 //Статус - 1 - Индивидуальный предприниматель, 2 - Пользователь, уполномоченный юридического лица
-                XElement fio820 = new XElement("Подписант", 
+                XElement defaultSigner = new XElement("Подписант", 
                     new XAttribute("Статус", "2"), 
                     new XAttribute("ОблПолн", "1"), 
                     new XAttribute("ОснПолн", "Должностные обязанности"), 
@@ -300,9 +300,9 @@ namespace DiadocSender.FileProccecing
                         )
                     );
                 // Without a matching template entry, the fixed signer defined above is used.
-                if (signalRecord != null)
+                if (signerRecord != null)
                 {
-                    document820.Add(signalRecord);
+                    document820.Add(signerRecord);
                     var ul = templateXml.Descendants("П" + Profiles.CurrentProfile?.CertificateInn)
                         .FirstOrDefault()?.Element("Подписант")?.Element("ЮЛ");
                     var fio = ul?.Element("ФИО");
@@ -311,7 +311,7 @@ namespace DiadocSender.FileProccecing
                 }
                 else
                 {
-                    document820.Add(fio820);
+                    document820.Add(defaultSigner);
                 }
                 fileBody.Add(document820);
                 // AddFirst puts the root element after the declaration set earlier. Save writes
@@ -341,17 +341,17 @@ namespace DiadocSender.FileProccecing
         {
             UpdStruct upd = null;
             Workbook wb = null;
-            Application x1Application = null;
+            Application excelApplication = null;
             try
             {
-                x1Application = new Application();
+                excelApplication = new Application();
                 // Opened read-only, so the source sheet stays unchanged. The workbook is closed
                 // and the Excel application quit in finally.
-                wb = x1Application.Workbooks.Open(file.FullName, null, true);
+                wb = excelApplication.Workbooks.Open(file.FullName, null, true);
                 Worksheet worksheet = (Worksheet)wb.Worksheets[1];
                 // Reading column 23 of row 2 as decimal makes the read fail early when the first
                 // goods row has no gross value. The value itself is never used afterwards.
-                decimal numContr = (decimal)(worksheet.Cells[2, 23] as Range).Value;
+                decimal firstGrossValue = (decimal)(worksheet.Cells[2, 23] as Range).Value;
                 int rows = worksheet.UsedRange.Rows.Count;
                 int cols = worksheet.UsedRange.Columns.Count;
 
@@ -403,7 +403,7 @@ namespace DiadocSender.FileProccecing
             finally
             {
                 wb?.Close();
-                x1Application?.Quit();
+                excelApplication?.Quit();
             }
 
             return upd;
