@@ -34,10 +34,10 @@ namespace DiadocSender.FileProccecing
                     if (!archive.Entries.Any(a => a.Name.ToUpper() == "meta.xml".ToUpper()))
                         return false;
 
-                    var createDir = new DirectoryInfo(FileZip.DirectoryName);
+                    var archiveDir = new DirectoryInfo(FileZip.DirectoryName);
                     var dirName = FileZip.Name + ".tmp";
                     // The folder is named after the archive plus ".tmp" and sits beside it.
-                    UnzipDirectory = createDir.CreateSubdirectory(dirName);
+                    UnzipDirectory = archiveDir.CreateSubdirectory(dirName);
 
                     // Folder entries have an empty name and hold no file to extract.
                     foreach (var entry in archive.Entries.Where(e => !string.IsNullOrEmpty(e.Name)))
@@ -96,10 +96,10 @@ namespace DiadocSender.FileProccecing
                         // taken as it is. CopyTo throws if the name is taken by another file.
                         if (Regex.IsMatch(idFile, "^ON_NSCHFDOPPR") || Regex.IsMatch(idFile, "^DP_REZRUISP"))
                         {
-                            var nFile = CombineInDirectory(metaFile.DirectoryName, idFile+ ".xml");
-                            var mFile = new FileInfo(main);
-                            if (nFile != main)
-                                mFile.CopyTo(nFile);
+                            var idFilePath = CombineInDirectory(metaFile.DirectoryName, idFile+ ".xml");
+                            var mainFileInfo = new FileInfo(main);
+                            if (idFilePath != main)
+                                mainFileInfo.CopyTo(idFilePath);
 
                             MainDocument = idFile + ".xml";
                         }
