@@ -84,8 +84,8 @@ namespace DiadocSender.FileProccecing.ConversionFormat
         /// </summary>
         public bool MakeGuch(string file)
         {
-            List<Guch> customer = ReadXslx(file);
-            if (customer == null) return false;
+            List<Guch> rows = ReadXslx(file);
+            if (rows == null) return false;
 
             // This GUID goes into the file identifier, and a second fresh one is appended, so two
             // runs never produce the same name.
@@ -104,7 +104,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                 string idFile = string.Format("1115104_{0}_{1}_{2}_{3}_{4}", InfoGuch.TaxPayerInn + InfoGuch.TaxPayerKpp,
                     InfoGuch.TaxPayerOrgan, guid, DateTime.Today.ToString("yyyyMMdd"),
                     Guid.NewGuid());
-                var xEle = new XElement("Файл",
+                var fileElement = new XElement("Файл",
                     new XAttribute("ИдФайл", idFile),
                     new XAttribute("ВерсПрог", "Баланс-2: Отправка через Диадок"),
                     new XAttribute("ВерсФорм", "5.03"),
@@ -121,7 +121,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                         new XAttribute("ИННЮЛ", InfoGuch.TaxPayerInn),
                         new XAttribute("КПП", InfoGuch.TaxPayerKpp))));
 
-                foreach (var i in customer)
+                foreach (var i in rows)
                 {
                     var culture = System.Globalization.CultureInfo.InvariantCulture;
                     // Number and date cells are split on single spaces, with index 0 as number and
@@ -222,8 +222,8 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                         ? null
                         : new XElement("СвПред", new XAttribute("НаимДок", InfoGuch.SubsAgent))));
 
-                xEle.Add(docNode);
-                xDoc.Add(xEle);
+                fileElement.Add(docNode);
+                xDoc.Add(fileElement);
 
                 // The schema is loaded from the Xml\Xsd folder beside the program's assembly,
                 // so that file must ship with the program.
@@ -307,10 +307,10 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                         lastRow++;
                     }
 
-                    var customer = new List<Guch>();
+                    var rows = new List<Guch>();
                     for (Int32 i = rowIndex; i < lastRow; i++)
                     {
-                        var cust = new Guch
+                        var row = new Guch
                         {
                             Num = GetCellValue("A" + i, wbPart, wsPart, false),
                             DocDate = GetCellValue("B" + i, wbPart, wsPart, false),
@@ -333,10 +333,10 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                             CorrVatCostLess = GetCellValue("S" + i, wbPart, wsPart, true)
                         };
 
-                        customer.Add(cust);
+                        rows.Add(row);
                     }
 
-                    return customer;
+                    return rows;
                 }
             }
             catch (Exception ex)
