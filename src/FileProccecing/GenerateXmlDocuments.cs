@@ -42,13 +42,13 @@ namespace DiadocSender.FileProccecing
                 xFile.Add(new XAttribute("ВерсФорм", "5.01"));
                 xFile.Add(new XAttribute("ВерсПрог", "Диадок 1.0"));
 
-                var xLeftPart = new XElement("СвУчДокОбор", new XAttribute("ИдОтпр", idOtpr),
+                var xSvUchDoc = new XElement("СвУчДокОбор", new XAttribute("ИдОтпр", idOtpr),
                                                             new XAttribute("ИдПол", idPol),
                                                                     new XElement("СвОЭДОтпр", 
                                                                                  new XAttribute("ИННЮЛ", "6663003127"), 
                                                                                  new XAttribute("ИдЭДО", "2BM"),
                                                                                  new XAttribute("НаимОрг", "\"АО \"ПФ \"СКБ Контур\"")));
-                xFile.Add(xLeftPart);
+                xFile.Add(xSvUchDoc);
 
                 var xDoca = new XElement("Документ", new XAttribute("КНД", "1115131"),
                                                     new XAttribute("Функция", "СЧФДОП"),
@@ -160,11 +160,11 @@ namespace DiadocSender.FileProccecing
                 // number or date exists. With neither, the document has no СвПродПер.
                 if (!string.IsNullOrEmpty(upd.DogNum) || !string.IsNullOrEmpty(upd.DogStamp))
                 {
-                    var xRightTable = new XElement("СвПродПер", new XElement("СвПер", new XAttribute("СодОпер", "Товары переданы"),
+                    var xSvProdPer = new XElement("СвПродПер", new XElement("СвПер", new XAttribute("СодОпер", "Товары переданы"),
                                                                               new XElement("ОснПер", new XAttribute("НаимОсн", "Договор"),
                                                                                                      string.IsNullOrEmpty(upd.DogNum) ? null : new XAttribute("НомОсн", upd.DogNum),
                                                                                                      string.IsNullOrEmpty(upd.DogStamp) ? null : new XAttribute("ДатаОсн", upd.DogStamp))));
-                    xDoca.Add(xRightTable);
+                    xDoca.Add(xSvProdPer);
                 }
 
                 XElement ra = null;
@@ -238,12 +238,12 @@ namespace DiadocSender.FileProccecing
                 xFile.Add(new XAttribute("ИдФайл", idFile));
                 xFile.Add(new XAttribute("ВерсФорм", "5.01"));
                 xFile.Add(new XAttribute("ВерсПрог", "Диадок 1.0"));
-                var xLeftPart = new XElement("СвУчДокОбор", new XAttribute("ИдОтпр", "xxxx"),
+                var xSvUchDoc = new XElement("СвУчДокОбор", new XAttribute("ИдОтпр", "xxxx"),
                                                             new XAttribute("ИдПол", "xxxx"),
                                                             new XElement("СвОЭДОтпр", new XAttribute("ИННЮЛ", "6663003127"),
                                                                                       new XAttribute("ИдЭДО", "2BM"),
                                                                                       new XAttribute("НаимОрг", "\"АО \"ПФ \"СКБ Контур\"")));
-                xFile.Add(xLeftPart);
+                xFile.Add(xSvUchDoc);
 
                 var xDoca = new XElement("Документ", new XAttribute("КНД", "1115131"),
                                                     new XAttribute("Функция", "СЧФ"),
