@@ -246,7 +246,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                     doc.AddFirst(file_el);
                     // The XSD is loaded from the assembly folder, like the template.
                     XmlSchemaSet sc = new XmlSchemaSet();
-                    sc.Add("", Path.Combine(new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName, "Xml\\Xsd\\", "ON_NSCHFDOPPR_1_997_01_05_01_01.xsd"));
+                    sc.Add("", Path.Combine(new FileInfo(Assembly.GetExecutingAssembly().Location).DirectoryName, Constants.PathToXsd, "ON_NSCHFDOPPR_1_997_01_05_01_01.xsd"));
                     string errorMessage = String.Empty;
                     // Only the last validation message is kept. Any message, warning or error,
                     // rejects the file before anything is written.

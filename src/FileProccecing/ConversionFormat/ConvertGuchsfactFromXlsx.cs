@@ -106,7 +106,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                     Guid.NewGuid());
                 var fileElement = new XElement("Файл",
                     new XAttribute("ИдФайл", idFile),
-                    new XAttribute("ВерсПрог", "Баланс-2: Отправка через Диадок"),
+                    new XAttribute("ВерсПрог", Constants.ProgramName),
                     new XAttribute("ВерсФорм", "5.03"),
                     new XAttribute("ИдФайлИсх", idFile),
                     new XAttribute("ИдФайлПерв", idFile),
@@ -229,7 +229,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                 // so that file must ship with the program.
                 var sc = new XmlSchemaSet();
                 sc.Add("",
-                    Path.Combine(new FileInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).DirectoryName, @"Xml\Xsd\", "ON_GUCHSFAKT_1_910_01_05_03_01.xsd"));
+                    Path.Combine(new FileInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).DirectoryName, Constants.PathToXsd, "ON_GUCHSFAKT_1_910_01_05_03_01.xsd"));
 
                 string errorMessage = string.Empty;
                 // Only the last validation message survives, but any message at all makes the file
