@@ -12,8 +12,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
         /// </summary>
         public static string CorrectNumeric(this string value)
         {
-            var culture = CultureInfo.InvariantCulture;
-            return !string.IsNullOrEmpty(value) ? value.ConvertToDecimal().ToString("F", culture) : "0";
+            return !string.IsNullOrEmpty(value) ? value.ConvertToDecimal().ToString("F", CultureInfo.InvariantCulture) : "0";
         }
     }
 }
