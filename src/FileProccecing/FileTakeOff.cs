@@ -44,7 +44,7 @@ namespace DiadocSender.FileProccecing
                 {
                     if (item.Status == SendStatus.Ready || item.Status == SendStatus.Nobody)
                     {
-                        var toSend = true;
+                        var postAlone = true;
                         var messageToPost = new MessageToPost();
                         // Only packets built by InitPacketMessagesToPost have an entry. For any
                         // other packet the default pair is returned, its Value is null, and the
@@ -67,7 +67,7 @@ namespace DiadocSender.FileProccecing
                             // The file is added to the shared packet message instead of being
                             // posted now. The whole packet is posted once, after this loop.
                             messageToPost = messageToPostInPacket;
-                            toSend = false;
+                            postAlone = false;
                         }
                         var file = new FileInfo(item.FileFullName);
                         var message = new Message();
@@ -82,7 +82,7 @@ namespace DiadocSender.FileProccecing
                                 if (transfer.CheckXsd())
                                 {
                                     transfer.GenerateMessageToPost(ref messageToPost);
-                                    if (toSend)
+                                    if (postAlone)
                                     {
                                         (message, errorMessage) = transfer.Post(messageToPost);
                                     }
@@ -102,7 +102,7 @@ namespace DiadocSender.FileProccecing
                                 if (transfer.CheckXsd())
                                 {
                                     transfer.GenerateMessageToPost(ref messageToPost);
-                                    if (toSend)
+                                    if (postAlone)
                                     {
                                         (message, errorMessage) = transfer.Post(messageToPost);
                                     }
@@ -120,7 +120,7 @@ namespace DiadocSender.FileProccecing
                                 if (transfer.CheckXsd())
                                 {
                                     transfer.GenerateMessageToPost(ref messageToPost);
-                                    if (toSend)
+                                    if (postAlone)
                                     {
                                         (message, errorMessage) = transfer.Post(messageToPost);
                                     }
@@ -138,7 +138,7 @@ namespace DiadocSender.FileProccecing
                                 if (transfer.CheckXsd())
                                 {
                                     transfer.GenerateMessageToPost(ref messageToPost);
-                                    if (toSend)
+                                    if (postAlone)
                                     {
                                         (message, errorMessage) = transfer.Post(messageToPost);
                                     }
@@ -156,7 +156,7 @@ namespace DiadocSender.FileProccecing
                                 if (transfer.CheckXsd())
                                 {
                                     transfer.GenerateMessageToPost(ref messageToPost);
-                                    if (toSend)
+                                    if (postAlone)
                                     {
                                         (message, errorMessage) = transfer.Post(messageToPost);
                                     }
@@ -174,7 +174,7 @@ namespace DiadocSender.FileProccecing
                                 if (transfer.CheckXsd())
                                 {
                                     transfer.GenerateMessageToPost(ref messageToPost);
-                                    if (toSend)
+                                    if (postAlone)
                                     {
                                         (message, errorMessage) = transfer.Post(messageToPost);
                                     }
@@ -192,7 +192,7 @@ namespace DiadocSender.FileProccecing
                                 if (transfer.CheckXsd())
                                 {
                                     transfer.GenerateMessageToPost(ref messageToPost);
-                                    if (toSend)
+                                    if (postAlone)
                                     {
                                         (message, errorMessage) = transfer.Post(messageToPost);
                                     }
@@ -210,7 +210,7 @@ namespace DiadocSender.FileProccecing
                                 if (transfer.CheckXsd())
                                 {
                                     transfer.GenerateMessageToPost(ref messageToPost);
-                                    if (toSend)
+                                    if (postAlone)
                                     {
                                         (message, errorMessage) = transfer.Post(messageToPost);
                                     }
@@ -228,7 +228,7 @@ namespace DiadocSender.FileProccecing
                                 if (transfer.CheckXsd())
                                 {
                                     transfer.GenerateMessageToPost(ref messageToPost);
-                                    if (toSend)
+                                    if (postAlone)
                                     {
                                         (message, errorMessage) = transfer.Post(messageToPost);
                                     }
@@ -241,7 +241,7 @@ namespace DiadocSender.FileProccecing
                                     $"Файл xml {file.Name} не содержит в обязательного маркера актуального формализованного документа \r\n" +
                                     "                                                            и будет отправлен как неформализованный документ";
                                     _logger.Error(errorMessage);
-                                    OrdinarySend(ref messageToPost, file, ref message, ref errorMessage, toSend, item.NeedRecipientSignature);
+                                    OrdinarySend(ref messageToPost, file, ref message, ref errorMessage, postAlone, item.NeedRecipientSignature);
                                 }
                             }
                         }
@@ -249,18 +249,18 @@ namespace DiadocSender.FileProccecing
                         {
                             var transfer = new TransferSpecial(file);
                             transfer.GenerateMessageToPost(ref messageToPost, item.TypeNamedId);
-                            if (toSend)
+                            if (postAlone)
                             {
                                 (message, errorMessage) = transfer.Post(messageToPost);
                             }
                         }
                         else
                         {
-                            OrdinarySend(ref messageToPost, file, ref message, ref errorMessage, toSend, item.NeedRecipientSignature);
+                            OrdinarySend(ref messageToPost, file, ref message, ref errorMessage, postAlone, item.NeedRecipientSignature);
                         }
                         // For a file sent on its own, an empty error message counts as success,
                         // unless its schema check already failed it.
-                        if (toSend)
+                        if (postAlone)
                         {
                             item.Status = string.IsNullOrEmpty(errorMessage) && item.Status != SendStatus.Failed ? SendStatus.Sended : SendStatus.Failed;
                         }
@@ -365,14 +365,14 @@ namespace DiadocSender.FileProccecing
         }
 
         /// <summary>
-        /// When lonely is true, the document is posted at once. Otherwise it is only added to the
+        /// When postAlone is true, the document is posted at once. Otherwise it is only added to the
         /// packet message, and message and errorMessage stay unchanged.
         /// </summary>
-        private void OrdinarySend(ref MessageToPost messageToPost, FileInfo file, ref Message message, ref string errorMessage, bool lonely, bool needRecipientSignature)
+        private void OrdinarySend(ref MessageToPost messageToPost, FileInfo file, ref Message message, ref string errorMessage, bool postAlone, bool needRecipientSignature)
         {
             var transfer = new TransferOrdinary(file);
             transfer.GenerateMessageToPost(ref messageToPost, needRecipientSignature);
-            if (lonely)
+            if (postAlone)
             {
                 (message, errorMessage) = transfer.Post(messageToPost);
             }
