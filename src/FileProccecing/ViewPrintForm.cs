@@ -14,27 +14,27 @@ namespace DiadocSender.FileProccecing
         /// </summary>
         public static string GetPrintFile(byte[] bytes, string knd)
         {
-            var res = string.Empty;
+            var pdfPath = string.Empty;
             var sw = new System.Diagnostics.Stopwatch();
             sw.Start();
 
             var task = ApiClass.CurrentApi.Api.GeneratePrintFormFromAttachment(ApiClass.CurrentApi.AuthTokenCert,
                 GetDocumentType(knd), bytes);
 
-            var result = false;
-            while (!result)
+            var received = false;
+            while (!received)
             {
                 var getFile = ApiClass.CurrentApi.Api.GetGeneratedPrintForm(ApiClass.CurrentApi.AuthTokenCert, task);
                 
                 if (getFile.HasContent)
                 {
-                    result = getFile.HasContent;
+                    received = getFile.HasContent;
                     // The empty file made for the temp name is removed; the PDF takes its name
                     // with the extension changed.
                     var temp = Path.GetTempFileName();
-                    res = Path.ChangeExtension(temp, "pdf");
+                    pdfPath = Path.ChangeExtension(temp, "pdf");
                     File.Delete(temp);
-                    getFile.Content.SaveToFile(res);
+                    getFile.Content.SaveToFile(pdfPath);
                 }
                 else
                 {
@@ -49,7 +49,7 @@ namespace DiadocSender.FileProccecing
                     break;
                 }
             }
-            return res;
+            return pdfPath;
         }
 
         private static DocType GetDocumentType(string knd)
