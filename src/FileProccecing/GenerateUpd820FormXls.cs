@@ -150,16 +150,16 @@ namespace DiadocSender.FileProccecing
                 );
                 XElement gruzOt = new XElement("ГрузОт", new XElement("ОнЖе", "он же"));
                 facturDetails.Add(gruzOt);
-                XElement svUlKh = new XElement("СвЮЛУч");
+                XElement svUlUch = new XElement("СвЮЛУч");
                 XElement svIp = new XElement("СвИП");
                 // A 10-digit client INN is treated as a legal entity and a 12-digit one as an
                 // individual entrepreneur. For any other length the buyer's ИдСв element ends up
                 // empty.
                 if (upd.ClientInn.Length == 10)
                 {
-                    svUlKh.Add(new XAttribute("НаимОрг", upd.ClName));
-                    svUlKh.Add(new XAttribute("ИННЮЛ", upd.ClientInn));
-                    svUlKh.Add(new XAttribute("КПП", upd.ClientKpp));
+                    svUlUch.Add(new XAttribute("НаимОрг", upd.ClName));
+                    svUlUch.Add(new XAttribute("ИННЮЛ", upd.ClientInn));
+                    svUlUch.Add(new XAttribute("КПП", upd.ClientKpp));
                 }
                 else if (upd.ClientInn.Length == 12)
                 {
@@ -208,14 +208,14 @@ namespace DiadocSender.FileProccecing
                         );
                     facturDetails.Add(gruzPoluchatel);
                 }
-                XElement sveduzPokup = new XElement(
+                XElement svPokup = new XElement(
                     "СвПокуп",
-                    new XElement("ИдСв", upd.ClientInn.Length == 10 ? svUlKh : upd.ClientInn.Length == 12 ? svIp : null),
+                    new XElement("ИдСв", upd.ClientInn.Length == 10 ? svUlUch : upd.ClientInn.Length == 12 ? svIp : null),
                     new XElement("Адрес",
                         new XElement("АдрИнф",
                             new XAttribute("АдрТекст", upd.ClAddrj),
                             new XAttribute("КодСтр", "643"))));
-                facturDetails.Add(sveduzPokup);
+                facturDetails.Add(svPokup);
                 facturDetails.Add(new XElement(
                         "ДокПодтвОтгр",
                         new XAttribute("НаимДокОтгр", "Документ отгрузки"),
@@ -226,14 +226,14 @@ namespace DiadocSender.FileProccecing
                 XElement facturTable = new XElement("ТаблСчФакт");
                 foreach (UpdGood good in upd.Goodies)
                 {
-                    string numcountry820 = string.Empty;
+                    string countryCode = string.Empty;
                     // The country name from the sheet is matched case-insensitively against the
                     // ОКСМ list in the template. When nothing matches or the cell is empty,
                     // КодПроисх is left empty.
                     foreach (XElement okcm in templateXml.Descendants("ОКСМ").Elements())
                     {
                         if (okcm.Attribute("Наименование")?.Value.ToUpper() != good.CodeCntr?.ToUpper()) continue;
-                        numcountry820 = okcm.Attribute("Код")?.Value;
+                        countryCode = okcm.Attribute("Код")?.Value;
                         break;
                     }
                     // НомСтр comes from the item's position in the list, so rows are numbered 1,
@@ -250,7 +250,7 @@ namespace DiadocSender.FileProccecing
                             new XElement("Акциз", new XElement("БезАкциз", "без акциза")),
                             new XElement("СумНал", new XElement("СумНал", good.NdsValue.ToString("F", CultureInfo.InvariantCulture))),
                             !string.IsNullOrEmpty(good.Gtd) && !string.IsNullOrEmpty(good.Gtd) ? new XElement("СвТД",
-                                new XAttribute("КодПроисх", numcountry820),
+                                new XAttribute("КодПроисх", countryCode),
                                 new XAttribute("НомерТД", good.Gtd)) : null,
                             new XElement("ДопСведТов", new XAttribute("КодТов", good.CodeArt))
                         );
