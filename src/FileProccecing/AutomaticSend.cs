@@ -124,7 +124,7 @@ namespace DiadocSender.FileProccecing
                     _logger.Info($"Готово к отправке {readyCount} документов от организации {org.ShortName}");
                     // отправляем документы
                     FileTakeOff send = new FileTakeOff(fileSendList, org, item.SourceFolder);
-                    var result = send.MinimumIntervalTakeOff();
+                    var result = send.SendCheckedFiles();
                     LogBuilder.AppendFormat(@"Отправитель {0}. Документов в списке отправки {1}, отправлено {2}, не отправлено {3}" + "\n", org.ShortName, result.Item1, result.Item2, result.Item3);
                     // Adds this organisation's counts to the totals, e.g. (3,2,1) after a first
                     // sender with (4,4,0) gives (7,6,1).

@@ -34,7 +34,7 @@ namespace DiadocSender.FileProccecing
         /// The returned values are, in order: the number of checked files, the number with status
         /// Sended, and the number with status Failed.
         /// </summary>
-        public (int checkedCount, int sentCount, int failedCount) MinimumIntervalTakeOff()
+        public (int checkedCount, int sentCount, int failedCount) SendCheckedFiles()
         {
             var messagesToPost = InitPacketMessagesToPost(SendList, Organization);
             _logger.Info($"Отправка {SendList.Count(c => c.IsChecked)} файлов от {Organization.ShortName}");

@@ -119,7 +119,7 @@ namespace DiadocSender.Forms
                 sendList.Add(item);
             }
             FileTakeOff fileTakeOff = new FileTakeOff(sendList, organization, filesFolder);
-            var (checkedCount, sendedCount, failedCount) = await Task.Run(() => fileTakeOff.MinimumIntervalTakeOff());
+            var (checkedCount, sendedCount, failedCount) = await Task.Run(() => fileTakeOff.SendCheckedFiles());
             fileSendList.ResetBindings();
             buttonSend.Enabled = true;
             MessageBox.Show($"Отмечено к отправке: {checkedCount}\nОтправлено: {sendedCount}\nНе удалось отправить: {failedCount}",

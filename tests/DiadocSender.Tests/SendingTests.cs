@@ -193,7 +193,7 @@ namespace DiadocSender.Tests
             list.Add(new FileToSend { IsChecked = true, Status = SendStatus.Ready, Packet = -1, FileName = "Акт сверки.xlsx", TypeNamedId = "ReconciliationAct",
                 FileFullName = Path.Combine(root.FullName, "Акт сверки.xlsx"), AgentId = StandIn.OrgId(Beta), AgentBoxId = StandIn.BoxId(Beta) });
 
-            new FileTakeOff(list, org, root.FullName).MinimumIntervalTakeOff();
+            new FileTakeOff(list, org, root.FullName).SendCheckedFiles();
 
             var messages = StandIn.Messages(service);
             Assert.All(messages, m => Assert.Equal(Beta, (string)m.Element("Recipient").Attribute("Inn")));
@@ -235,7 +235,7 @@ namespace DiadocSender.Tests
             // The session has run out since the list was made: the service refuses the post.
             ApiClass.CurrentApi.AuthTokenCert = "expired";
 
-            Assert.Equal((1, 0, 1), new FileTakeOff(list, org, root.FullName).MinimumIntervalTakeOff());
+            Assert.Equal((1, 0, 1), new FileTakeOff(list, org, root.FullName).SendCheckedFiles());
             Assert.Equal(new[] { "a.txt" }, Files(root, "Ошибка отправки"));
             Assert.True(File.Exists(Path.Combine(packet.FullName, "b.txt")));
         }
@@ -253,7 +253,7 @@ namespace DiadocSender.Tests
             Write(root, $"ON_NSCHFDOPPR_{Beta}_bad.xml", Title("1115133", "5.01"));
             var (list, org) = await Prepare(root);
 
-            var result = new FileTakeOff(list, org, root.FullName).MinimumIntervalTakeOff();
+            var result = new FileTakeOff(list, org, root.FullName).SendCheckedFiles();
 
             Assert.Equal((4, 2, 2), result);
             Assert.Equal(new[] { "a.txt, b.txt" }, StandIn.Messages(service).Select(m =>
