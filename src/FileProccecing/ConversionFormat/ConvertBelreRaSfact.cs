@@ -175,7 +175,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                         dokument_el.Add(svSchFact);
                     }
 
-                    XElement ntf = new XElement("ТаблСчФакт");
+                    XElement tablSchFact = new XElement("ТаблСчФакт");
                     foreach (var goods in sfStruct.Goodies)
                     {
                         // НомСтр is 1-based; the first goods row is "1". A cell holding only "--"
@@ -206,16 +206,16 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                             }
                         }
 
-                        ntf.Add(svTov);
+                        tablSchFact.Add(svTov);
                     }
 
-                    XElement ntfAll = new XElement("ВсегоОпл",
+                    XElement vsegoOpl = new XElement("ВсегоОпл",
                                                  new XAttribute("СтТовБезНДСВсего", sfStruct.SumPay.TransformDecimal(-1)),
                                                  new XAttribute("СтТовУчНалВсего", sfStruct.SumTot.TransformDecimal(-1)),
                                                  new XElement("СумНалВсего",
                                                  new XElement("СумНал", sfStruct.SumNds.TransformDecimal(-1))));
-                    ntf.Add(ntfAll);
-                    dokument_el.Add(ntf);
+                    tablSchFact.Add(vsegoOpl);
+                    dokument_el.Add(tablSchFact);
 
                     // The signer is the first child node of the template element named "П" plus
                     // the current profile's certificate INN. If there is no profile or no such
