@@ -180,11 +180,11 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                     S.SharedStringTable stringTable = wbookPart.SharedStringTablePart.SharedStringTable;
                     // The cell's stored value is its index into the shared string table, and
                     // int.Parse throws if that value is not a number.
-                    OpenXmlElement cntNode = stringTable.ChildElements[int.Parse(theCell.InnerText)];
+                    OpenXmlElement stringItem = stringTable.ChildElements[int.Parse(theCell.InnerText)];
                     // An empty template string gets a new item instead of an in-place edit, since
                     // Replace with an empty search string would throw. The cell is then pointed at
                     // the index of the appended item.
-                    if (string.IsNullOrEmpty(cntNode.InnerText))
+                    if (string.IsNullOrEmpty(stringItem.InnerText))
                     {
                         S.SharedStringItem ssi = new S.SharedStringItem(new S.Text(text));
                         stringTable.AppendChild(ssi);
@@ -196,8 +196,8 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                     {
                         // The replacement is done in the item's text elements so the run formatting
                         // around the text is kept and the markup is left as it is.
-                        string templateText = cntNode.InnerText;
-                        foreach (S.Text t in cntNode.Descendants<S.Text>()) t.Text = t.Text.Replace(templateText, text);
+                        string templateText = stringItem.InnerText;
+                        foreach (S.Text t in stringItem.Descendants<S.Text>()) t.Text = t.Text.Replace(templateText, text);
                         stringTable.Save();
                     }
                 }
