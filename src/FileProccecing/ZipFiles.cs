@@ -141,16 +141,16 @@ namespace DiadocSender.FileProccecing
             var docMain = main.Root?.Element(nsCml + "Документ");
             if (docMain != null)
             {
-                DateTime ndat;
+                DateTime docDate;
                 // An unparsable date stays DateTime.MinValue and prints as 01.01.0001.
-                DateTime.TryParse(docMain?.Element(nsCml + "Дата")?.Value, out ndat);
-                DocumentTitle = $"{docMain?.Element(nsCml + "ХозОперация")?.Value} № {docMain?.Element(nsCml + "Номер")?.Value} от {ndat:dd.MM.yyyy}";
+                DateTime.TryParse(docMain?.Element(nsCml + "Дата")?.Value, out docDate);
+                DocumentTitle = $"{docMain?.Element(nsCml + "ХозОперация")?.Value} № {docMain?.Element(nsCml + "Номер")?.Value} от {docDate:dd.MM.yyyy}";
             }
 
-            var transfe = main.Root.Descendants("СвСчФакт").FirstOrDefault();
-            if (transfe != null)
+            var invoiceInfo = main.Root.Descendants("СвСчФакт").FirstOrDefault();
+            if (invoiceInfo != null)
                 DocumentTitle =
-                    $"Передача имущественных прав с/ф № {transfe.Attribute("НомерСчФ")?.Value} от {transfe.Attribute("ДатаСчФ")?.Value}";
+                    $"Передача имущественных прав с/ф № {invoiceInfo.Attribute("НомерСчФ")?.Value} от {invoiceInfo.Attribute("ДатаСчФ")?.Value}";
         }
 
         public void DeleteUnzipDirectory()
