@@ -335,7 +335,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
             var shipping = upd.DocConfirmShip.Count > 0 ? upd.DocConfirmShip : new List<string> { upd.Ndoc };
             var info = new[] { ("ЗаказКлиента", upd.SalesOrder), ("ВидЗаказа", upd.SalesOrderType), ("ДатаЗаказа", upd.SalesOrderDocumentDate), ("PONumber", upd.PONumber) };
 
-            var file = new XElement("Файл", A("ИдФайл", $"ON_NSCHFDOPPR_{idPol}_{idOtpr}_{DateTime.Now:yyyyMMdd}_{Guid.NewGuid()}"), A("ВерсФорм", "5.03"), A("ВерсПрог", Constants.ProgramName),
+            var fileElement = new XElement("Файл", A("ИдФайл", $"ON_NSCHFDOPPR_{idPol}_{idOtpr}_{DateTime.Now:yyyyMMdd}_{Guid.NewGuid()}"), A("ВерсФорм", "5.03"), A("ВерсПрог", Constants.ProgramName),
                 new XElement("СвУчДокОбор", A("ИдОтпр", idOtpr), A("ИдПол", idPol)),
                 new XElement("Документ", A("КНД", "1115131"), A("Функция", upd.Function == UpdFunction.InvoiceAdditive ? "СЧФДОП" : "ДОП"),
                     A("ПоФактХЖ", shipped), A("НаимДокОпр", name),
@@ -373,7 +373,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                             : new XElement("ОснПер", A("РеквНаимДок", "Договор"), A("РеквНомерДок", upd.DogNum), A("РеквДатаДок", upd.DogStamp),
                                 string.IsNullOrEmpty(upd.DogAdditional) ? null : A("РеквДопСведДок", upd.DogAdditional)))),
                     Signer(signer, true)));
-            return new XDocument(new XDeclaration("1.0", "windows-1251", null), file);
+            return new XDocument(new XDeclaration("1.0", "windows-1251", null), fileElement);
         }
 
         private IxsabexFixingUkd MakeUkd(List<IxsabexUkdBilling> rows, IxsabexDictionary dictionary)
@@ -444,7 +444,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                 new XElement("СумНал", new XElement("СумНал", vat.CorrectNumeric())));
             string Rate(string value) => string.IsNullOrEmpty(value) || value.EndsWith("%") || !char.IsDigit(value[0]) ? value : value + "%";
 
-            var file = new XElement("Файл", A("ИдФайл", $"ON_NKORSCHFDOPPR_{idPol}_{idOtpr}_{DateTime.Now:yyyyMMdd}_{Guid.NewGuid()}"), A("ВерсФорм", "5.01"), A("ВерсПрог", Constants.ProgramName),
+            var fileElement = new XElement("Файл", A("ИдФайл", $"ON_NKORSCHFDOPPR_{idPol}_{idOtpr}_{DateTime.Now:yyyyMMdd}_{Guid.NewGuid()}"), A("ВерсФорм", "5.01"), A("ВерсПрог", Constants.ProgramName),
                 new XElement("СвУчДокОбор", A("ИдОтпр", idOtpr), A("ИдПол", idPol)),
                 new XElement("Документ", A("КНД", "1115133"), A("Функция", ukd.Status == "2" ? "ДИС" : "КСЧФДИС"),
                     A("ПоФактХЖ", "Документ об изменении стоимости отгруженных товаров (выполненных работ, оказанных услуг), переданных имущественных прав"),
@@ -478,7 +478,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                         Total("ВсегоУм", ukd.DecreaseNetSum, ukd.DecreaseVatSum, ukd.DecreaseGrossSum)),
                     new XElement("СодФХЖ3", A("СодОпер", "Изменение стоимости товаров")),
                     Signer(signer, false)));
-            return new XDocument(new XDeclaration("1.0", "windows-1251", null), file);
+            return new XDocument(new XDeclaration("1.0", "windows-1251", null), fileElement);
         }
 
         /// <summary>The default signer of the signers list, otherwise the signer of the root.</summary>
