@@ -236,7 +236,7 @@ namespace DiadocSender
             var selectGost = X509Certificate2UI.SelectFromCollection(collectionGost.Find(X509FindType.FindByTimeValid, DateTime.Now, true), "Выбор сертификата", "Выберите сертификат из следующего списка",X509SelectionFlag.SingleSelection);
             if (selectGost == null || selectGost.Count == 0)
             {
-                MessageBox.Show("Не выбрано ни одного сертификата.", "Баланс-2: Отправка через Диадок", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Не выбрано ни одного сертификата.", Constants.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             this.Certificate = (selectGost.Count > 0) ? selectGost[0] : null;
         }
@@ -286,7 +286,7 @@ namespace DiadocSender
                     {
                         message = "Неверный ключ Диадок АПИ.\n\nПерейти в папку с Протоколом работы?";
                     }
-                    var answer = MessageBox.Show(message, "Баланс-2: Отправка через Диадок", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
+                    var answer = MessageBox.Show(message, Constants.ProgramName, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
                     if (answer == DialogResult.Yes)
                     {
                         // Needs an NLog file target named "logfile" in the configuration.

@@ -121,7 +121,7 @@ namespace DiadocSender
             {
                 if (!AutomaticSend)
                 {
-                    MessageBox.Show(@"Ошибка получения списка предприятий сертификата", @"Баланс-2: Отправка через Диадок", MessageBoxButtons.OK,
+                    MessageBox.Show(@"Ошибка получения списка предприятий сертификата", Constants.ProgramName, MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
                 else
@@ -137,7 +137,7 @@ namespace DiadocSender
             // after the settings are saved or abandoned.
             if (!LocalSettings.IsAppSetting())
             {
-                MessageBox.Show(@"Не заполнены настройки программы. Будет запущен диалог заполнения настроек.", @"Баланс-2: Отправка через Диадок", MessageBoxButtons.OK,
+                MessageBox.Show(@"Не заполнены настройки программы. Будет запущен диалог заполнения настроек.", Constants.ProgramName, MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
                 OptionsForm options = new OptionsForm();
                 options.ShowDialog();
@@ -493,7 +493,7 @@ namespace DiadocSender
             if (!AutomaticSend)
             {
                 // The default button is No, so pressing Enter keeps the program open.
-                if (MessageBox.Show(@"Завершить работу программы?", @"Баланс-2: Отправка через Диадок", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+                if (MessageBox.Show(@"Завершить работу программы?", Constants.ProgramName, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
                     _logger.Info($@"Завершение работы программы ({e.CloseReason})");
                 }

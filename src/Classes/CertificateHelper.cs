@@ -98,7 +98,7 @@ namespace DiadocSender.Classes
 
             if (selectedCertificates == null || selectedCertificates.Count == 0)
             {
-                MessageBox.Show("Не выбрано ни одного сертификата.", @"Баланс-2: Отправка через Диадок", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("Не выбрано ни одного сертификата.", Constants.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
 
             // SelectFromCollection returns an empty collection, not null, when the dialog is

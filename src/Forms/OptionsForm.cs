@@ -232,7 +232,7 @@ namespace DiadocSender.Forms
             // clear IsDirty before the form closes.
             if (IsDirty && e.CloseReason==CloseReason.UserClosing)
             {
-                MessageBox.Show("Имеются несохраненные данные", "Баланс-2: Отправка через Диадок",
+                MessageBox.Show("Имеются несохраненные данные", Constants.ProgramName,
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 e.Cancel = true;
             }
