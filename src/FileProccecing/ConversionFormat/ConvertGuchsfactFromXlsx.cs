@@ -84,7 +84,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
         /// </summary>
         public bool MakeGuch(string file)
         {
-            List<Guch> rows = ReadXslx(file);
+            List<Guch> rows = ReadXlsx(file);
             if (rows == null) return false;
 
             // This GUID goes into the file identifier, and a second fresh one is appended, so two
@@ -261,7 +261,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
         /// Returns the rows of sheet "Лист1", or null with a logged error when the file cannot be
         /// opened or parsed, or the sheet is missing.
         /// </summary>
-        private List<Guch> ReadXslx(string fileName)
+        private List<Guch> ReadXlsx(string fileName)
         {
             Int32 rowIndex = 0;
             Int32 lastRow = 0;

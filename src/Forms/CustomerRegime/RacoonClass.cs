@@ -34,7 +34,7 @@ namespace DiadocSender.Forms.CustomerRegime
     {
         private static readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
-        public (string, string) ParceXslx(string file)
+        public (string, string) ParceXlsx(string file)
         {
             (string, string) result = (string.Empty, string.Empty);
             try
@@ -101,7 +101,7 @@ namespace DiadocSender.Forms.CustomerRegime
                 // never added to concurrently.
                 await Task.Run(() =>
                 {
-                    (string orgInn, string counterInn) = ParceXslx(file);
+                    (string orgInn, string counterInn) = ParceXlsx(file);
                     result.Add(new Racoon()
                     {
                         FileName = file,
