@@ -143,11 +143,10 @@ namespace DiadocSender
             }
             // Runs on a thread-pool thread so the awaiting caller is not blocked while the service
             // answers.
-            var token = await Task.Run(() =>
+            AuthTokenCert = await Task.Run(() =>
             {
                 return CurrentApi.Authenticate();
             });
-            AuthTokenCert = token;
             // Authenticate returns an empty string on any failure, so empty means not signed in.
             if (string.IsNullOrEmpty(AuthTokenCert))
             {
