@@ -289,7 +289,7 @@ namespace DiadocSender
                                             // the root folder's name, prefixed with a backslash.
                                             var isDriveRoot = Directory.GetLogicalDrives().Any(f => f == rootDirectory.Name);
 
-                                            var el = new FileToSend
+                                            var extractedToSend = new FileToSend
                                             {
                                                 AgentBoxId = cnt.Count == 1 ? cnt.First().Organization.Boxes.First().BoxId : string.Empty,
                                                 AgentId = cnt.Count == 1 ? cnt.First().Organization.OrgId : string.Empty,
@@ -310,15 +310,15 @@ namespace DiadocSender
                                             {
                                                 if (cnt.Count == 1)
                                                 {
-                                                    el.Warnings += $"Найден в файле ИНН {innInFile} контрагента";
+                                                    extractedToSend.Warnings += $"Найден в файле ИНН {innInFile} контрагента";
                                                 }
                                                 else if (cnt.Count == 0)
                                                 {
-                                                    el.Warnings += $" Для ИНН {innInFile} не найден контрагент";
+                                                    extractedToSend.Warnings += $" Для ИНН {innInFile} не найден контрагент";
                                                 }
                                             }
 
-                                            listToSend.Add(el);
+                                            listToSend.Add(extractedToSend);
                                         }
                                         catch (Exception e)
                                         {
