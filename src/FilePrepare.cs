@@ -658,8 +658,8 @@ namespace DiadocSender
             }
             else if (knd == "1115131" || knd == "1115125")
             {
-                XElement doc = main.Root.Descendants("СвСчФакт").FirstOrDefault();
-                title = $"УПД №{doc?.Attribute("НомерСчФ")?.Value} от {doc?.Attribute("ДатаСчФ")?.Value}";
+                XElement invoice = main.Root.Descendants("СвСчФакт").FirstOrDefault();
+                title = $"УПД №{invoice?.Attribute("НомерСчФ")?.Value} от {invoice?.Attribute("ДатаСчФ")?.Value}";
             }
 
             return title;
