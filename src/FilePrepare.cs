@@ -608,8 +608,6 @@ namespace DiadocSender
         {
             XNamespace commerceNamespace = "urn:1C.ru:commerceml_2";
 
-            string inn = string.Empty;
-
 
             string receiverId = xDocMain.Root.Element("СвУчДокОбор")?.Attribute("ИдПол")?.Value;
 
@@ -619,8 +617,7 @@ namespace DiadocSender
 
             // Only the part before the first underscore is taken. For example, "7700000000_1"
             // gives "7700000000". The receiver ID is preferred over the CommerceML buyer.
-            inn = receiverId?.Split('_')?.FirstOrDefault() ?? contractorInn?.Split('_')?.FirstOrDefault() ?? string.Empty;
-            return inn;
+            return receiverId?.Split('_')?.FirstOrDefault() ?? contractorInn?.Split('_')?.FirstOrDefault() ?? string.Empty;
         }
 
         public static string GetCustomDocumentTitle(XDocument main)
