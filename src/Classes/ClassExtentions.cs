@@ -82,8 +82,7 @@ namespace DiadocSender.Classes
                 string format = (decimals == -1) ? "F" : "F" + decimals;
                 // Parsed with the current culture, so whether "1.5" or "1,5" is accepted depends
                 // on the machine's settings.
-                decimal dec = Convert.ToDecimal(input);
-                return dec.ToString(format);
+                return Convert.ToDecimal(input).ToString(format);
             }
             catch (Exception)
             {
