@@ -398,10 +398,10 @@ namespace DiadocSender
             // The file name layout is rendered for the current time, so a date-based name resolves
             // to today's log file.
             LogEventInfo logEventInfo = new LogEventInfo { TimeStamp = DateTime.Now };
-            FileInfo info = new FileInfo(target.FileName.Render(logEventInfo));
+            FileInfo logFile = new FileInfo(target.FileName.Render(logEventInfo));
 
             // The /select switch opens the folder with that file highlighted.
-            Process.Start(@"explorer.exe", @"/select, " + "\"" + info.FullName + "\"");
+            Process.Start(@"explorer.exe", @"/select, " + "\"" + logFile.FullName + "\"");
         }
 
         private void toolStripButtonDiadoc_Click(object sender, EventArgs e)
