@@ -246,8 +246,7 @@ namespace DiadocSender
         /// </summary>
         public byte[] GetSigningContent(byte[] content)
         {
-            var crypter = new WinApiCrypt();
-            return crypter.Sign(content, ReadCertContent());
+            return new WinApiCrypt().Sign(content, ReadCertContent());
         }
 
         /// <summary>
