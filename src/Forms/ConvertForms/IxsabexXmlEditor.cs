@@ -224,25 +224,25 @@ namespace DiadocSender.Forms.ConvertForms
                     dgw.Rows[hit.RowIndex].Selected = true;
                 }
                 
-                var item1 = new ToolStripMenuItem {Text = "Создать нового клиента"};
-                item1.Click += MenuItemAdd_Click;
-                var item2 = new ToolStripMenuItem {Text = "Копировать выделенного клиента"};
-                item2.Click += MenuItemClone_Click;
-                var item3 = new ToolStripMenuItem {Text = "Удалить выделенного клиента"};
-                item3.Click += MenuItemRemove_Click;
-                var item4 = new ToolStripMenuItem {Text = "Редактировать выделенного клиента"};
-                item4.Click += MenuItemEdit_Click;
+                var addItem = new ToolStripMenuItem {Text = "Создать нового клиента"};
+                addItem.Click += MenuItemAdd_Click;
+                var cloneItem = new ToolStripMenuItem {Text = "Копировать выделенного клиента"};
+                cloneItem.Click += MenuItemClone_Click;
+                var removeItem = new ToolStripMenuItem {Text = "Удалить выделенного клиента"};
+                removeItem.Click += MenuItemRemove_Click;
+                var editItem = new ToolStripMenuItem {Text = "Редактировать выделенного клиента"};
+                editItem.Click += MenuItemEdit_Click;
                 
                 // The menu of the last right click is released with the next one or with the form.
                 contextMenuGrid?.Dispose();
                 var cms = contextMenuGrid = new ContextMenuStrip(components);
                 if (hit.RowIndex < 0)
                 {
-                    cms.Items.AddRange(new ToolStripItem[] {item1});
+                    cms.Items.AddRange(new ToolStripItem[] {addItem});
                 }
                 else
                 {
-                    cms.Items.AddRange(new ToolStripItem[] {item1, item2, item3, new ToolStripSeparator(), item4});
+                    cms.Items.AddRange(new ToolStripItem[] {addItem, cloneItem, removeItem, new ToolStripSeparator(), editItem});
                 }
 
                 if (dgw != null)
@@ -371,16 +371,16 @@ namespace DiadocSender.Forms.ConvertForms
                     dgw.Rows[hit.RowIndex].Selected = true;
                 }
 
-                var item1 = new ToolStripMenuItem { Text = "Подписывать этой подписью по-умолчанию" };
-                item1.Click += MenuItemSignDefault_Click;
-                var item2 = new ToolStripMenuItem { Text = "Добавить запись о подписывающем лице" };
-                item2.Click += MenuItemSignAdd_Click;
-                var item3 = new ToolStripMenuItem { Text = "Копировать запись о подписывающем лице" };
-                item3.Click += MenuItemSignClone_Click;
-                var item4 = new ToolStripMenuItem { Text = "Удалить выделенную запись" };
-                item4.Click += MenuItemSignRemove_Click;
-                var item5 = new ToolStripMenuItem { Text = "Редактировать сведения о подписывающем лице" };
-                item5.Click += MenuItemSignEdit_Click;
+                var defaultItem = new ToolStripMenuItem { Text = "Подписывать этой подписью по-умолчанию" };
+                defaultItem.Click += MenuItemSignDefault_Click;
+                var addItem = new ToolStripMenuItem { Text = "Добавить запись о подписывающем лице" };
+                addItem.Click += MenuItemSignAdd_Click;
+                var cloneItem = new ToolStripMenuItem { Text = "Копировать запись о подписывающем лице" };
+                cloneItem.Click += MenuItemSignClone_Click;
+                var removeItem = new ToolStripMenuItem { Text = "Удалить выделенную запись" };
+                removeItem.Click += MenuItemSignRemove_Click;
+                var editItem = new ToolStripMenuItem { Text = "Редактировать сведения о подписывающем лице" };
+                editItem.Click += MenuItemSignEdit_Click;
 
 
                 // The menu of the last right click is released with the next one or with the form.
@@ -388,11 +388,11 @@ namespace DiadocSender.Forms.ConvertForms
                 var cms = contextMenuGrid = new ContextMenuStrip(components);
                 if (hit.RowIndex < 0)
                 {
-                    cms.Items.AddRange(new ToolStripItem[] { item2 });
+                    cms.Items.AddRange(new ToolStripItem[] { addItem });
                 }
                 else
                 {
-                    cms.Items.AddRange(new ToolStripItem[] { item1, new ToolStripSeparator(), item2, item3,item4, new ToolStripSeparator(), item5 });
+                    cms.Items.AddRange(new ToolStripItem[] { defaultItem, new ToolStripSeparator(), addItem, cloneItem,removeItem, new ToolStripSeparator(), editItem });
                 }
 
                 if (dgw != null)
