@@ -247,8 +247,8 @@ namespace DiadocSender.Forms.ConvertForms
 
                 if (dgw != null)
                 {
-                    Point selectedCell = dgw.PointToClient(Cursor.Position);
-                    cms.Show(dgw, selectedCell);
+                    Point cursorPosition = dgw.PointToClient(Cursor.Position);
+                    cms.Show(dgw, cursorPosition);
                 }
             }
         }
@@ -301,16 +301,16 @@ namespace DiadocSender.Forms.ConvertForms
 
             IxsabexCounterRow client = (IxsabexCounterRow)bindingSourceCounter.Current;
             // The copy is edited and added only on OK, so Cancel leaves ClientList untouched.
-            IxsabexCounterRow newone = client.Clone();
-            newone.IsNew = true;
+            IxsabexCounterRow newClient = client.Clone();
+            newClient.IsNew = true;
             // The source stays detached while the editor is open and is reattached whatever the
             // result.
             bindingSourceCounter.DataSource = null;
             var ids = ClientList.Select(s => s.Id).ToArray();
-            var editor = new IxsabexRowEdit(newone, ids);
+            var editor = new IxsabexRowEdit(newClient, ids);
             if (editor.ShowDialog() == DialogResult.OK)
             {
-                ClientList.Add(newone);
+                ClientList.Add(newClient);
             }
             bindingSourceCounter.DataSource = ClientList;
         }
@@ -318,13 +318,13 @@ namespace DiadocSender.Forms.ConvertForms
         private void MenuItemAdd_Click(object sender, EventArgs e)
         {
             // The new row joins ClientList only when the editor returns OK.
-            IxsabexCounterRow newone = new IxsabexCounterRow{IsNew = true};
+            IxsabexCounterRow newClient = new IxsabexCounterRow{IsNew = true};
             bindingSourceCounter.DataSource = null;
             var ids = ClientList.Select(s => s.Id).ToArray();
-            var editor= new IxsabexRowEdit(newone, ids);
+            var editor= new IxsabexRowEdit(newClient, ids);
             if (editor.ShowDialog() == DialogResult.OK)
             {
-                ClientList.Add(newone);
+                ClientList.Add(newClient);
             }
             bindingSourceCounter.DataSource = ClientList;
         }
@@ -397,8 +397,8 @@ namespace DiadocSender.Forms.ConvertForms
 
                 if (dgw != null)
                 {
-                    Point selectedCell = dgw.PointToClient(Cursor.Position);
-                    cms.Show(dgw, selectedCell);
+                    Point cursorPosition = dgw.PointToClient(Cursor.Position);
+                    cms.Show(dgw, cursorPosition);
                 }
             }
         }
