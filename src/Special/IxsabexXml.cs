@@ -221,35 +221,35 @@ namespace DiadocSender.Special
             // Removes every Client anywhere under the root, then rewrites them all under
             // Counteragents, so the passed list fully replaces the stored one.
             xDoc.Root.Descendants("Client").Remove();
-            foreach (var ixsabex in counterRows)
+            foreach (var client in counterRows)
             {
                 // Name, Inn, Kpp and Address must be non-null, because XAttribute rejects a null
                 // value; the Contract element and each of its attributes are left out when empty,
                 // since LINQ to XML skips null content.
                 xDoc.Root.Element("Counteragents").Add(
                     new XElement("Client",
-                        new XAttribute("Name", ixsabex.Name),
-                        new XAttribute("Inn", ixsabex.Inn),
-                        new XAttribute("Kpp", ixsabex.Kpp),
-                        new XAttribute("Address", ixsabex.Address),
-                        new XAttribute("PacketSend", ixsabex.PacketSend),
+                        new XAttribute("Name", client.Name),
+                        new XAttribute("Inn", client.Inn),
+                        new XAttribute("Kpp", client.Kpp),
+                        new XAttribute("Address", client.Address),
+                        new XAttribute("PacketSend", client.PacketSend),
                         new XElement("Bank",
-                            new XAttribute("Account", ixsabex.Bank.Account ?? string.Empty),
-                            new XAttribute("BankName", ixsabex.Bank.BankName ?? string.Empty),
-                            new XAttribute("Bic", ixsabex.Bank.Bic ?? string.Empty),
-                            new XAttribute("CorAccount", ixsabex.Bank.CorAccount ?? string.Empty)),
-                        (string.IsNullOrEmpty(ixsabex.ContractNumber) && string.IsNullOrEmpty(ixsabex.ContractDate) && string.IsNullOrEmpty(ixsabex.ContractAdditional))
+                            new XAttribute("Account", client.Bank.Account ?? string.Empty),
+                            new XAttribute("BankName", client.Bank.BankName ?? string.Empty),
+                            new XAttribute("Bic", client.Bank.Bic ?? string.Empty),
+                            new XAttribute("CorAccount", client.Bank.CorAccount ?? string.Empty)),
+                        (string.IsNullOrEmpty(client.ContractNumber) && string.IsNullOrEmpty(client.ContractDate) && string.IsNullOrEmpty(client.ContractAdditional))
                             ? null : new XElement("Contract",
-                                        (string.IsNullOrEmpty(ixsabex.ContractNumber)) ? null : new XAttribute("Number", ixsabex.ContractNumber),
-                                        (string.IsNullOrEmpty(ixsabex.ContractDate)) ? null : new XAttribute("Date", ixsabex.ContractDate),
-                                        (string.IsNullOrEmpty(ixsabex.ContractAdditional)) ? null : new XAttribute("ДопСвОсн", ixsabex.ContractAdditional)),
+                                        (string.IsNullOrEmpty(client.ContractNumber)) ? null : new XAttribute("Number", client.ContractNumber),
+                                        (string.IsNullOrEmpty(client.ContractDate)) ? null : new XAttribute("Date", client.ContractDate),
+                                        (string.IsNullOrEmpty(client.ContractAdditional)) ? null : new XAttribute("ДопСвОсн", client.ContractAdditional)),
                         new XElement("Extend",
-                            new XAttribute("EdoSystem", ixsabex.EdoSystem ?? string.Empty),
-                            new XAttribute("SignerId", ixsabex.SignerId ?? string.Empty),
-                            new XAttribute("ProfileName", ixsabex.ProfileName ?? string.Empty),
-                            new XAttribute("ProfileStamp", ixsabex.ProfileStamp ?? string.Empty),
-                            new XAttribute("FranchiseOne", ((int)ixsabex.FranchiseOne).ToString()),
-                            ixsabex.Id)
+                            new XAttribute("EdoSystem", client.EdoSystem ?? string.Empty),
+                            new XAttribute("SignerId", client.SignerId ?? string.Empty),
+                            new XAttribute("ProfileName", client.ProfileName ?? string.Empty),
+                            new XAttribute("ProfileStamp", client.ProfileStamp ?? string.Empty),
+                            new XAttribute("FranchiseOne", ((int)client.FranchiseOne).ToString()),
+                            client.Id)
 
                     )
                 );
