@@ -43,7 +43,7 @@ namespace DiadocSender.Transfer
                 byte[] content = File.ReadAllBytes(FileOper.FullName);
                 // The signature is produced over the raw bytes read above, so the file must not
                 // change between reading and sending.
-                byte[] signingContent = ApiClass.CurrentApi.GetSigningContent(content);
+                byte[] signature = ApiClass.CurrentApi.GetSigningContent(content);
 
                 NonformalizedAttachment attachment = new NonformalizedAttachment
                 {
@@ -51,7 +51,7 @@ namespace DiadocSender.Transfer
                     SignedContent = new SignedContent
                     {
                         Content = content, 
-                        Signature = signingContent,
+                        Signature = signature,
                         SignByAttorney = false,
                         PowerOfAttorney = !LocalSettings.Instance.UsePowerOfAttorney ? null : new PowerOfAttorneyToPost
                         {

@@ -28,13 +28,13 @@ namespace DiadocSender.Transfer
             {
                 byte[] content =
                     File.ReadAllBytes(FileOper.FullName);
-                byte[] signingContent = ApiClass.CurrentApi.GetSigningContent(content);
+                byte[] signature = ApiClass.CurrentApi.GetSigningContent(content);
                 DocumentAttachment attachment = new DocumentAttachment
                 {
                     SignedContent = new SignedContent
                     {
                         Content = content,
-                        Signature = signingContent,
+                        Signature = signature,
                         SignByAttorney = false,
                         PowerOfAttorney = !LocalSettings.Instance.UsePowerOfAttorney ? null : new PowerOfAttorneyToPost
                         {
