@@ -26,10 +26,10 @@ namespace DiadocSender.Special
             // The file sits under the roaming application data folder, so each Windows user gets a
             // separate copy. The path is fixed, and every static member reads and writes this one
             // file.
-            var programDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Constants.LocalSettingsFilePath);
+            var settingsFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Constants.LocalSettingsFilePath);
             // The file is opened once per process, when the type is first touched. Changes made to
             // the file by another process after that are not seen until restart.
-            Configuration = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = programDataPath }, ConfigurationUserLevel.None);
+            Configuration = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = settingsFilePath }, ConfigurationUserLevel.None);
         }
 
         /// <summary>
