@@ -140,8 +140,8 @@ namespace DiadocSender.Forms.ConvertForms
                 return;
             }
 
-            var dialogGotFolder = MessageBox.Show($"Перейти к папке с выбранным файлом?", Constants.ProgramName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            if (dialogGotFolder == DialogResult.Yes)
+            var goToFolder = MessageBox.Show($"Перейти к папке с выбранным файлом?", Constants.ProgramName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (goToFolder == DialogResult.Yes)
             {
                 // The path is quoted so that folders with spaces still open with the file
                 // selected.
@@ -226,8 +226,8 @@ namespace DiadocSender.Forms.ConvertForms
             labelInfo.Text = $"Конвертация завершена. В папке {Classes.Profiles.CurrentProfile.FolderPath}\nсформировано документов: {PreparedFiles.Count()}.";
             if (PreparedFiles.Count > 0)
             {
-                var dialogGotFolder = MessageBox.Show($"Конвертация успешно завершена.\nСформировано документов: {PreparedFiles.Count}\nПерейти к папке со сформированными файлами?", Constants.ProgramName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                if (dialogGotFolder == DialogResult.Yes)
+                var goToFolder = MessageBox.Show($"Конвертация успешно завершена.\nСформировано документов: {PreparedFiles.Count}\nПерейти к папке со сформированными файлами?", Constants.ProgramName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                if (goToFolder == DialogResult.Yes)
                 {
                     Process.Start("explorer.exe", "/select, \"" + PreparedFiles.FirstOrDefault().file.FullName + "\"");
                 }
