@@ -117,22 +117,22 @@ namespace DiadocSender.Special
                         Function = xDoc.Root.Element("Документ")?.Attribute("Функция")?.Value
                     };
 
-                    var org1 = xDoc.Root.Element("Документ")?.Element("СвКСчФ")?.Element("СвПрод")?.Element("ИдСв")?.Element("СвЮЛУч") ??
+                    var correctionOrg = xDoc.Root.Element("Документ")?.Element("СвКСчФ")?.Element("СвПрод")?.Element("ИдСв")?.Element("СвЮЛУч") ??
                         xDoc.Root.Element("Документ")?.Element("СвКСчФ")?.Element("СвПрод")?.Element("ИдСв")?.Element("СвИП");
 
-                    returnValue.OrgInn = org1?.Attribute("ИННЮЛ")?.Value ?? org1?.Attribute("ИННФЛ")?.Value;
-                    returnValue.OrgKpp = org1?.Attribute("КПП")?.Value;
+                    returnValue.OrgInn = correctionOrg?.Attribute("ИННЮЛ")?.Value ?? correctionOrg?.Attribute("ИННФЛ")?.Value;
+                    returnValue.OrgKpp = correctionOrg?.Attribute("КПП")?.Value;
                     // Unlike the invoice branch, an individual's name here is the surname only.
-                    returnValue.OrgName = org1?.Attribute("НаимОрг")?.Value ??
-                        org1?.Element("ФИО")?.Attribute("Фамилия")?.Value;
+                    returnValue.OrgName = correctionOrg?.Attribute("НаимОрг")?.Value ??
+                        correctionOrg?.Element("ФИО")?.Attribute("Фамилия")?.Value;
 
-                    var counter1 = xDoc.Root.Element("Документ")?.Element("СвКСчФ")?.Element("СвПокуп")?.Element("ИдСв")?.Element("СвЮЛУч") ??
+                    var correctionCounter = xDoc.Root.Element("Документ")?.Element("СвКСчФ")?.Element("СвПокуп")?.Element("ИдСв")?.Element("СвЮЛУч") ??
                         xDoc.Root.Element("Документ")?.Element("СвКСчФ")?.Element("СвПокуп")?.Element("ИдСв")?.Element("СвИП");
 
-                    returnValue.CounterInn = counter1?.Attribute("ИННЮЛ")?.Value ?? counter1?.Attribute("ИННФЛ")?.Value;
-                    returnValue.CounterKpp = counter1?.Attribute("КПП")?.Value;
-                    returnValue.CounterName = counter1?.Attribute("НаимОрг")?.Value ??
-                        counter1?.Element("ФИО")?.Attribute("Фамилия")?.Value;
+                    returnValue.CounterInn = correctionCounter?.Attribute("ИННЮЛ")?.Value ?? correctionCounter?.Attribute("ИННФЛ")?.Value;
+                    returnValue.CounterKpp = correctionCounter?.Attribute("КПП")?.Value;
+                    returnValue.CounterName = correctionCounter?.Attribute("НаимОрг")?.Value ??
+                        correctionCounter?.Element("ФИО")?.Attribute("Фамилия")?.Value;
 
                     returnValue.Title = "УКД № " + returnValue.DocNum + " от " + returnValue.DocDate;
                     returnValue.TypeNamedId = String.IsNullOrEmpty(returnValue.CorrDocNum) ? "UniversalCorrectionDocument" : "UniversalCorrectionDocumentRevision";
