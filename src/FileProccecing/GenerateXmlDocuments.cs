@@ -167,7 +167,7 @@ namespace DiadocSender.FileProccecing
                     xDoca.Add(xSvProdPer);
                 }
 
-                XElement ra = null;
+                XElement signerRecord = null;
 
                 var xPodp = new XElement("Подписант", new XAttribute("Статус", "2"),
                                                       new XAttribute("ОблПолн", "1"),
@@ -179,9 +179,9 @@ namespace DiadocSender.FileProccecing
                                                                                                               new XAttribute("Имя", "Иван"),
                                                                                                               new XAttribute("Отчество", "Иванович"))));
 
-                if (ra != null)
+                if (signerRecord != null)
                 {
-                    xDoca.Add(ra);
+                    xDoca.Add(signerRecord);
                 }
                 else
                 {
