@@ -214,13 +214,13 @@ namespace DiadocSender.FileProccecing.ConversionFormat
         private List<Fumigator> ReadXls(string file)
         {
             List<Fumigator> listFumigators = new List<Fumigator>();
-            E.Application xls = null;
+            E.Application excelApplication = null;
             E.Workbook wb = null;
             try
             {
-                xls = new E.Application();
+                excelApplication = new E.Application();
                 // The workbook is opened read-only, and the source file is left unchanged.
-                wb = xls.Workbooks.Open(file, null, true, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                wb = excelApplication.Workbooks.Open(file, null, true, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                 E.Worksheet sheet = (E.Worksheet)wb.Worksheets[1];
                 // Row 1 is a header. UsedRange counts rows from the first used row, so leading
                 // blank rows shorten the loop.
@@ -269,12 +269,12 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                 // On failure Excel is closed without saving and then quit. Here the COM objects
                 // are not released the way they are on the success path.
                 wb?.Close(0, Type.Missing, Type.Missing);
-                xls?.Quit();
+                excelApplication?.Quit();
                 return null;
             }
 
             wb.Close(0, Type.Missing, Type.Missing);
-            xls.Quit();
+            excelApplication.Quit();
             return listFumigators;
         }
     }
