@@ -121,7 +121,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                                                                                                     new XAttribute("КодСтр", "643")))));
 
                     XElement svPokup;
-                    XElement svPokup_svyulycht = new XElement("СвЮЛУч");
+                    XElement svPokup_svUlUch = new XElement("СвЮЛУч");
                     XElement svPokup_svIp = new XElement("СвИП");
                     {
                         // The buyer INN length picks the party kind: 10 characters gives an
@@ -129,7 +129,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                         // any other length, ИдСв gets no child element.
                         if (sfStruct.ByerInn.Length == 10)
                         {
-                            svPokup_svyulycht.Add(new XAttribute("НаимОрг", sfStruct.ByerName), //Покупатель
+                            svPokup_svUlUch.Add(new XAttribute("НаимОрг", sfStruct.ByerName), //Покупатель
                                                   new XAttribute("ИННЮЛ", sfStruct.ByerInn),
                                                   new XAttribute("КПП", sfStruct.ByerKpp));
                         }
@@ -167,7 +167,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                         }
 
                         svPokup = new XElement("СвПокуп",
-                                                                    new XElement("ИдСв", sfStruct.ByerInn.Length == 10 ? svPokup_svyulycht : (sfStruct.ByerInn.Length == 12 ? svPokup_svIp : null)),
+                                                                    new XElement("ИдСв", sfStruct.ByerInn.Length == 10 ? svPokup_svUlUch : (sfStruct.ByerInn.Length == 12 ? svPokup_svIp : null)),
                                                                     new XElement("Адрес",
                                                                                  new XElement("АдрИнф", new XAttribute("АдрТекст", sfStruct.ByerAddress),
                                                                                                                 new XAttribute("КодСтр", "643"))));
