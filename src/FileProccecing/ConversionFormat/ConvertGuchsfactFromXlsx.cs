@@ -121,29 +121,29 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                         new XAttribute("ИННЮЛ", InfoGuch.TaxPayerInn),
                         new XAttribute("КПП", InfoGuch.TaxPayerKpp))));
 
-                foreach (var i in rows)
+                foreach (var row in rows)
                 {
                     var culture = System.Globalization.CultureInfo.InvariantCulture;
                     // Number and date cells are split on single spaces, with index 0 as number and
                     // 1 as date. The invoice's own value with no space leaves index 1 missing and
                     // throws, so the whole file fails; an empty correction cell gives no attributes.
-                    string[] schfNum = i.SchfNumDate.Split(' ');
-                    string[] schfRevNum = (i.SchfRevNumDate + " ").Split(' ');
-                    string[] schfCorrNum = (i.SchfCorrNumDate + " ").Split(' ');
-                    string[] schfCorrRevNum = (i.SchfCorrRevNumDate + " ").Split(' ');
+                    string[] schfNum = row.SchfNumDate.Split(' ');
+                    string[] schfRevNum = (row.SchfRevNumDate + " ").Split(' ');
+                    string[] schfCorrNum = (row.SchfCorrNumDate + " ").Split(' ');
+                    string[] schfCorrRevNum = (row.SchfCorrRevNumDate + " ").Split(' ');
                     // Buyer INN and KPP are split on a slash. A 10-digit INN means a legal entity
                     // and also needs a KPP after the slash; a 12-digit INN means an individual;
                     // any other length drops the INN.
-                    string[] client = i.ClientInnKpp.Split('/');
+                    string[] client = row.ClientInnKpp.Split('/');
                     // Currency is taken from after the first comma, so a cell with no comma makes
                     // the index fail.
-                    string[] currency = i.Currency.Split(',');
+                    string[] currency = row.Currency.Split(',');
 
                     var svChf = new XElement("СвЧ1",
-                        new XAttribute("НомПП", i.Num),
+                        new XAttribute("НомПП", row.Num),
                         // A real spreadsheet date comes as its serial number, typed text as text.
-                        new XAttribute("ДатаВыстСчФ", (double.TryParse(i.DocDate, System.Globalization.NumberStyles.Float, culture, out double serial)
-                            ? DateTime.FromOADate(serial) : Convert.ToDateTime(i.DocDate)).ToString("dd.MM.yyyy")),
+                        new XAttribute("ДатаВыстСчФ", (double.TryParse(row.DocDate, System.Globalization.NumberStyles.Float, culture, out double serial)
+                            ? DateTime.FromOADate(serial) : Convert.ToDateTime(row.DocDate)).ToString("dd.MM.yyyy")),
 
                         new XAttribute("НомерСчФ", schfNum[0]),
                         new XAttribute("ДатаСчФ", Convert.ToDateTime(schfNum[1]).ToString("dd.MM.yyyy")),
@@ -161,7 +161,7 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                         string.IsNullOrEmpty(schfCorrRevNum[1]) ? null : new XAttribute("ДатаИспрКСчФ",
                             Convert.ToDateTime(schfCorrRevNum[1]).ToString("dd.MM.yyyy")),
 
-                        new XAttribute("НаимПок", i.ClientName),
+                        new XAttribute("НаимПок", row.ClientName),
                         client[0].Length == 10
                             ? new XAttribute("ИННЮЛ", client[0])
                             : client[0].Length == 12
@@ -169,43 +169,43 @@ namespace DiadocSender.FileProccecing.ConversionFormat
                                 : null,
                         client[0].Length == 10 ? new XAttribute("КПП", client[1]) : null,
 
-                        new XElement("КодВидОпер", i.OperationCode),
+                        new XElement("КодВидОпер", row.OperationCode),
                         new XElement("СвГр10_19",
                             new XAttribute("КодОКВ", (currency[1].Trim() ?? string.Empty)),
                             new XAttribute("СтТовУчНалВсего",
-                                (!string.IsNullOrEmpty(i.GoodCost) ? i.GoodCost : "0").ConvertToDecimal()
+                                (!string.IsNullOrEmpty(row.GoodCost) ? row.GoodCost : "0").ConvertToDecimal()
                                     .ToString("F", culture)),
 
-                            string.IsNullOrEmpty(i.VatCost)
+                            string.IsNullOrEmpty(row.VatCost)
                                 ? null
                                 : new XElement("ВтчСумНДС",
-                                    new XElement("СумНДС", i.VatCost.ConvertToDecimal().ToString("F", culture))),
+                                    new XElement("СумНДС", row.VatCost.ConvertToDecimal().ToString("F", culture))),
 
-                            string.IsNullOrEmpty(i.CorrGoodCostMore) && string.IsNullOrEmpty(i.CorrGoodCostLess)
+                            string.IsNullOrEmpty(row.CorrGoodCostMore) && string.IsNullOrEmpty(row.CorrGoodCostLess)
                                 ? null
                                 : new XElement("РазнСтоимКСчФ",
-                                    string.IsNullOrEmpty(i.CorrGoodCostMore)
+                                    string.IsNullOrEmpty(row.CorrGoodCostMore)
                                         ? null
                                         : new XElement("Увел",
-                                            i.CorrGoodCostMore.ConvertToDecimal().ToString("F", culture)),
-                                    string.IsNullOrEmpty(i.CorrGoodCostLess)
+                                            row.CorrGoodCostMore.ConvertToDecimal().ToString("F", culture)),
+                                    string.IsNullOrEmpty(row.CorrGoodCostLess)
                                         ? null
                                         : new XElement("Ум",
-                                            i.CorrGoodCostLess.ConvertToDecimal().ToString("F", culture))),
+                                            row.CorrGoodCostLess.ConvertToDecimal().ToString("F", culture))),
 
-                            string.IsNullOrEmpty(i.CorrVatCostMore) && string.IsNullOrEmpty(i.CorrVatCostLess)
+                            string.IsNullOrEmpty(row.CorrVatCostMore) && string.IsNullOrEmpty(row.CorrVatCostLess)
                                 ? null
                                 : new XElement("РазнНДСКСчФ",
-                                    string.IsNullOrEmpty(i.CorrVatCostMore)
+                                    string.IsNullOrEmpty(row.CorrVatCostMore)
                                         ? null
                                         : new XElement("Увел",
                                             new XElement("СумНДС",
-                                                i.CorrVatCostMore.ConvertToDecimal().ToString("F", culture))),
-                                    string.IsNullOrEmpty(i.CorrVatCostLess)
+                                                row.CorrVatCostMore.ConvertToDecimal().ToString("F", culture))),
+                                    string.IsNullOrEmpty(row.CorrVatCostLess)
                                         ? null
                                         : new XElement("Ум",
                                             new XElement("СумНДС",
-                                                i.CorrVatCostLess.ConvertToDecimal().ToString("F", culture))))));
+                                                row.CorrVatCostLess.ConvertToDecimal().ToString("F", culture))))));
                     // Records keep the spreadsheet row order.
                     docNode.Add(svChf);
                 }
