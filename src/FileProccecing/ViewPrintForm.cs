@@ -18,28 +18,28 @@ namespace DiadocSender.FileProccecing
             var sw = new System.Diagnostics.Stopwatch();
             sw.Start();
 
-            var task = ApiClass.CurrentApi.Api.GeneratePrintFormFromAttachment(ApiClass.CurrentApi.AuthTokenCert,
+            var printFormId = ApiClass.CurrentApi.Api.GeneratePrintFormFromAttachment(ApiClass.CurrentApi.AuthTokenCert,
                 GetDocumentType(knd), bytes);
 
             var received = false;
             while (!received)
             {
-                var getFile = ApiClass.CurrentApi.Api.GetGeneratedPrintForm(ApiClass.CurrentApi.AuthTokenCert, task);
+                var printFormResult = ApiClass.CurrentApi.Api.GetGeneratedPrintForm(ApiClass.CurrentApi.AuthTokenCert, printFormId);
                 
-                if (getFile.HasContent)
+                if (printFormResult.HasContent)
                 {
-                    received = getFile.HasContent;
+                    received = printFormResult.HasContent;
                     // The empty file made for the temp name is removed; the PDF takes its name
                     // with the extension changed.
                     var temp = Path.GetTempFileName();
                     pdfPath = Path.ChangeExtension(temp, "pdf");
                     File.Delete(temp);
-                    getFile.Content.SaveToFile(pdfPath);
+                    printFormResult.Content.SaveToFile(pdfPath);
                 }
                 else
                 {
                     // RetryAfter is in seconds, so it is scaled to milliseconds for Sleep.
-                    Thread.Sleep(getFile.RetryAfter * 1000);
+                    Thread.Sleep(printFormResult.RetryAfter * 1000);
                 }
 
                 // The elapsed check runs after the sleep, so one long RetryAfter can push the
