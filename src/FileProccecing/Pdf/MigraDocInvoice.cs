@@ -154,7 +154,7 @@ namespace DiadocSender.FileProccecing.Pdf
 
                 // This text frame is created but never added to the section, so nothing is
                 // rendered from it.
-                MigraDocCore.DocumentObjectModel.Shapes.TextFrame table6 = new MigraDocCore.DocumentObjectModel.Shapes.TextFrame();
+                MigraDocCore.DocumentObjectModel.Shapes.TextFrame textFrame = new MigraDocCore.DocumentObjectModel.Shapes.TextFrame();
 
                 Paragraph paragraph4 = new Paragraph() { Format = new ParagraphFormat() { SpaceAfter = 5, LineSpacing = 3 } };
                 paragraph4.AddFormattedText("Продавец:   ", fontRegularBold);
@@ -471,7 +471,7 @@ namespace DiadocSender.FileProccecing.Pdf
             row3.Cells[3].MergeDown = 1;
             section.AddTextFrame().Height = 20;
 
-            MigraDocCore.DocumentObjectModel.Shapes.TextFrame table6 = new MigraDocCore.DocumentObjectModel.Shapes.TextFrame();
+            MigraDocCore.DocumentObjectModel.Shapes.TextFrame textFrame = new MigraDocCore.DocumentObjectModel.Shapes.TextFrame();
 
             Paragraph paragraph4 = new Paragraph() { Format = new ParagraphFormat() { SpaceAfter = 5, LineSpacing = 3 } };
             paragraph4.AddFormattedText("Продавец:   ", fontSimpleBold);
