@@ -303,15 +303,13 @@ namespace DiadocSender.FileProccecing
             // are.
             foreach (var item in SendList)
             {
-                var file = new FileInfo(item.FileFullName);
-                OperateFile(file, item.Status);
+                OperateFile(new FileInfo(item.FileFullName), item.Status);
             }
             // A file that came from an archive moves its parent zip with the file's own status, and
             // the folder the archive was unpacked into is removed wherever it lies.
             foreach (var item in SendList.Where(w => !string.IsNullOrEmpty(w.ParentZip) && w.IsChecked))
             {
-                var parentZipFile = new FileInfo(item.ParentZip);
-                OperateFile(parentZipFile, item.Status);
+                OperateFile(new FileInfo(item.ParentZip), item.Status);
                 Directory.Delete(Path.GetDirectoryName(item.FileFullName), true);
             }
             // Removes every directory matching "*.zip.tmp" anywhere under the profile folder,
