@@ -71,8 +71,7 @@ namespace DiadocSender.FileProccecing
         {
             try
             {
-                FileInfo fileInfo = new FileInfo(file);
-                UpdStruct upd = ReadXls(fileInfo);
+                UpdStruct upd = ReadXls(new FileInfo(file));
                 if (upd == null)
                 {
                     // This throws KeyNotFoundException when FilesXls was not filled by
